@@ -1,0 +1,136 @@
+using UnityEngine;
+/// <summary>
+/// Enemy jabber.
+/// </summary>
+public class EnemyJabber : MonoBehaviour
+{
+	//3Dモデルデータ
+	private static GameObject tkm;
+	/// <summary>
+	/// The model and shadow are static, so every EnemyJabber component shares one jabber; calling
+	/// Create again replaces the references without destroying the earlier objects.
+	/// </summary>
+	private static GameObject shadow;
+//===============================================================
+//オブジェクトの生成
+//===============================================================
+	public void Create(Vector3 pos,Vector3 rot)
+	{
+		// The flag is set before anything loads, so Action and the swing methods treat the jabber
+		// as present from this call on.
+		Global.isExistJabber = true;
+		//ロード
+		tkm   = Instantiate(Resources.Load("3DModels/jabber/jabber")) as GameObject;
+		//座標
+		tkm.transform.position = pos;
+		//拡大
+		tkm.transform.localScale = new Vector3(1,1,1);
+		//回転
+		tkm.transform.eulerAngles = rot;
+		//グローバルTFに代入
+		Global.jabberTF = tkm.transform;
+		//デフォルトのアニメーション
+		PlayAnim("jabber_walk",true);
+		//影
+		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
+		//座標
+		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		//拡大
+		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
+	}
+//===============================================================
+//アクション
+//===============================================================
+	public void Action()
+	{
+		// Action moves the shadow each call, so it must be called every frame to keep the shadow
+		// under the model.
+		if(Global.isExistJabber)
+		{
+			//影の座標を設定
+			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			// The walk loop resumes only once an attack clip has finished and no damage state
+			// holds, so a swing is never cut short here.
+			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			{	
+				// Walking speed is reset to 0.9 whenever the walk loop restarts.
+				Global.jabberSpeed = 0.9f;
+				PlayAnim("jabber_walk",true);
+				Global.jabberMotion = "jabber_walk";
+			}
+		}
+	}
+	//============================================================
+	//攻撃モーション
+	//============================================================
+	public void JabberSwing()
+	{
+		if(Global.isExistJabber)
+		{	
+			// A swing starts only when nothing is playing; since walk loops, the caller must stop
+			// or replace the walk clip first or this never fires.
+			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			{
+				PlayAnim("jabber_atk2",false);
+				Global.jabberMotion = "jabber_atk2";
+			}
+		}
+	}
+	//============================================================
+	//攻撃モーション
+	//============================================================
+	public void JabberSwing2()
+	{
+		if(Global.isExistJabber)
+		{
+			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			{
+				PlayAnim("jabber_atk4",false);
+				Global.jabberMotion = "jabber_atk4";
+			}
+		}
+	}
+	//============================================================
+	//攻撃モーション
+	//============================================================
+	public void JabberSwing3()
+	{
+		if(Global.isExistJabber)
+		{
+			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			{
+				PlayAnim("jabber_atk5",false);
+				Global.jabberMotion = "jabber_atk5";
+			}
+		}
+	}
+//===============================================================
+//アニメーションを再生する関数
+//===============================================================
+	public void PlayAnim(string aName,bool b)
+	{
+			// True loops the clip; false plays it once, after which isPlaying becomes false and
+			// Action falls back to walking.
+			if(b)
+			{
+				//ループ
+				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+			}else
+			{
+				//一度きり
+				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+			}
+		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+	}
+//===============================================================
+//オブジェクトの削除
+//===============================================================
+	public void Destroy()
+	{
+		//オブジェクトを削除
+		Destroy (tkm);
+		//影を削除
+		Destroy (shadow);
+	}
+}

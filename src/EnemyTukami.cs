@@ -1,0 +1,100 @@
+using UnityEngine;
+/// <summary>
+/// Enemy tukami.
+/// </summary>
+public class EnemyTukami : MonoBehaviour
+{
+	//3Dモデルデータ
+	private static GameObject[] tkm = new GameObject[6];
+	/// <summary>
+	/// Six shared static slots; indices 0 to 5.
+	/// </summary>
+	private static GameObject[] shadow = new GameObject[6];
+//===============================================================
+//オブジェクトの生成
+//===============================================================
+	public void Create(Vector3 pos,Vector3 rot,int no)
+	{
+		// Slot marked present before the model loads.
+		Global.isExistTukami[no] = true;
+		//ロード
+		tkm[no]   = Instantiate(Resources.Load("3DModels/tukami/tukami")) as GameObject;
+		//座標
+		tkm[no].transform.position = pos;
+		//拡大
+		tkm[no].transform.localScale = new Vector3(1,1,1) * Global.tukamiSize;
+		//回転
+		tkm[no].transform.eulerAngles = rot;
+		//グローバルTFに代入
+		Global.tukamiTF[no] = tkm[no].transform;
+		//デフォルトのアニメーション
+		PlayAnim("tukami_walk",true,no);
+		//影
+		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
+		//座標
+		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		//拡大
+		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
+	}
+//===============================================================
+//アクション
+//===============================================================
+	public void Action(int no)
+	{
+		// Shadow follows every call; clip switching only when idle.
+		if(Global.isExistTukami[no])
+		{
+			//影の座標を設定
+			shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z+0.1f);
+			// Both clips loop, so a switch waits until some other call stops the current one.
+			if(!tkm[no].GetComponent<Animation>().isPlaying)
+			{
+				// While damaged neither branch plays, leaving the damage clip alone.
+				if(Global.isTukamiAtk[no]==true)
+				{
+					if(!Global.isTukamiDamage[no])
+					{
+						PlayAnim("tukami_atk",true,no);
+						Global.tukamiMotion[no] = "tukami_atk";
+					}
+				}
+				else
+				{
+					if(!Global.isTukamiDamage[no])
+					{
+						PlayAnim("tukami_walk",true,no);
+						Global.tukamiMotion[no] = "tukami_walk";
+					}
+				}
+			}
+		}
+	}
+//===============================================================
+//アニメーションを再生する関数
+//===============================================================
+	public void PlayAnim(string aName,bool b,int no)
+	{
+		// True loops; false plays once.
+		if(b)
+		{
+			//ループ
+			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+		}else
+		{
+			//一度きり
+			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
+		}
+		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		tkm[no].GetComponent<Animation>().CrossFade(aName,0.1f);
+	}
+//===============================================================
+//オブジェクトの削除
+//===============================================================
+	public void Destroy(int no)
+	{
+		//オブジェクトを削除
+		Destroy (tkm[no]);	
+		//影を削除
+		Destroy (shadow[no]);
+	}
+}
