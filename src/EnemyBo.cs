@@ -1,0 +1,101 @@
+using UnityEngine;
+/// <summary>
+/// Chara boss.
+/// </summary>
+public class EnemyBo : MonoBehaviour
+{
+	//3Dモデルデータ
+	private static GameObject tkm;
+	/// <summary>
+	/// Static fields: one bo shared by every component.
+	/// </summary>
+	private static GameObject shadow;
+//===============================================================
+//オブジェクトの生成
+//===============================================================
+	public void Create(Vector3 pos,Vector3 rot)
+	{
+		Global.isExistBo = true;
+		//ロード
+		tkm   = Instantiate(Resources.Load("3DModels/bo/bo")) as GameObject;
+		//座標
+		tkm.transform.position = pos;
+		//拡大
+		tkm.transform.localScale = new Vector3(1,1,1);
+		//回転
+		tkm.transform.eulerAngles = rot;
+		//グローバルTFに代入
+		Global.boTF = tkm.transform;
+		//デフォルトのアニメーション
+		PlayAnim("bo_walk",true);
+		//影
+		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
+		//座標
+		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		//拡大
+		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
+	}
+//===============================================================
+//アクション
+//===============================================================
+	public void Action()
+	{
+		if(Global.isExistBo)
+		{
+			//影の座標を設定
+			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			// The killing hit leaves isBoDamage set through the death, so the dead clip is never
+			// turned back to walking here.
+			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isBoDamage)
+			{
+				Global.boSpeed = 2;
+				PlayAnim("bo_walk",true);
+				Global.boMotion = "bo_walk";
+			}
+		}
+	}
+	//============================================================
+	//攻撃モーション
+	//============================================================
+	public void BoSwing()
+	{
+		if(Global.isExistBo)
+		{
+			//影の座標を設定
+			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			// The swing follows once the wind-up clip has ended.
+			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isBoDamage)
+			{
+				PlayAnim("bo_atk3",false);
+				Global.boMotion = "bo_atk3";
+			}
+		}
+	}
+//===============================================================
+//アニメーションを再生する関数
+//===============================================================
+	public void PlayAnim(string aName,bool b)
+	{
+			if(b)
+			{
+				//ループ
+				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+			}else
+			{
+				//一度きり
+				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+			}
+		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+	}
+//===============================================================
+//オブジェクトの削除
+//===============================================================
+	public void Destroy()
+	{
+		//オブジェクトを削除
+		Destroy (tkm);
+		//影を削除
+		Destroy (shadow);
+	}
+}
