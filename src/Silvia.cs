@@ -40,8 +40,8 @@ public class Silvia : MonoBehaviour
 		{
 			//影の座標を設定
 			shadow.transform.position = new Vector3(silvia.transform.position.x,0.1f,silvia.transform.position.z-0.2f);
-			// At stage clear or ending the animation is stopped every frame.
-			if(Global.isStageClear||Global.isEnding)
+			// During the opening count, stage clear or ending the animation is stopped every frame.
+			if(Global.openningTime > 0f||Global.isStageClear||Global.isEnding)
 			{
 				silvia.GetComponent<Animation>().Stop();
 			}else

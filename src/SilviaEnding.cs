@@ -71,5 +71,7 @@ public class SilviaEnding : MonoBehaviour
 	{
 		//オブジェクトを削除
 		Destroy (silvia);
+		//影を削除
+		Destroy (shadow);
 	}
 }

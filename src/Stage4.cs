@@ -1065,6 +1065,7 @@ public class Stage4:MonoBehaviour {
 				Global.mothKilled = 0;
 				Global.naifuKilled = 0;
 				Global.section = 4;
+				resetMoth ();
 			}
 		} else if (Global.section == 4) {
 			//----------------Magician
@@ -1486,6 +1487,12 @@ public class Stage4:MonoBehaviour {
 	}
 
 	private void resetSnake() {
+		if (Global.isExistSnake [0]) {
+			eSnake.Remove (0);
+		}
+		Global.isExistSnake [0] = false;
+		Global.isDeadSnake [0] = false;
+		Global.snakeKilled = 0;
 	}
 
 	private void resetDragon() {
@@ -1607,6 +1614,7 @@ public class Stage4:MonoBehaviour {
 		}
 		Global.tomtomKilled = 0;
 		Global.dragonKilled = 0;
+		resetSnake ();
 		eMagician = null;
 		eDragon = null;
 		eSnake = null;

@@ -263,7 +263,7 @@ public class Stage4Check : MonoBehaviour {
 					// knife's.
 					pc.CreateFlare1(new Vector3(Global.thomasTF.position.x,
 					                            Global.thomasTF.position.y + 1.4f,
-					                            Global.thomasTF.position.z + 2.0f));
+					                            Global.thomasTF.position.z - 2.0f));
 					sc.playKnife1();
 					if(Global.thomasMotion == "thomas_jk1" ){
 						Global.score += Mathf.RoundToInt(280 * (1 + Global.combo* 0.25f));

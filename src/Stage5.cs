@@ -1176,6 +1176,7 @@ public class Stage5 : MonoBehaviour{
 						eSilvia.PlayAnim("silvia_stand", false);
 					}
 					Global.isEnding = true;
+					Global.section = 5;
 				}
 			}
 		}else if(Global.section == 5){
@@ -1371,15 +1372,16 @@ public class Stage5 : MonoBehaviour{
 		Global.openningTime = 2;
 		Global.waitCount = 0;
 		sec5Flag = false;
+		// Before the hero's Destroy, which clears isExistSilviaEnding.
+		if(Global.isExistSilviaEnding){
+			eSilvia.Remove();
+		}
 		//各キャラのDestroy
 		if(Global.charNo == 0){
 			// Uses sc and the character references before they are cleared below.
 			thomas.Destroy();
 		}else if(Global.charNo == 1){
 			silvia.Destroy();
-		}
-		if(Global.isExistSilviaEnding){
-			eSilvia.Remove();
 		}
 		
 		lenZ = 0f;
