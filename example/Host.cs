@@ -53,7 +53,7 @@ public static class Host
         return new[] { new Touch { position = at, phase = phase } };
     }
 
-    /// <summary>The last frame's draws, the scene's objects and the music.</summary>
+    /// <summary>The last frame's draws, the scene's objects, the music and the last sound effect.</summary>
     public static void Show(TextWriter output)
     {
         output.WriteLine("screen:");
@@ -64,6 +64,6 @@ public static class Host
             output.WriteLine("  " + g.name + " " + g.transform.position + " " + g.GetComponent<Animation>()?.playingClip);
         }
         AudioSource audio = Engine.objects[0].GetComponent<AudioSource>();
-        output.WriteLine("audio: " + (audio != null && audio.isPlaying ? audio.clip.name : "none"));
+        output.WriteLine("audio: " + (audio != null && audio.isPlaying ? audio.clip.name : "none") + ", last effect: " + audio?.lastOneShot?.name);
     }
 }

@@ -1,30 +1,122 @@
+// Each stage played through, and the bosses and summons of the stages' own sections.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class StageTests
 {
-    static float Nearest()
+    [Theory]
+    [InlineData("Thomas", 1)]
+    [InlineData("Silvia", 1)]
+    [InlineData("Thomas", 2)]
+    [InlineData("Silvia", 2)]
+    [InlineData("Thomas", 3)]
+    [InlineData("Silvia", 3)]
+    [InlineData("Thomas", 4)]
+    [InlineData("Silvia", 4)]
+    [InlineData("Thomas", 5)]
+    [InlineData("Silvia", 5)]
+    public void StagePlaysThroughItsWavesAndBossToTheClear(string hero, int stage)
     {
-        float best = 999;
-        void Near(bool exist, Transform t)
+        Play.Fresh("isSilvia", "isThomasS" + stage + "unLock", "isSilviaS" + stage + "unLock");
+        Play.Start(hero, stage);
+        Assert.Equal(1, Play.Count(hero.ToLower()));
+        Assert.Contains("stageGuide1" + stage, Play.Drawn());
+        float z = Global.thomasTF.position.z, time = Global.restTime;
+        bool cleared = Play.Fight(() =>
         {
-            if (exist && t != null) best = Math.Min(best, Math.Abs(t.position.z - Global.thomasTF.position.z));
-        }
-        for (int i = 0; i < 6; i++) Near(Global.isExistTukami[i] && !Global.isTukamiDead[i], Global.tukamiTF[i]);
-        Near(Global.isExistNaifu[0] && !Global.isNaifuDead[0], Global.naifuTF[0]);
-        Near(Global.isExistKnife[0], Global.knifeTF[0]);
-        Near(Global.isExistBo && !Global.isBoDead, Global.boTF);
-        return best;
+            // The magician takes a punch at a time and hides from kicks: one punch ends him.
+            if (stage == 4 && Global.section == 4) Global.magicianLife = Math.Min(Global.magicianLife, 15);
+            return Global.isStageClear;
+        }, 40000, tireless: true);
+        Assert.True(cleared, "section " + Global.section);
+        Assert.True(stage % 2 == 1 ? Global.thomasTF.position.z > z + 50 : Global.thomasTF.position.z < z - 50);
+        Assert.True(Global.restTime < time);
+        Assert.True(Global.score > 0);
+        Assert.True(Global.isBoDead || Global.isBoomerangDead || Global.isJabberDead || Global.isMagicianDead || Global.isMrxDead);
     }
 
     [Fact]
-    public void Stage1Explore()
+    public void Stage1BossWindsUpSwingsAndPays2000OnceWhenBeaten()
     {
         Play.Fresh();
-        Play.Start("Thomas", 1);
-        bool ok = Play.Fight(() => Global.section == 5 || Global.isGameOver, 20000, Nearest);
-        Console.WriteLine($"section {Global.section} life {Global.life} score {Global.score} over {Global.isGameOver} frame {Global.frame}");
-        Assert.True(ok);
+        Play.Start("Thomas", 1, 4);
+        Assert.Equal(1, Play.Count("bo"));
+        Assert.True(Play.WaitFor(() => Global.boMotion == "bo_atk2", 300));
+        Assert.True(Play.WaitFor(() => Global.boMotion == "bo_atk3", 40));
+        Assert.True(Play.WaitFor(() => Global.life <= 250 - 64, 30));
+        Assert.True(Play.WaitFor(() => !Global.isDamage, 120));
+        Global.boLife = 5;
+        Global.combo = 0;
+        int score = Global.score;
+        Assert.True(Play.Fight(() => Global.isBoDead, 600));
+        int hit = Global.thomasMotion == "thomas_jk1" ? 250 : 125;
+        Assert.Equal(score + hit + 2000, Global.score);
+        Assert.True(Play.WaitFor(() => Global.section == 5, 300));
+        Assert.Equal(score + hit + 2000, Global.score);
+        Assert.Equal(0, Play.Count("bo"));
+    }
+
+    [Fact]
+    public void Stage2OrbsFallAndBecomeFireBreathingDragons()
+    {
+        Play.Fresh("isThomasS2unLock");
+        Play.Start("Thomas", 2, 3);
+        Assert.True(Play.Fight(() => Global.isExistBall[0], 3000, tireless: true));
+        float orbZ = Global.ballTF[0].position.z;
+        Assert.True(Play.WaitFor(() => Global.isExistDragon[0], 120));
+        Assert.Equal(orbZ, Global.dragonTF[0].position.z);
+        Assert.Equal(0f, Global.dragonTF[0].position.y);
+        GameObject fire = Engine.objects.First(o => o.name == "dragonFire1(Clone)");
+        float fireZ = fire.transform.position.z;
+        Play.Wait(30);
+        Assert.InRange(fire.transform.position.z, fireZ - 0.1f, fireZ + 0.1f);
+        Assert.True(Play.Fight(() => Global.section == 4, 8000, tireless: true));
+        Assert.Equal(0, Play.Count("ball"));
+        Assert.Equal(0, Play.Count("dragon"));
+    }
+
+    [Fact]
+    public void Stage2BossThrowsBoomerangsAndPays3600OnceWhenBeaten()
+    {
+        Play.Fresh("isThomasS2unLock");
+        Play.Start("Thomas", 2, 4);
+        Assert.Equal(1, Play.Count("boomerang"));
+        Assert.True(Play.WaitFor(() => Play.Count("boom") > 0, 600));
+        Assert.True(Play.Fight(() => Global.isBoomerangDead, 6000, tireless: true));
+        int score = Global.score;
+        Assert.True(Play.WaitFor(() => Global.section == 5, 300));
+        Assert.Equal(score, Global.score);
+        Assert.Equal(0, Play.Count("boomerang"));
+        Assert.True(Play.Count("shadow1") <= 1 + Play.Count("boom"));
+    }
+
+    [Fact]
+    public void Stage4MagicianSummonsADragonThatBreathesFire()
+    {
+        Play.Fresh("isThomasS4unLock");
+        Play.Start("Thomas", 4, 4);
+        Assert.True(Play.WaitFor(() => { Global.life = 250; return Global.isExistDragon[0]; }, 3000));
+        Assert.Equal(Global.magicianTF.position.z + 3, Global.dragonTF[0].position.z, 1);
+        Assert.Equal(1, Play.Count("dragon"));
+        Assert.Equal(1, Play.Count("dragonFire1"));
+    }
+
+    [Fact]
+    public void Stage2AfterSnakeBitesInStage4StillLeavesItsFirstSection()
+    {
+        Play.Fresh("isThomasS4unLock", "isThomasS2unLock");
+        Play.Start("Thomas", 4, 4);
+        Assert.True(Play.WaitFor(() =>
+        {
+            Global.life = 250;
+            if (!Global.isExistSnake[0]) Play.Fight(() => false, 1);
+            return Global.snakeKilled >= 2;
+        }, 6000));
+        Play.WaitFor(() => { Global.life = 250; return !Global.isDamage; }, 120);
+        Play.Do("tap 30 600");
+        Play.Start("Thomas", 2);
+        Assert.True(Play.Fight(() => Global.section == 2, 8000, tireless: true));
     }
 }

@@ -60,11 +60,8 @@ namespace UnityEngine
     {
         static readonly System.Random rng = new System.Random();
 
-        /// <summary>Between min and max, both included.</summary>
+        /// <summary>Between min and max.</summary>
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-
-        /// <summary>max is excluded.</summary>
-        public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
     }
 
     public struct Rect

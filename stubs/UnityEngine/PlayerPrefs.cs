@@ -7,8 +7,8 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        /// <summary>The file; the host may point it elsewhere.</summary>
-        public static string path { get; set; } = "PlayerPrefs.txt";
+        /// <summary>The file, in the current folder.</summary>
+        const string path = "PlayerPrefs.txt";
 
         static Dictionary<string, int> Read()
         {
