@@ -150,8 +150,8 @@ public class Stage1 : MonoBehaviour
                         // after about 1.2 s and the game is over.
                         if (Global.thomasTF.position.x < -10)
                         {
-                            Global.isExistThomas = false;
                             thomas.RemoveThomas();
+                            Global.isExistThomas = false;
                             Global.isGameOver = true;
                             Global.isControll = false;
                         }
@@ -320,8 +320,8 @@ public class Stage1 : MonoBehaviour
                         }
                         if (Global.thomasTF.position.x < -10)
                         {
-                            Global.isExistThomas = false;
                             silvia.RemoveSilvia();
+                            Global.isExistThomas = false;
                             Global.isGameOver = true;
                             Global.isControll = false;
                         }

@@ -193,8 +193,8 @@ public class Stage2 : MonoBehaviour
                     }
                     if (Global.thomasTF.position.x < -10f)
                     {
-                        Global.isExistThomas = false;
                         thomas.RemoveThomas();
+                        Global.isExistThomas = false;
                         Global.isGameOver = true;
 						Global.isControll = false;
                     }
@@ -360,8 +360,8 @@ public class Stage2 : MonoBehaviour
                     // Same rule as for Thomas: game over only once the falling body passes X -10.
                     if (Global.thomasTF.position.x < -10f)
                     {
-                        Global.isExistThomas = false;
                         silvia.RemoveSilvia();
+                        Global.isExistThomas = false;
                         Global.isGameOver = true;
 						Global.isControll = false;
                     }

@@ -124,8 +124,8 @@ public class Stage3 : MonoBehaviour {
 					// The body drifts back and up until x passes -10. Only then is it removed and
 					// game over raised, so the fall-off is always shown first.
 					if(Global.thomasTF.position.x < -10){
-					Global.isExistThomas = false;
 						thomas.RemoveThomas();
+					Global.isExistThomas = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					}else{
@@ -260,8 +260,8 @@ public class Stage3 : MonoBehaviour {
 					if(Global.thomasTF.position.x < -10){
 					// Same death sequence as Thomas, using the Silvia motion names and removal
 					// call.
-					Global.isExistThomas = false;
 						silvia.RemoveSilvia();
+					Global.isExistThomas = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					}else{

@@ -132,8 +132,8 @@ public class Stage4:MonoBehaviour {
 					
 					// 左下に飛んでいく
 					if (Global.thomasTF.position.x < -10) {
-						Global.isExistThomas = false;
 						thomas.RemoveThomas ();
+						Global.isExistThomas = false;
 						// ゲームオーバー
 						Global.isGameOver = true;
 						Global.isControll = false;
@@ -274,8 +274,8 @@ public class Stage4:MonoBehaviour {
 					
 					// 左下に飛んでいく
 					if (Global.thomasTF.position.x < -10) {
-						Global.isExistThomas = false;
 						silvia.RemoveSilvia ();
+						Global.isExistThomas = false;
 						// ゲームオーバー
 						Global.isGameOver = true;
 						Global.isControll = false;

@@ -123,8 +123,8 @@ public class Stage5 : MonoBehaviour{
 					// after about 1.2 seconds, and only then is the player removed and game over
 					// set.
 					if (Global.thomasTF.position.x < -10) {
-						Global.isExistThomas = false;
 						thomas.RemoveThomas ();
+						Global.isExistThomas = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					} else {
@@ -255,8 +255,8 @@ public class Stage5 : MonoBehaviour{
 					// Same drift as Thomas: about 1.2 seconds before x passes -10 and the
 					// character is removed.
 					if (Global.thomasTF.position.x < -10) {//転落後、シーン切り替え
-						Global.isExistThomas = false;
 						silvia.RemoveSilvia ();
+						Global.isExistThomas = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					} else {//見えなくなるまで落ちる演出

@@ -120,13 +120,14 @@ public class JobTests
         Assert.True(Global.thomasTF.position.x < x);
         Assert.True(Play.WaitFor(() => Global.isGameOver, 200));
         Play.Wait(1);
-        Assert.False(Global.isExistThomas);
+        Assert.Equal(0, Play.Count("thomas"));
         Assert.Contains("gameOver", Play.Drawn());
         Assert.Equal("soundWahaha", Play.Audio.clip.name);
         Assert.True(Play.Audio.isPlaying);
         Play.TapNext();
         Play.Wait(1);
         Assert.Equal("title", Global.sceneName);
+        Assert.Single(Engine.objects);
         Assert.Equal(250, Global.life);
         Assert.Equal("soundSelect", Play.Audio.clip.name);
     }
