@@ -21,12 +21,5 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
-
-        internal override Component Clone()
-        {
-            MonoBehaviour copy = (MonoBehaviour)base.Clone();
-            copy.started = false;
-            return copy;
-        }
     }
 }
