@@ -43,6 +43,7 @@ public class JobTests
         Play.Wait(60);
         Assert.Equal("stage1", Global.sceneName);
         Assert.Equal(z + 3, Global.thomasTF.position.z, 1);
+        Assert.Equal(Global.thomasTF.position.z, Engine.objects[0].transform.position.z);
         Assert.Equal("soundStage1", Play.Audio.clip.name);
         Assert.Contains("stageGuide11", Play.Drawn());
     }
