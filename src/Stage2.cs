@@ -1627,13 +1627,25 @@ public class Stage2 : MonoBehaviour
         //Tubo用初期化
         for (int n = 0; n < 3; n++)
         {
+            if (Global.isExistTubo[n])
+            {
+                eTubo.RemoveTubo(n);
+            }
             Global.isExistTubo[n] = false;
             Global.isDeadTubo[n] = false;
             Global.tuboDropSpeed[n] = -3f;
 
+            if (Global.isExistSnake[n])
+            {
+                eSnake.Remove(n);
+            }
             Global.isExistSnake[n] = false;
             Global.isDeadSnake[n] = false;
 
+            if (Global.isExistTomtom[n])
+            {
+                eTomtom.Remove(n);
+            }
             Global.isExistTomtom[n] = false;
             Global.tomtomLife[n] = 1;
             Global.tomtomSpeed[n] = 3.3f;
@@ -1646,10 +1658,19 @@ public class Stage2 : MonoBehaviour
             Global.isTomtomJumpAtk[n] = false;
             Global.tomtomJumpLen[n] = 18f;
 
+            if (Global.isExistBall[n])
+            {
+                eBall.Remove(n);
+            }
             Global.isExistBall[n] = false;
             Global.isDeadBall[n] = false;
             Global.ballDropSpeed[n] = -3f;
 
+            if (Global.isExistDragon[n])
+            {
+                eDragon.Remove(n);
+                pc.RemoveDragonFire(n);
+            }
             Global.isExistDragon[n] = false;
             Global.isDeadDragon[n] = false;
             // Dragons start with fire on and a 4 s timer, which sets the first toggle after they
@@ -1669,6 +1690,10 @@ public class Stage2 : MonoBehaviour
         eTomtom = null;
 
         //Boom用初期化
+        if (Global.isExistBoomerang)
+        {
+            eBoomerang.Destroy();
+        }
         Global.boomerangSpeed = -0.3f;
         Global.isExistBoomerang = false;
         Global.boomerangLife = 75;
@@ -1687,6 +1712,11 @@ public class Stage2 : MonoBehaviour
             Global.boomMainSpeed[n] = 6f;
             Global.boomMainAngle[n] = 0f;
             Global.isThrowBoomMain[n] = false;
+            if (Global.isExistBoomMain[n])
+            {
+                eBoomerang.RemoveBoom(n);
+                eBoomerang.RemoveBoomShadow(n);
+            }
             Global.isExistBoomMain[n] = false;
             Global.isBoomMainDead[n] = false;
         }

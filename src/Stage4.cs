@@ -1593,6 +1593,9 @@ public class Stage4:MonoBehaviour {
 		
 		// Tomtom＋Dragon
 		for (int i = 0; i < 3; i++) {
+			if (Global.isExistTomtom [i]) {
+				eTomtom.Remove (i);
+			}
 			Global.isExistTomtom [i] = false;
 			Global.tomtomLife [i] = 1;
 			Global.tomtomSpeed [i] = 3.3f; // 移動速度
@@ -1605,6 +1608,10 @@ public class Stage4:MonoBehaviour {
 			Global.isTomtomJumpAtk [i] = false;
 			Global.tomtomJumpLen [i] = 18;
 			
+			if (Global.isExistDragon [i]) {
+				eDragon.Remove (i);
+				pc.RemoveDragonFire (i);
+			}
 			Global.isExistDragon [i] = false;
 			Global.isDeadDragon [i] = false;
 			Global.isDragonFire [i] = true;
@@ -1615,6 +1622,9 @@ public class Stage4:MonoBehaviour {
 		Global.tomtomKilled = 0;
 		Global.dragonKilled = 0;
 		resetSnake ();
+		if (Global.isExistMagician) {
+			eMagician.Remove ();
+		}
 		eMagician = null;
 		eDragon = null;
 		eSnake = null;

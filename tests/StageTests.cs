@@ -103,6 +103,31 @@ public class StageTests
         Assert.Equal(1, Play.Count("dragonFire1"));
     }
 
+    [Theory]
+    [InlineData(2, 1, "snake")]
+    [InlineData(2, 2, "tomtom")]
+    [InlineData(2, 3, "dragon")]
+    [InlineData(2, 4, "boom")]
+    [InlineData(4, 2, "tomtom")]
+    [InlineData(4, 4, "dragon")]
+    public void MenuIconFromStage2Or4LeavesNoEnemyInTheScene(int stage, int section, string enemy)
+    {
+        Play.Fresh("isThomasS" + stage + "unLock");
+        Play.Start("Thomas", stage, section);
+        // The bosses are left alone, so that they throw and summon.
+        Func<bool> isOut = () => { Global.life = 250; return Play.Count(enemy) > 0; };
+        Assert.True(section == 4 ? Play.WaitFor(isOut, 3000) : Play.Fight(isOut, 8000));
+        Assert.True(Play.WaitFor(() =>
+        {
+            Global.life = 250;
+            if (!Global.isDamage) Play.Do("tap 30 600");
+            return Global.sceneName == "title";
+        }, 120));
+        // Blood, smoke and combo popups go after their second of life; enemies would stay.
+        Play.Wait(70);
+        Assert.Single(Engine.objects);
+    }
+
     [Fact]
     public void Stage2AfterSnakeBitesInStage4StillLeavesItsFirstSection()
     {
