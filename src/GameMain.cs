@@ -113,6 +113,7 @@ public class GameMain : MonoBehaviour {
             if (isOpen[i - 1] && GUI.Button(new Rect(88 + (i - 1) * 200, 360, 160, 80), "Stage " + i)) {
                 sc.playSet();
                 Global.stage = i;
+                Global.score = 0;
                 Global.sceneName = "stage" + i;
             }
         }

@@ -35,9 +35,11 @@ public class JobTests
     {
         Play.Fresh();
         Play.Choose("Thomas");
+        Global.score = 900;
         Play.Choose("Stage 1");
         Play.Wait(2);
         Assert.Contains("stage1Start", Play.Drawn());
+        Assert.Equal(0, Global.score);
         Play.Wait(123);
         float z = Global.thomasTF.position.z;
         Play.Wait(60);
