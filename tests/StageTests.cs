@@ -71,7 +71,7 @@ public class StageTests
         GameObject fire = Engine.objects.First(o => o.name == "dragonFire1(Clone)");
         float fireZ = fire.transform.position.z;
         Play.Wait(30);
-        Assert.InRange(fire.transform.position.z, fireZ - 0.1f, fireZ + 0.1f);
+        Assert.InRange(fire.transform.position.z, fireZ - 30 * 0.02f, fireZ + 30 * 0.02f); // a step is at most 0.02 a frame
         Assert.True(Play.Fight(() => Global.section == 4, 8000, tireless: true));
         Assert.Equal(0, Play.Count("ball"));
         Assert.Equal(0, Play.Count("dragon"));
