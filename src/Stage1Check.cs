@@ -79,9 +79,8 @@ public class Stage1Check : MonoBehaviour {
 		
 			//ナイフ
 			if (Global.isExistKnife[0]) {
-				// The knife has no dead check here, so while it exists and stays in reach every
-				// call marks it dead again and scores again.
-				if (Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist) {
+				// A knife already knocked away is skipped, so it cannot score again.
+				if (Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]) {
 				
         			//コンボ数表示
 					showCombo();

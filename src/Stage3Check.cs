@@ -117,9 +117,9 @@ public class Stage3Check : MonoBehaviour {
 		}else if(Global.section == 2){
 			//ナイフ
 			if(Global.isExistKnife[0]){
-				// The knife has no dead check and does not set isHitAtk, so it is marked dead
-				// again and scores again on every hit while isExistKnife[0] stays true.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist){
+				// The knife does not set isHitAtk. A knife already knocked away is skipped, so it
+				// cannot score again.
+				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]){
 					//エネミーとヒットした場合
 					showCombo();
 					// The flare is placed relative to the player, not the knife.
@@ -215,7 +215,7 @@ public class Stage3Check : MonoBehaviour {
 			if(Global.isExistKnife[0]){
 				// Section 3 repeats the section 2 knife and naifu checks, then checks the tomtoms
 				// instead of the other enemy.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist){
+				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]){
 					//エネミーとヒットした場合
 					showCombo();
 					Global.isKnifeDead[0] = true;

@@ -256,7 +256,7 @@ public class Stage4Check : MonoBehaviour {
 			//ナイフ
 			if(Global.isExistKnife[0]){
 				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist
-				   ){
+				   && !Global.isKnifeDead[0]){
 					showCombo();
 					Global.isKnifeDead[0] = true;
 					// The flare is spawned relative to the player's transform rather than the

@@ -104,9 +104,8 @@ public class Stage5Check : MonoBehaviour {
 			}
 			// 効裏堪腺印輝
 			if ( Global.isExistKnife[0] ) {
-				// A thrown knife has no dead check in the condition, so it scores and counts a
-				// combo again on every call while it exists and stays in range.
-				if ( Mathf.Abs( Global.thomasTF.position.z - Global.knifeTF[0].position.z ) < Global.atkDist ) {
+				// A thrown knife already knocked away is skipped, so it cannot score again.
+				if ( Mathf.Abs( Global.thomasTF.position.z - Global.knifeTF[0].position.z ) < Global.atkDist && !Global.isKnifeDead[0] ) {
 					showCombo();
 					Global.isKnifeDead[0] = true;
 					// The flare and sound are placed at the player, not the knife, with an offset
@@ -160,7 +159,7 @@ public class Stage5Check : MonoBehaviour {
 			for ( int i=0; i<2; i++ ) {
 				// 堪腺印
 				if ( Global.isExistKnife[i] ) {
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.knifeTF[i].position.z ) < Global.atkDist ) {
+					if ( Mathf.Abs( Global.thomasTF.position.z - Global.knifeTF[i].position.z ) < Global.atkDist && !Global.isKnifeDead[i] ) {
 						showCombo();
 						Global.isKnifeDead[i] = true;
 						pc.CreateFlare1( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+1.4f, Global.thomasTF.position.z+2.0f ) );

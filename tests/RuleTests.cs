@@ -1,4 +1,5 @@
-// The rules that the jobs rest on: reach, combos, knockback, landing, the perfect bonus.
+// The rules that the jobs rest on: reach, a knife knocked away, combos, knockback, landing, the
+// perfect bonus.
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +56,28 @@ public class RuleTests
         Play.Punch();
         Assert.True(Global.isTukamiDamage[3]);
         Assert.Equal(30, Global.tukamiLife[3]);
+    }
+
+    [Fact]
+    public void AKnifeKnockedAwayScoresOnlyOnce()
+    {
+        Play.Fresh();
+        Play.Start("Thomas", 1, 2);
+        System.Func<float> ahead = () => Global.knifeTF[0].position.z - Global.thomasTF.position.z;
+        Assert.True(Play.WaitFor(() => Global.isExistKnife[0] && !Global.isKnifeDead[0] && ahead() < 6.5f && ahead() > 6.2f
+                                       && Global.thomasMotion == "thomas_walk", 3000));
+        Play.Jump();
+        Assert.True(Play.WaitFor(() => ahead() < 1, 60));
+        Play.Punch();
+        Assert.Equal("thomas_jk1", Global.thomasMotion);
+        Assert.True(Global.isKnifeDead[0]);
+        Assert.True(Play.WaitFor(() => Global.thomasMotion == "thomas_walk", 60));
+        int score = Global.score, combo = Global.combo;
+        Play.Punch();
+        Assert.Equal("thomas_atk1", Global.thomasMotion);
+        Assert.True(ahead() < Global.atkDist);
+        Assert.Equal(score, Global.score);
+        Assert.Equal(combo, Global.combo);
     }
 
     [Fact]
