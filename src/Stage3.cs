@@ -1402,6 +1402,9 @@ public class Stage3 : MonoBehaviour {
 		
 		//Tomtom初期化
 		for(int i=0; i<3; i++){
+			if(Global.isExistTomtom[i]){
+				eTomtom.Remove(i);
+			}
 			Global.isExistTomtom[i] = false;
 			Global.tomtomLife[i] = 1;
 			Global.tomtomSpeed[i] = 3.3f;

@@ -1302,6 +1302,9 @@ public class Stage5 : MonoBehaviour{
 		// Nulled only after its Destroy calls above, because a null reference here would throw.
 		eTukami = null;
 		for(int i = 0; i < 3; i++){
+			if(Global.isExistTomtom[i]){
+				eTomtom.Remove(i);
+			}
 			Global.isExistTomtom[i] = false;
 			Global.tomtomLife[i] = 1;
 			Global.tomtomSpeed[i] = 3.3f;

@@ -110,7 +110,9 @@ public class StageTests
     [InlineData(2, 4, "boom")]
     [InlineData(4, 2, "tomtom")]
     [InlineData(4, 4, "dragon")]
-    public void MenuIconFromStage2Or4LeavesNoEnemyInTheScene(int stage, int section, string enemy)
+    [InlineData(3, 1, "tomtom")]
+    [InlineData(5, 1, "tomtom")]
+    public void MenuIconFromStages2To5LeavesNoEnemyInTheScene(int stage, int section, string enemy)
     {
         Play.Fresh("isThomasS" + stage + "unLock");
         Play.Start("Thomas", stage, section);
@@ -120,7 +122,7 @@ public class StageTests
         Assert.True(Play.WaitFor(() =>
         {
             Global.life = 250;
-            if (!Global.isDamage) Play.Do("tap 30 600");
+            if (!Global.isDamage) Play.Do(stage % 2 == 0 ? "tap 30 600" : "tap 1100 600");
             return Global.sceneName == "title";
         }, 120));
         // Blood, smoke and combo popups go after their second of life; enemies would stay.
