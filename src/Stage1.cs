@@ -492,7 +492,7 @@ public class Stage1 : MonoBehaviour
                             // -8. isTukamiAtk2 is only read in this method.
                             if (!Global.isTukamiAtk2[i])
                             {
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist)
+                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                 {
                                     Global.dmgPower = -8;
                                     Global.tukamiSpeed[i] = 2;
@@ -787,7 +787,7 @@ public class Stage1 : MonoBehaviour
                             }
                             if (!Global.isTukamiAtk2[i])
                             {
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist)
+                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                 {
                                     Global.dmgPower = -8;
                                     Global.tukamiSpeed[i] = 2;

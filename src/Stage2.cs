@@ -535,7 +535,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃の実行
                                 if (!Global.isTukamiAtk2[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist)
+                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                     {
                                         Global.dmgPower = -8f;
                                         Global.tukamiSpeed[m] = 2f;
@@ -788,7 +788,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃の実行
                                 if (!Global.isTukamiAtk2[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist)
+                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                     {
                                         Global.dmgPower = -8f;
                                         Global.tukamiSpeed[m] = 2f;
@@ -1038,7 +1038,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃の実行
                                 if (!Global.isTukamiAtk2[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist)
+                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                     {
                                         Global.dmgPower = -8f;
                                         Global.tukamiSpeed[m] = 2f;
@@ -1198,9 +1198,9 @@ public class Stage2 : MonoBehaviour
 
                             if (Global.isDragonFire[n])
                             {
-                                // While firing, the dragon hurts within 4.1 units every frame, 56
-                                // life each time, until the hero is knocked out of range.
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.dragonTF[n].position.z) < 4.1f)
+                                // While firing, the dragon hurts within 4.1 units, 56 life a hit,
+                                // and not again until the hero's knockback is over.
+                                if (Mathf.Abs(Global.thomasTF.position.z - Global.dragonTF[n].position.z) < 4.1f && !Global.isDamage)
                                 {
                                     Global.dmgPower = -11f;
                                     Global.isDamage = true;
@@ -1340,9 +1340,8 @@ public class Stage2 : MonoBehaviour
                         if (Global.life > 0)
                         {
 
-                            // Touching the boss within 1 unit deals 10 damage on every frame of
-                            // contact.
-                            if (Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z) < 1f)
+                            // Touching the boss within 1 unit deals 10 damage, once a knockback.
+                            if (Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z) < 1f && !Global.isDamage)
                             {
                                 Global.dmgPower = -8f;
                                 Global.boomerangMotion = "boom_atk3";

@@ -399,9 +399,9 @@ public class Stage3 : MonoBehaviour {
 						}
 						// 攻撃処理
 						if(!Global.isTukamiAtk2[i]){
-							// Grab check. It runs every frame that isTukamiAtk2 is false, and each
-							// hit costs 10 life with a knockback of -8.
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist)
+							// Grab check. It runs every frame that isTukamiAtk2 is false and the hero
+							// is not reeling, and each hit costs 10 life with a knockback of -8.
+							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
 							{
 								Global.dmgPower = -8;
 								Global.tukamiSpeed[i] = 2f;
@@ -786,7 +786,7 @@ public class Stage3 : MonoBehaviour {
 						}
 						// 攻撃処理
 						if(!Global.isTukamiAtk2[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist)
+							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
 							{
 								Global.dmgPower = -8;
 								Global.tukamiSpeed[i] = 2f;

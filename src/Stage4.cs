@@ -419,9 +419,9 @@ public class Stage4:MonoBehaviour {
 							
 							// ②近接攻撃 近すぎると攻撃してくる
 							if (!Global.isTukamiAtk2 [i]) {
-								// isTukamiAtk2 is never set here, so the close-range hit can
-								// repeat on every frame within tukamiAtkDist.
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist) {
+								// isTukamiAtk2 is never set here; the hero's knockback stops the
+								// close-range hit from repeating on every frame within reach.
+								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist && !Global.isDamage) {
 									Global.dmgPower = -8;
 									Global.tukamiSpeed [i] = 2f;
 									Global.tukamiMotion [i] = "tukami_atk2";
@@ -871,7 +871,7 @@ public class Stage4:MonoBehaviour {
 							
 							// ②近接攻撃 近すぎると攻撃してくる
 							if (!Global.isTukamiAtk2 [i]) {
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist) {
+								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist && !Global.isDamage) {
 									
 									Global.dmgPower = -8;
 									Global.tukamiSpeed [i] = 2f;
@@ -1178,7 +1178,7 @@ public class Stage4:MonoBehaviour {
 					
 					if (Global.life > 0) {
 						// thomasとの距離が近いならば近接攻撃
-						if (Mathf.Abs (Global.thomasTF.position.z - Global.magicianTF.position.z) < 1) {
+						if (Mathf.Abs (Global.thomasTF.position.z - Global.magicianTF.position.z) < 1 && !Global.isDamage) {
 							Global.dmgPower = -8;
 							Global.magicianMotion = "magician_atk2";
 							Global.isMagicianMotionChange = true;
@@ -1326,10 +1326,9 @@ public class Stage4:MonoBehaviour {
 											
 											// 炎接触判定
 											if (Global.isDragonFire [0]) {
-												// The fire reaches 4.1 units and can hit on every
-												// frame the hero is in range. Each hit takes 56
-												// life.
-												if (Mathf.Abs (Global.thomasTF.position.z - Global.dragonTF [0].position.z) < 4.1f) {
+												// The fire reaches 4.1 units and hits once a
+												// knockback. Each hit takes 56 life.
+												if (Mathf.Abs (Global.thomasTF.position.z - Global.dragonTF [0].position.z) < 4.1f && !Global.isDamage) {
 													// 炎効果音鳴らす
 													Global.dmgPower = -11;
 													Global.isDamage = true;

@@ -393,9 +393,9 @@ public class Stage5 : MonoBehaviour{
 							}
 							//攻撃判定
 							if(!Global.isTukamiAtk2[i]){
-								// isTukamiAtk2 is not set in this file, so this contact hit can
-								// repeat on any frame the player is within tukamiAtkDist.
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist){
+								// isTukamiAtk2 is not set in this file; the player's knockback stops
+								// this contact hit from repeating on every frame within tukamiAtkDist.
+								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage){
 									Global.dmgPower = -8f;
 									Global.tukamiSpeed[i] = 2f;
 									Global.tukamiMotion[i] = "tukami_atk2";
@@ -894,7 +894,7 @@ public class Stage5 : MonoBehaviour{
 							}
 							//攻撃判定
 							if(!Global.isTukamiAtk2[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist){
+								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage){
 									Global.dmgPower = -8f;
 									Global.tukamiSpeed[i] = 2f;
 									Global.tukamiMotion[i] = "tukami_atk2";

@@ -130,6 +130,41 @@ public class StageTests
         Assert.Single(Engine.objects);
     }
 
+    [Theory]
+    [InlineData(2, 4, "boss", 0.5f, 10)]
+    [InlineData(4, 4, "boss", 0.5f, 10)]
+    [InlineData(2, 3, "fire", 2.5f, 56)]
+    [InlineData(4, 4, "fire", 2.5f, 56)]
+    [InlineData(4, 1, "grabber", 0.3f, 10)]
+    public void AHitFromWellInsideItsReachIsTakenOnceAKnockback(int stage, int section, string what, float near, int cost)
+    {
+        Play.Fresh("isThomasS" + stage + "unLock");
+        Play.Start("Thomas", stage, section);
+        Transform enemy = what == "grabber" ? Global.tukamiTF[0] : stage == 2 ? Global.boomerangTF : Global.magicianTF;
+        if (what == "fire")
+        {
+            Func<bool> dragon = () => { Global.life = 250; return Global.isExistDragon[0]; };
+            Assert.True(stage == 2 ? Play.Fight(dragon, 3000) : Play.WaitFor(dragon, 3000));
+            Assert.True(Play.WaitFor(() => !Global.isDamage, 120));
+            Assert.True(Global.isDragonFire[0]);
+            enemy = Global.dragonTF[0];
+            // The grabbers are sent far ahead, so that only the fire reaches the hero.
+            for (int i = 0; i < 6; i++) if (Global.isExistTukami[i]) Global.tukamiTF[i].position = new Vector3(0, 0, enemy.position.z - 60);
+        }
+        // The hero is already well inside its reach, as after a long frame or a burst that starts
+        // beside him.
+        Global.thomasTF.position = new Vector3(0, 0, enemy.position.z + near);
+        Global.life = 250;
+        int hits = 0;
+        for (int i = 0; i < 20; i++)
+        {
+            int life = Global.life;
+            Play.Wait(1);
+            if (life - Global.life == cost) hits++;
+        }
+        Assert.Equal(1, hits);
+    }
+
     [Fact]
     public void Stage2AfterSnakeBitesInStage4StillLeavesItsFirstSection()
     {
