@@ -145,9 +145,23 @@ public class JobTests
     }
 
     [Fact]
-    public void BloodAndComboPopupsVanishAfterTheirLifeTime()
+    public void BloodAndComboPopupsVanishAfterTheirLifeTimeAndDragonFireKeepsFlickering()
     {
         Play.Fresh();
+        // A dragon fire a minute old still flickers, within 0.1 of where it began.
+        Engine.objects[0].GetComponent<ParticleController>().CreateDragonFire1(new Vector3(0, 0, 0), 0);
+        Transform fire = Engine.objects[Engine.objects.Count - 1].transform;
+        Play.Wait(3600);
+        int moved = 0;
+        for (int i = 0; i < 600; i++)
+        {
+            float z = fire.position.z;
+            Play.Wait(1);
+            if (fire.position.z != z) moved++;
+            Assert.InRange(fire.position.z, -0.1f, 0.1f);
+        }
+        Assert.True(moved > 300, "a fire a minute old moved on " + moved + " of 600 frames");
+
         Play.Start("Thomas", 1);
         Global.combo = 1;
         Assert.True(Play.Fight(() => Play.Count("blood1") > 0, 600));
