@@ -1287,7 +1287,7 @@ public class Stage4:MonoBehaviour {
 							
 							// ドラゴン
 							if (isDragon) {
-								if (!Global.isExistDragon [0]) {
+								if (!Global.isExistDragon [0] && !Global.isDeadDragon [0]) {
 									eDragon.Create (new Vector3 (0, 0, Global.magicianTF.position.z + 3), new Vector3 (0, 0, 0), 0);
 									// The first breath effect is made together with the dragon.
 									// Its offset (1.97 up, +1.42 in z) matches the one used when
@@ -1497,6 +1497,7 @@ public class Stage4:MonoBehaviour {
 	private void resetDragon() {
 		if (Global.isExistDragon [0]) {
 			eDragon.Remove (0);	
+			pc.RemoveDragonFire (0);
 		}
 		Global.isExistDragon [0] = false;
 		Global.isDeadDragon [0] = false;
