@@ -545,9 +545,9 @@ public class Stage1 : MonoBehaviour
             {
                 if (Global.isNaifuDead[0])
                 {
-                    Global.naifuKilled++;
                     if (Global.naifuMotion[0] != "naifu_dead")
                     {
+                        Global.naifuKilled++;
                         Global.naifuMotion[0] = "naifu_dead";
                         Global.isNaifuMotionChange[0] = true;
                         // The thrower is worth 540 points, awarded once through the motion guard.

@@ -566,10 +566,8 @@ public class Stage3 : MonoBehaviour {
 			}else{
 				// 敵が倒れた処理
 				if(Global.isNaifuDead[i]){
-					// This counter rises every frame the thrower is in its dead state, so it
-					// measures frames rather than kills.
-					Global.naifuKilled++;
 					if(Global.naifuMotion[i] != "naifu_dead"){
+						Global.naifuKilled++;
 						Global.naifuMotion[i] = "naifu_dead";
 						Global.isNaifuMotionChange[i] = true;
 						Global.score += 540;
@@ -837,8 +835,8 @@ public class Stage3 : MonoBehaviour {
 			}else{
 				// 敵が倒れた処理
 				if(Global.isNaifuDead[i]){
-					Global.naifuKilled++;
 					if(Global.naifuMotion[i] != "naifu_dead"){
+						Global.naifuKilled++;
 						Global.naifuMotion[i] = "naifu_dead";
 						Global.isNaifuMotionChange[i] = true;
 						Global.score += 540;
