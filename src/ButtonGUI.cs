@@ -309,7 +309,7 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_1);//robo
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
 
-				GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide11);//stageguide 1-1
+				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide11);//stageguide 1-1
 
 				//rife of enemy(短くなる)
 				eLGTarget = Global.boLife*375/Global.boLifeMax;
@@ -330,7 +330,7 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_2);//robo
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
 
-				GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide12);//stageguide 1-2
+				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide12);//stageguide 1-2
 
 				//rife of enemy(短くなる)
 				eLGTarget = Global.boomerangLife*375/Global.boomerangLifeMax;
@@ -351,7 +351,7 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_3);//robo
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
 
-				GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide13);//stageguide 1-3
+				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide13);//stageguide 1-3
 
 				//rife of enemy(短くなる)
 				eLGTarget = Global.jabberLife*375/Global.jabberLifeMax;
@@ -371,7 +371,7 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_4);//robo
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
 
-				GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide14);//stageguide 1-4
+				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide14);//stageguide 1-4
 
 				//rife of enemy(短くなる)
 				eLGTarget = Global.magicianLife*375/Global.magicianLifeMax;
@@ -391,7 +391,7 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_5);//robo
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
 
-				GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide15);//stageguide 1-5
+				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide15);//stageguide 1-5
 
 				//life of enemy(短くなる)
 				eLGTarget = Global.mrxLife*375/Global.mrxLifeMax;
@@ -450,31 +450,31 @@ public class ButtonGUI : MonoBehaviour {
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_1);//robo
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
-					GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide11);//stageguide 1-1
+					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide11);//stageguide 1-1
 				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
 				}else if(Global.sceneName=="stage2"){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_2);//robo
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
-					GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide12);//stageguide 1-2
+					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide12);//stageguide 1-2
 					GUI.DrawTexture(new Rect(107*ww,52*hh,tLG*ww,25*hh),lifeGage);
 				}else if(Global.stage==3){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_3);//robo
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
-					GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide13);//stageguide 1-3
+					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide13);//stageguide 1-3
 				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
 				}else if(Global.stage==4){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_4);//robo
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
-					GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide14);//stageguide 1-4
+					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide14);//stageguide 1-4
 					GUI.DrawTexture(new Rect(107*ww,52*hh,tLG*ww,25*hh),lifeGage);
 				}else if(Global.stage==5){
 					GUI.DrawTexture(new Rect(w/2-300*ww,h/2+20*hh,600*ww,65*hh),congraturations);//title
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_5);//robo
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
-					GUI.DrawTexture(new Rect(800*ww,15*ww,177*ww,30*hh),stageGuide15);//stageguide 1-5
+					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide15);//stageguide 1-5
 				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
 				}
 
