@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyBall : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[3];
+	private static GameObject[] ball = new GameObject[3];
 	/// <summary>
 	/// Three shared static slots; the ball has no animation or Action.
 	/// </summary>
@@ -17,17 +17,17 @@ public class EnemyBall : MonoBehaviour
 	{
 		Global.isExistBall[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/ball/ball")) as GameObject;
+		ball[no]   = Instantiate(Resources.Load("3DModels/ball/ball")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		ball[no].transform.position = pos;
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		ball[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.ballTF[no] = tkm[no].transform;
+		Global.ballTF[no] = ball[no].transform;
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(ball[no].transform.position.x,0.1f,ball[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -37,7 +37,7 @@ public class EnemyBall : MonoBehaviour
 	public void Remove(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);
+		Destroy (ball[no]);
 		//影を削除
 		Destroy (shadow[no]);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyBo : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject tkm;
+	private static GameObject bo;
 	/// <summary>
 	/// Static fields: one bo shared by every component.
 	/// </summary>
@@ -17,21 +17,21 @@ public class EnemyBo : MonoBehaviour
 	{
 		Global.isExistBo = true;
 		//ロード
-		tkm   = Instantiate(Resources.Load("3DModels/bo/bo")) as GameObject;
+		bo   = Instantiate(Resources.Load("3DModels/bo/bo")) as GameObject;
 		//座標
-		tkm.transform.position = pos;
+		bo.transform.position = pos;
 		//拡大
-		tkm.transform.localScale = new Vector3(1,1,1);
+		bo.transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm.transform.eulerAngles = rot;
+		bo.transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.boTF = tkm.transform;
+		Global.boTF = bo.transform;
 		//デフォルトのアニメーション
 		PlayAnim("bo_walk",true);
 		//影
 		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		shadow.transform.position = new Vector3(bo.transform.position.x,0.1f,bo.transform.position.z);
 		//拡大
 		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -43,10 +43,10 @@ public class EnemyBo : MonoBehaviour
 		if(Global.isExistBo)
 		{
 			//影の座標を設定
-			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			shadow.transform.position = new Vector3(bo.transform.position.x,0.1f,bo.transform.position.z+0.1f);
 			// The killing hit leaves isBoDamage set through the death, so the dead clip is never
 			// turned back to walking here.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isBoDamage)
+			if(!bo.GetComponent<Animation>().isPlaying&&!Global.isBoDamage)
 			{
 				Global.boSpeed = 2;
 				PlayAnim("bo_walk",true);
@@ -62,9 +62,9 @@ public class EnemyBo : MonoBehaviour
 		if(Global.isExistBo)
 		{
 			//影の座標を設定
-			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			shadow.transform.position = new Vector3(bo.transform.position.x,0.1f,bo.transform.position.z+0.1f);
 			// The swing follows once the wind-up clip has ended.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isBoDamage)
+			if(!bo.GetComponent<Animation>().isPlaying&&!Global.isBoDamage)
 			{
 				PlayAnim("bo_atk3",false);
 				Global.boMotion = "bo_atk3";
@@ -79,14 +79,14 @@ public class EnemyBo : MonoBehaviour
 			if(b)
 			{
 				//ループ
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				bo.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			}else
 			{
 				//一度きり
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+				bo.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+		bo.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -94,7 +94,7 @@ public class EnemyBo : MonoBehaviour
 	public void Destroy()
 	{
 		//オブジェクトを削除
-		Destroy (tkm);
+		Destroy (bo);
 		//影を削除
 		Destroy (shadow);
 	}

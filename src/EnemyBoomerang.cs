@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyBoomerang : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject tkm;
+	private static GameObject boomerang;
 	/// <summary>
 	/// The boss's own shadow; the thrown boomerangs' shadows are kept separately.
 	/// </summary>
@@ -13,11 +13,11 @@ public class EnemyBoomerang : MonoBehaviour
 	/// <summary>
 	/// Three thrown boomerangs, the same index as the boomMain arrays in Global.
 	/// </summary>
-	private static GameObject[] kf = new GameObject[3];
+	private static GameObject[] boom = new GameObject[3];
 	/// <summary>
 	/// Thrown boomerang shadows are narrower, 0.05 by 0.1 by 0.1.
 	/// </summary>
-	private static GameObject[] kfShadow = new GameObject[3];
+	private static GameObject[] boomShadow = new GameObject[3];
 //===============================================================
 //オブジェクトの生成
 //===============================================================
@@ -25,21 +25,21 @@ public class EnemyBoomerang : MonoBehaviour
 	{
 		Global.isExistBoomerang = true;
 		//ロード
-		tkm   = Instantiate(Resources.Load("3DModels/boomerang/boomerang")) as GameObject;
+		boomerang   = Instantiate(Resources.Load("3DModels/boomerang/boomerang")) as GameObject;
 		//座標
-		tkm.transform.position = pos;
+		boomerang.transform.position = pos;
 		//拡大
-		tkm.transform.localScale = new Vector3(1,1,1);
+		boomerang.transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm.transform.eulerAngles = rot;
+		boomerang.transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.boomerangTF = tkm.transform;
+		Global.boomerangTF = boomerang.transform;
 		//デフォルトのアニメーション
 		PlayAnim("boomerang_atk",true);
 		//影
 		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		shadow.transform.position = new Vector3(boomerang.transform.position.x,0.1f,boomerang.transform.position.z);
 		//拡大
 		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -50,19 +50,19 @@ public class EnemyBoomerang : MonoBehaviour
 	{
 		Global.isExistBoomMain[no] = true;
 		//ロード
-		kf[no]   = Instantiate(Resources.Load("3DModels/boomerang/boom")) as GameObject;
+		boom[no]   = Instantiate(Resources.Load("3DModels/boomerang/boom")) as GameObject;
 		//座標
-		kf[no].transform.position = pos;
+		boom[no].transform.position = pos;
 		//回転
-		kf[no].transform.eulerAngles = rot;
+		boom[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.boomMainTF[no] = kf[no].transform;
+		Global.boomMainTF[no] = boom[no].transform;
 		//影
-		kfShadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
+		boomShadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		kfShadow[no].transform.position = new Vector3(kf[no].transform.position.x,0.1f,kf[no].transform.position.z);
+		boomShadow[no].transform.position = new Vector3(boom[no].transform.position.x,0.1f,boom[no].transform.position.z);
 		//拡大
-		kfShadow[no].transform.localScale = new Vector3(0.05f,0.1f,0.1f);
+		boomShadow[no].transform.localScale = new Vector3(0.05f,0.1f,0.1f);
 	}
 //===============================================================
 //アクション
@@ -72,9 +72,9 @@ public class EnemyBoomerang : MonoBehaviour
 		if(Global.isExistBoomerang)
 		{
 			//影の座標を設定
-			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			shadow.transform.position = new Vector3(boomerang.transform.position.x,0.1f,boomerang.transform.position.z+0.1f);
 			// Never while dead, or the dead clip would turn back and pay its score again.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isBoomerangDamage&&!Global.isBoomerangDead)
+			if(!boomerang.GetComponent<Animation>().isPlaying&&!Global.isBoomerangDamage&&!Global.isBoomerangDead)
 			{
 				PlayAnim("boomerang_atk",true);
 				Global.boomerangMotion = "boomerang_atk";
@@ -84,13 +84,13 @@ public class EnemyBoomerang : MonoBehaviour
 	/// <summary>
 	/// Only the shadow follows here; the boomerang itself is moved by the stage.
 	/// </summary>
-	public void KFAction(int no)
+	public void BoomAction(int no)
 	{
 		// The boss's death takes boomerang 0's shadow while that boomerang may still fly.
-		if(Global.isExistBoomMain[no]&&kfShadow[no]!=null)
+		if(Global.isExistBoomMain[no]&&boomShadow[no]!=null)
 		{
 			//影の座標を設定
-			kfShadow[no].transform.position = new Vector3(kf[no].transform.position.x,0.1f,kf[no].transform.position.z+0.1f);
+			boomShadow[no].transform.position = new Vector3(boom[no].transform.position.x,0.1f,boom[no].transform.position.z+0.1f);
 		}
 	}
 //===============================================================
@@ -101,14 +101,14 @@ public class EnemyBoomerang : MonoBehaviour
 			if(b)
 			{
 				//ループ
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				boomerang.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			}else
 			{
 				//一度きり
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+				boomerang.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+		boomerang.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -116,7 +116,7 @@ public class EnemyBoomerang : MonoBehaviour
 	public void Destroy()
 	{
 		//オブジェクトを削除
-		Destroy (tkm);
+		Destroy (boomerang);
 		//影を削除
 		Destroy (shadow);
 	}
@@ -126,12 +126,12 @@ public class EnemyBoomerang : MonoBehaviour
 	public void RemoveBoom(int no)
 	{
 		//オブジェクトを削除
-		Destroy (kf[no]);
+		Destroy (boom[no]);
 	}
 	public void RemoveBoomShadow(int no)
 	{
 		//影を削除
-		Destroy (kfShadow[no]);
-		kfShadow[no] = null;
+		Destroy (boomShadow[no]);
+		boomShadow[no] = null;
 	}
 }

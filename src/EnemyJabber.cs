@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyJabber : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject tkm;
+	private static GameObject jabber;
 	/// <summary>
 	/// The model and shadow are static, so every EnemyJabber component shares one jabber; calling
 	/// Create again replaces the references without destroying the earlier objects.
@@ -20,21 +20,21 @@ public class EnemyJabber : MonoBehaviour
 		// as present from this call on.
 		Global.isExistJabber = true;
 		//ロード
-		tkm   = Instantiate(Resources.Load("3DModels/jabber/jabber")) as GameObject;
+		jabber   = Instantiate(Resources.Load("3DModels/jabber/jabber")) as GameObject;
 		//座標
-		tkm.transform.position = pos;
+		jabber.transform.position = pos;
 		//拡大
-		tkm.transform.localScale = new Vector3(1,1,1);
+		jabber.transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm.transform.eulerAngles = rot;
+		jabber.transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.jabberTF = tkm.transform;
+		Global.jabberTF = jabber.transform;
 		//デフォルトのアニメーション
 		PlayAnim("jabber_walk",true);
 		//影
 		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		shadow.transform.position = new Vector3(jabber.transform.position.x,0.1f,jabber.transform.position.z);
 		//拡大
 		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -48,10 +48,10 @@ public class EnemyJabber : MonoBehaviour
 		if(Global.isExistJabber)
 		{
 			//影の座標を設定
-			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			shadow.transform.position = new Vector3(jabber.transform.position.x,0.1f,jabber.transform.position.z+0.1f);
 			// The walk loop resumes only once an attack clip has finished and no damage state
 			// holds, so a swing is never cut short here.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			if(!jabber.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
 			{	
 				// Walking speed is reset to 0.9 whenever the walk loop restarts.
 				Global.jabberSpeed = 0.9f;
@@ -69,7 +69,7 @@ public class EnemyJabber : MonoBehaviour
 		{	
 			// A swing starts only when nothing is playing; since walk loops, the caller must stop
 			// or replace the walk clip first or this never fires.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			if(!jabber.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
 			{
 				PlayAnim("jabber_atk2",false);
 				Global.jabberMotion = "jabber_atk2";
@@ -83,7 +83,7 @@ public class EnemyJabber : MonoBehaviour
 	{
 		if(Global.isExistJabber)
 		{
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			if(!jabber.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
 			{
 				PlayAnim("jabber_atk4",false);
 				Global.jabberMotion = "jabber_atk4";
@@ -97,7 +97,7 @@ public class EnemyJabber : MonoBehaviour
 	{
 		if(Global.isExistJabber)
 		{
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
+			if(!jabber.GetComponent<Animation>().isPlaying&&!Global.isJabberDamage)
 			{
 				PlayAnim("jabber_atk5",false);
 				Global.jabberMotion = "jabber_atk5";
@@ -114,14 +114,14 @@ public class EnemyJabber : MonoBehaviour
 			if(b)
 			{
 				//ループ
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				jabber.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			}else
 			{
 				//一度きり
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+				jabber.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+		jabber.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -129,7 +129,7 @@ public class EnemyJabber : MonoBehaviour
 	public void Destroy()
 	{
 		//オブジェクトを削除
-		Destroy (tkm);
+		Destroy (jabber);
 		//影を削除
 		Destroy (shadow);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyMagician : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject tkm;
+	private static GameObject magician;
 	/// <summary>
 	/// Static fields: only one magician can exist at a time across all components.
 	/// </summary>
@@ -18,21 +18,21 @@ public class EnemyMagician : MonoBehaviour
 		// Set before loading, so Action runs against this instance from now on.
 		Global.isExistMagician = true;
 		//ロード
-		tkm   = Instantiate(Resources.Load("3DModels/magician/magician")) as GameObject;
+		magician   = Instantiate(Resources.Load("3DModels/magician/magician")) as GameObject;
 		//座標
-		tkm.transform.position = pos;
+		magician.transform.position = pos;
 		//拡大
-		tkm.transform.localScale = new Vector3(1,1,1);
+		magician.transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm.transform.eulerAngles = rot;
+		magician.transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.magicianTF = tkm.transform;
+		Global.magicianTF = magician.transform;
 		//デフォルトのアニメーション
 		PlayAnim("magician_walk",true);
 		//影
 		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		shadow.transform.position = new Vector3(magician.transform.position.x,0.1f,magician.transform.position.z);
 		//拡大
 		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -44,9 +44,9 @@ public class EnemyMagician : MonoBehaviour
 		if(Global.isExistMagician)
 		{
 			//影の座標を設定
-			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			shadow.transform.position = new Vector3(magician.transform.position.x,0.1f,magician.transform.position.z+0.1f);
 			// Only resumes walking after a one-shot clip ends and while not damaged.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isMagicianDamage)
+			if(!magician.GetComponent<Animation>().isPlaying&&!Global.isMagicianDamage)
 			{
 				PlayAnim("magician_walk",true);
 				Global.magicianMotion = "magician_walk";
@@ -60,7 +60,7 @@ public class EnemyMagician : MonoBehaviour
 	public void hideShadow()
 	{
 		//影の座標を設定
-		shadow.transform.position = new Vector3(tkm.transform.position.x,100,tkm.transform.position.z+0.1f);
+		shadow.transform.position = new Vector3(magician.transform.position.x,100,magician.transform.position.z+0.1f);
 	}
 //===============================================================
 //アニメーションを再生する関数
@@ -71,14 +71,14 @@ public class EnemyMagician : MonoBehaviour
 			if(b)
 			{
 				//ループ
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				magician.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			}else
 			{
 				//一度きり
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+				magician.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+		magician.GetComponent<Animation>().CrossFade(aName,0.1f);
 
 	}
 //===============================================================
@@ -87,7 +87,7 @@ public class EnemyMagician : MonoBehaviour
 	public void Remove()
 	{
 		//オブジェクトを削除
-		Destroy (tkm);
+		Destroy (magician);
 		//影を削除
 		Destroy (shadow);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyMoth : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[6];
+	private static GameObject[] moth = new GameObject[6];
 	/// <summary>
 	/// Slots 0 to 5 are shared statically by all moth components; no outside that range throws
 	/// IndexOutOfRangeException.
@@ -19,21 +19,21 @@ public class EnemyMoth : MonoBehaviour
 		// Marks slot no as present before loading; Remove does not clear it.
 		Global.isExistMoth[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/moth/moth")) as GameObject;
+		moth[no]   = Instantiate(Resources.Load("3DModels/moth/moth")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		moth[no].transform.position = pos;
 		//拡大
-		tkm[no].transform.localScale = new Vector3(1,1,1);
+		moth[no].transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		moth[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.mothTF[no] = tkm[no].transform;
+		Global.mothTF[no] = moth[no].transform;
 		//デフォルトのアニメーション
 		PlayAnim("moth_walk",true,no);
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(moth[no].transform.position.x,0.1f,moth[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -46,7 +46,7 @@ public class EnemyMoth : MonoBehaviour
 		if(Global.isExistMoth[no])
 		{
 			//影の座標を設定
-			shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z+0.1f);
+			shadow[no].transform.position = new Vector3(moth[no].transform.position.x,0.1f,moth[no].transform.position.z+0.1f);
 		}
 	}
 //===============================================================
@@ -58,14 +58,14 @@ public class EnemyMoth : MonoBehaviour
 		if(b)
 		{
 			//ループ
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+			moth[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		}else
 		{
 			//一度きり
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
+			moth[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm[no].GetComponent<Animation>().CrossFade(aName,0.1f);
+		moth[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -73,7 +73,7 @@ public class EnemyMoth : MonoBehaviour
 	public void Remove(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);
+		Destroy (moth[no]);
 		//影を削除
 		Destroy (shadow[no]);
 	}

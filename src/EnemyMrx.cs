@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyMrx : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject tkm;
+	private static GameObject mrx;
 	/// <summary>
 	/// Static fields: one mrx shared by every component.
 	/// </summary>
@@ -18,21 +18,21 @@ public class EnemyMrx : MonoBehaviour
 		// Set before loading so the swing methods work straight after Create.
 		Global.isExistMrx = true;
 		//ロード
-		tkm   = Instantiate(Resources.Load("3DModels/mrx/mrx")) as GameObject;
+		mrx   = Instantiate(Resources.Load("3DModels/mrx/mrx")) as GameObject;
 		//座標
-		tkm.transform.position = pos;
+		mrx.transform.position = pos;
 		//拡大
-		tkm.transform.localScale = new Vector3(1,1,1);
+		mrx.transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm.transform.eulerAngles = rot;
+		mrx.transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.mrxTF = tkm.transform;
+		Global.mrxTF = mrx.transform;
 		//デフォルトのアニメーション
 		PlayAnim("mrx_walk",true);
 		//影
 		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z);
+		shadow.transform.position = new Vector3(mrx.transform.position.x,0.1f,mrx.transform.position.z);
 		//拡大
 		shadow.transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -45,10 +45,10 @@ public class EnemyMrx : MonoBehaviour
 		if(Global.isExistMrx)
 		{
 			//影の座標を設定
-			shadow.transform.position = new Vector3(tkm.transform.position.x,0.1f,tkm.transform.position.z+0.1f);
+			shadow.transform.position = new Vector3(mrx.transform.position.x,0.1f,mrx.transform.position.z+0.1f);
 			// Walking resumes only when idle, not damaged and the last motion is none of the
 			// listed attacks; atk3 and atk6 are not listed, so only those two return to walk here.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage&&Global.mrxMotion!="mrx_atk1"&&Global.mrxMotion!="mrx_atk2"&&Global.mrxMotion!="mrx_atk4"&&Global.mrxMotion!="mrx_atk5")
+			if(!mrx.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage&&Global.mrxMotion!="mrx_atk1"&&Global.mrxMotion!="mrx_atk2"&&Global.mrxMotion!="mrx_atk4"&&Global.mrxMotion!="mrx_atk5")
 			{
 				// Walk speed is set to 0.4 each time walking restarts.
 				Global.mrxSpeed = 0.4f;
@@ -65,7 +65,7 @@ public class EnemyMrx : MonoBehaviour
 		if(Global.isExistMrx)
 		{	
 			// Swings start only when no clip is playing, so a looping walk blocks them.
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
+			if(!mrx.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
 			{
 				PlayAnim("mrx_atk2",false);
 				Global.mrxMotion = "mrx_atk2";
@@ -81,7 +81,7 @@ public class EnemyMrx : MonoBehaviour
 	{
 		if(Global.isExistMrx)
 		{
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
+			if(!mrx.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
 			{
 				PlayAnim("mrx_atk3",false);
 				Global.mrxMotion = "mrx_atk3";
@@ -96,7 +96,7 @@ public class EnemyMrx : MonoBehaviour
 	{
 		if(Global.isExistMrx)
 		{
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
+			if(!mrx.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
 			{
 				PlayAnim("mrx_atk5",false);
 				Global.mrxMotion = "mrx_atk5";
@@ -111,7 +111,7 @@ public class EnemyMrx : MonoBehaviour
 	{
 		if(Global.isExistMrx)
 		{
-			if(!tkm.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
+			if(!mrx.GetComponent<Animation>().isPlaying&&!Global.isMrxDamage)
 			{
 				PlayAnim("mrx_atk6",false);
 				Global.mrxMotion = "mrx_atk6";
@@ -128,14 +128,14 @@ public class EnemyMrx : MonoBehaviour
 			if(b)
 			{
 				//ループ
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				mrx.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			}else
 			{
 				//一度きり
-				tkm.GetComponent<Animation>().wrapMode = WrapMode.Once;
+				mrx.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm.GetComponent<Animation>().CrossFade(aName,0.1f);
+		mrx.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -143,7 +143,7 @@ public class EnemyMrx : MonoBehaviour
 	public void Destroy()
 	{
 		//オブジェクトを削除
-		Destroy (tkm);
+		Destroy (mrx);
 		//影を削除
 		Destroy (shadow);
 	}

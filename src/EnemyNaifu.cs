@@ -5,11 +5,11 @@ using UnityEngine;
 public class EnemyNaifu : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[3];
+	private static GameObject[] naifu = new GameObject[3];
 	/// <summary>
 	/// Knives have their own three slots, independent of the naifu bodies.
 	/// </summary>
-	private static GameObject[] kf = new GameObject[3];
+	private static GameObject[] knife = new GameObject[3];
 	/// <summary>
 	/// Body shadows; knife shadows are kept separately.
 	/// </summary>
@@ -17,7 +17,7 @@ public class EnemyNaifu : MonoBehaviour
 	/// <summary>
 	/// Knife shadows are narrower, 0.05 by 0.1 by 0.1.
 	/// </summary>
-	private static GameObject[] kfShadow = new GameObject[3];
+	private static GameObject[] knifeShadow = new GameObject[3];
 //===============================================================
 //オブジェクトの生成
 //===============================================================
@@ -26,21 +26,21 @@ public class EnemyNaifu : MonoBehaviour
 		// Slots 0 to 2 only; the flag is set before the model loads.
 		Global.isExistNaifu[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/naifu/naifu")) as GameObject;
+		naifu[no]   = Instantiate(Resources.Load("3DModels/naifu/naifu")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		naifu[no].transform.position = pos;
 		//拡大
-		tkm[no].transform.localScale = new Vector3(1,1,1) * Global.naifuSize;
+		naifu[no].transform.localScale = new Vector3(1,1,1) * Global.naifuSize;
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		naifu[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.naifuTF[no] = tkm[no].transform;
+		Global.naifuTF[no] = naifu[no].transform;
 		//デフォルトのアニメーション
 		PlayAnim("naifu_walk",true,no);
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(naifu[no].transform.position.x,0.1f,naifu[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -49,24 +49,24 @@ public class EnemyNaifu : MonoBehaviour
 	/// </summary>
 	public void CreateKnife(Vector3 pos,Vector3 rot,int no)
 	{
-		// Marks the knife slot present so KFAction moves its shadow.
+		// Marks the knife slot present so KnifeAction moves its shadow.
 		Global.isExistKnife[no] = true;
 		//ロード
-		kf[no]   = Instantiate(Resources.Load("3DModels/knife/knife")) as GameObject;
+		knife[no]   = Instantiate(Resources.Load("3DModels/knife/knife")) as GameObject;
 		//座標
-		kf[no].transform.position = pos;
+		knife[no].transform.position = pos;
 		//拡大
-		kf[no].transform.localScale = new Vector3(1,1,1) * Global.naifuSize;
+		knife[no].transform.localScale = new Vector3(1,1,1) * Global.naifuSize;
 		//回転
-		kf[no].transform.eulerAngles = rot;
+		knife[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.knifeTF[no] = kf[no].transform;
+		Global.knifeTF[no] = knife[no].transform;
 		//影
-		kfShadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
+		knifeShadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		kfShadow[no].transform.position = new Vector3(kf[no].transform.position.x,0.1f,kf[no].transform.position.z);
+		knifeShadow[no].transform.position = new Vector3(knife[no].transform.position.x,0.1f,knife[no].transform.position.z);
 		//拡大
-		kfShadow[no].transform.localScale = new Vector3(0.05f,0.1f,0.1f);
+		knifeShadow[no].transform.localScale = new Vector3(0.05f,0.1f,0.1f);
 	}
 //===============================================================
 //アクション
@@ -77,10 +77,10 @@ public class EnemyNaifu : MonoBehaviour
 		if(Global.isExistNaifu[no])
 		{
 			//影の座標を設定
-			shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z+0.1f);
+			shadow[no].transform.position = new Vector3(naifu[no].transform.position.x,0.1f,naifu[no].transform.position.z+0.1f);
 			// Looping clips keep isPlaying true, so a switch between attack and walk waits for
 			// something else to stop the clip.
-			if(!tkm[no].GetComponent<Animation>().isPlaying)
+			if(!naifu[no].GetComponent<Animation>().isPlaying)
 			{
 				// Damage blocks both branches, leaving the damage clip in place.
 				if(Global.isNaifuAtk[no]==true)
@@ -105,13 +105,13 @@ public class EnemyNaifu : MonoBehaviour
 	/// <summary>
 	/// Only the knife shadow follows here; the knife itself is moved elsewhere.
 	/// </summary>
-	public void KFAction(int no)
+	public void KnifeAction(int no)
 	{
 		// Call this each frame for every live knife slot.
 		if(Global.isExistKnife[no])
 		{
 			//影の座標を設定
-			kfShadow[no].transform.position = new Vector3(kf[no].transform.position.x,0.1f,kf[no].transform.position.z+0.1f);
+			knifeShadow[no].transform.position = new Vector3(knife[no].transform.position.x,0.1f,knife[no].transform.position.z+0.1f);
 		}
 	}
 //===============================================================
@@ -123,14 +123,14 @@ public class EnemyNaifu : MonoBehaviour
 			if(b)
 			{
 				//ループ
-				tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				naifu[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			}else
 			{
 				//一度きり
-				tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
+				naifu[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm[no].GetComponent<Animation>().CrossFade(aName,0.1f);
+		naifu[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -138,7 +138,7 @@ public class EnemyNaifu : MonoBehaviour
 	public void Destroy(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);
+		Destroy (naifu[no]);
 		//影を削除
 		Destroy (shadow[no]);
 	}
@@ -148,8 +148,8 @@ public class EnemyNaifu : MonoBehaviour
 	public void RemoveKnife(int no)
 	{
 		//オブジェクトを削除
-		Destroy (kf[no]);
+		Destroy (knife[no]);
 		//影を削除
-		Destroy (kfShadow[no]);
+		Destroy (knifeShadow[no]);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemySnake : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[6];
+	private static GameObject[] snake = new GameObject[6];
 	/// <summary>
 	/// Six shared static slots; indices 0 to 5.
 	/// </summary>
@@ -18,21 +18,21 @@ public class EnemySnake : MonoBehaviour
 		// Slot marked present before the model loads.
 		Global.isExistSnake[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/snake/snake")) as GameObject;
+		snake[no]   = Instantiate(Resources.Load("3DModels/snake/snake")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		snake[no].transform.position = pos;
 		//拡大
-		tkm[no].transform.localScale = new Vector3(1,1,1);
+		snake[no].transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		snake[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.snakeTF[no] = tkm[no].transform;
+		Global.snakeTF[no] = snake[no].transform;
 		//デフォルトのアニメーション
 		PlayAnim("snake_walk",true,no);
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(snake[no].transform.position.x,0.1f,snake[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -45,7 +45,7 @@ public class EnemySnake : MonoBehaviour
 		if(Global.isExistSnake[no])
 		{
 			//影の座標を設定
-			shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z+0.1f);
+			shadow[no].transform.position = new Vector3(snake[no].transform.position.x,0.1f,snake[no].transform.position.z+0.1f);
 		}
 	}
 //===============================================================
@@ -57,14 +57,14 @@ public class EnemySnake : MonoBehaviour
 		if(b)
 		{
 			//ループ
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+			snake[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		}else
 		{
 			//一度きり
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
+			snake[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm[no].GetComponent<Animation>().CrossFade(aName,0.1f);
+		snake[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -72,7 +72,7 @@ public class EnemySnake : MonoBehaviour
 	public void Remove(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);
+		Destroy (snake[no]);
 		//影を削除
 		Destroy (shadow[no]);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyTomtom : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[6];
+	private static GameObject[] tomtom = new GameObject[6];
 	/// <summary>
 	/// Six shared static slots; indices 0 to 5.
 	/// </summary>
@@ -18,21 +18,21 @@ public class EnemyTomtom : MonoBehaviour
 		// Slot marked present before the model loads.
 		Global.isExistTomtom[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/tomtom/tomtom")) as GameObject;
+		tomtom[no]   = Instantiate(Resources.Load("3DModels/tomtom/tomtom")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		tomtom[no].transform.position = pos;
 		//拡大
-		tkm[no].transform.localScale = new Vector3(1,1,1);
+		tomtom[no].transform.localScale = new Vector3(1,1,1);
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		tomtom[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.tomtomTF[no] = tkm[no].transform;
+		Global.tomtomTF[no] = tomtom[no].transform;
 		//デフォルトのアニメーション
 		PlayAnim("tomtom_walk",true,no);
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(tomtom[no].transform.position.x,0.1f,tomtom[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -45,9 +45,9 @@ public class EnemyTomtom : MonoBehaviour
 		if(Global.isExistTomtom[no])
 		{
 			//影の座標を設定
-			shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z+0.1f);
+			shadow[no].transform.position = new Vector3(tomtom[no].transform.position.x,0.1f,tomtom[no].transform.position.z+0.1f);
 			// Switching waits for the current clip to stop; both choices loop.
-			if(!tkm[no].GetComponent<Animation>().isPlaying)
+			if(!tomtom[no].GetComponent<Animation>().isPlaying)
 			{
 				// Unlike naifu and tukami, no damage check here, so this may override a finished
 				// damage clip at once.
@@ -73,14 +73,14 @@ public class EnemyTomtom : MonoBehaviour
 		if(b)
 		{
 			//ループ
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+			tomtom[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		}else
 		{
 			//一度きり
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
+			tomtom[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm[no].GetComponent<Animation>().CrossFade(aName,0.1f);
+		tomtom[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -88,7 +88,7 @@ public class EnemyTomtom : MonoBehaviour
 	public void Remove(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);
+		Destroy (tomtom[no]);
 		//影を削除
 		Destroy (shadow[no]);
 	}

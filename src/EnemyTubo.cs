@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyTubo : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[6];
+	private static GameObject[] tubo = new GameObject[6];
 	/// <summary>
 	/// Six shared static slots; tubo has no animation or Action.
 	/// </summary>
@@ -18,17 +18,17 @@ public class EnemyTubo : MonoBehaviour
 		// Slot marked present; the model keeps its prefab scale.
 		Global.isExistTubo[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/tubo/tubo")) as GameObject;
+		tubo[no]   = Instantiate(Resources.Load("3DModels/tubo/tubo")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		tubo[no].transform.position = pos;
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		tubo[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.tuboTF[no] = tkm[no].transform;
+		Global.tuboTF[no] = tubo[no].transform;
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(tubo[no].transform.position.x,0.1f,tubo[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -38,7 +38,7 @@ public class EnemyTubo : MonoBehaviour
 	public void RemoveTubo(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);
+		Destroy (tubo[no]);
 		//影を削除
 		Destroy (shadow[no]);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyTukami : MonoBehaviour
 {
 	//3Dモデルデータ
-	private static GameObject[] tkm = new GameObject[6];
+	private static GameObject[] tukami = new GameObject[6];
 	/// <summary>
 	/// Six shared static slots; indices 0 to 5.
 	/// </summary>
@@ -18,21 +18,21 @@ public class EnemyTukami : MonoBehaviour
 		// Slot marked present before the model loads.
 		Global.isExistTukami[no] = true;
 		//ロード
-		tkm[no]   = Instantiate(Resources.Load("3DModels/tukami/tukami")) as GameObject;
+		tukami[no]   = Instantiate(Resources.Load("3DModels/tukami/tukami")) as GameObject;
 		//座標
-		tkm[no].transform.position = pos;
+		tukami[no].transform.position = pos;
 		//拡大
-		tkm[no].transform.localScale = new Vector3(1,1,1) * Global.tukamiSize;
+		tukami[no].transform.localScale = new Vector3(1,1,1) * Global.tukamiSize;
 		//回転
-		tkm[no].transform.eulerAngles = rot;
+		tukami[no].transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.tukamiTF[no] = tkm[no].transform;
+		Global.tukamiTF[no] = tukami[no].transform;
 		//デフォルトのアニメーション
 		PlayAnim("tukami_walk",true,no);
 		//影
 		shadow[no] = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
-		shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z);
+		shadow[no].transform.position = new Vector3(tukami[no].transform.position.x,0.1f,tukami[no].transform.position.z);
 		//拡大
 		shadow[no].transform.localScale = new Vector3(0.2f,0.2f,0.2f);
 	}
@@ -45,9 +45,9 @@ public class EnemyTukami : MonoBehaviour
 		if(Global.isExistTukami[no])
 		{
 			//影の座標を設定
-			shadow[no].transform.position = new Vector3(tkm[no].transform.position.x,0.1f,tkm[no].transform.position.z+0.1f);
+			shadow[no].transform.position = new Vector3(tukami[no].transform.position.x,0.1f,tukami[no].transform.position.z+0.1f);
 			// Both clips loop, so a switch waits until some other call stops the current one.
-			if(!tkm[no].GetComponent<Animation>().isPlaying)
+			if(!tukami[no].GetComponent<Animation>().isPlaying)
 			{
 				// While damaged neither branch plays, leaving the damage clip alone.
 				if(Global.isTukamiAtk[no]==true)
@@ -78,14 +78,14 @@ public class EnemyTukami : MonoBehaviour
 		if(b)
 		{
 			//ループ
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
+			tukami[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		}else
 		{
 			//一度きり
-			tkm[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
+			tukami[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
 		//再生　b・・・一度きりだったらシーンを切り替えたりする。
-		tkm[no].GetComponent<Animation>().CrossFade(aName,0.1f);
+		tukami[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================
 //オブジェクトの削除
@@ -93,7 +93,7 @@ public class EnemyTukami : MonoBehaviour
 	public void Destroy(int no)
 	{
 		//オブジェクトを削除
-		Destroy (tkm[no]);	
+		Destroy (tukami[no]);	
 		//影を削除
 		Destroy (shadow[no]);
 	}

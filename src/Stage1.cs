@@ -663,7 +663,7 @@ public class Stage1 : MonoBehaviour
             // then is removed.
             if (Global.isExistKnife[0])
             {
-                eNaifu.KFAction(0);
+                eNaifu.KnifeAction(0);
                 if (Global.isKnifeDead[0])
                 {
                     Global.knifeTF[0].Rotate(25, 0, 0);

@@ -1504,7 +1504,7 @@ public class Stage2 : MonoBehaviour
                             Global.boomMainTF[n].position = new Vector3(Global.boomMainTF[n].position.x,
                                                       Global.boomMainTF[n].position.y, Global.boomMainTF[n].position.z + Global.boomMainSpeed[n] * Time.deltaTime);
                         }
-                        eBoomerang.KFAction(n);
+                        eBoomerang.BoomAction(n);
 
                         // A boomerang within 0.5 units of the hero along Z hits regardless of
                         // height and is consumed. The blood effect then reads the transform of a

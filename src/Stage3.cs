@@ -681,7 +681,7 @@ public class Stage3 : MonoBehaviour {
 					Global.isNaifuAtk2[i] = false;
 				}
 			}else{
-				eNaifu.KFAction(i);
+				eNaifu.KnifeAction(i);
 				// ナイフが殴り返された時の処理
 				if(Global.isKnifeDead[i]){
 					// A knife that was hit back spins and flies up and forward. It is removed
@@ -945,7 +945,7 @@ public class Stage3 : MonoBehaviour {
 					Global.isNaifuAtk2[i] = false;
 				}
 			}else{
-				eNaifu.KFAction(i);
+				eNaifu.KnifeAction(i);
 				// ナイフが殴り返された時の処理
 				if(Global.isKnifeDead[i]){
 					Global.knifeTF[i].Rotate(25,0,0);

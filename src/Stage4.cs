@@ -1021,7 +1021,7 @@ public class Stage4:MonoBehaviour {
 				}
 			} else {
 				
-				eNaifu.KFAction (0);
+				eNaifu.KnifeAction (0);
 				
 				// 死亡判定
 				if (Global.isKnifeDead [0]) {

@@ -646,7 +646,7 @@ public class Stage5 : MonoBehaviour{
 				}
 			}else{
 				//当たり判定(押し出し)
-				eNaifu.KFAction(0);
+				eNaifu.KnifeAction(0);
 				// A knife marked dead spins, rises by 5 per second, and drifts +z until y passes
 				// 20. Then the slot is freed.
 				if(Global.isKnifeDead[0]){
@@ -806,7 +806,7 @@ public class Stage5 : MonoBehaviour{
 					}
 				}else{
 					//当たり判定(押し出し)
-					eNaifu.KFAction(i);
+					eNaifu.KnifeAction(i);
 					if(Global.isKnifeDead[i]){
 						Global.knifeTF[i].Rotate(25f, 0f, 0f);
 						Global.knifeTF[i].position = new Vector3(Global.knifeTF[i].position.x, Global.knifeTF[i].position.y + 5*Time.deltaTime, Global.knifeTF[i].position.z + 10*Time.deltaTime);
