@@ -11,7 +11,7 @@ public class Stage1 : MonoBehaviour
     /// <summary>
     /// Static, so Restart can destroy the loaded stage model through this field.
     /// </summary>
-    static GameObject s1;
+    static GameObject stageModel;
     Thomas thomas;
     Silvia silvia;
     EnemyTukami eTukami;
@@ -38,7 +38,7 @@ public class Stage1 : MonoBehaviour
     /// </summary>
     public void Create()
     {
-        s1 = Instantiate(Resources.Load("3DModels/stage1/stage1")) as GameObject;
+        stageModel = Instantiate(Resources.Load("3DModels/stage1/stage1")) as GameObject;
         Global.isExistStage1 = true;
 
         thomas = gameObject.GetComponent<Thomas>();
@@ -1106,7 +1106,7 @@ public class Stage1 : MonoBehaviour
         Global.isGameOver = false;
         Global.isControll = false;
         // The stage model is destroyed through the static field set in Create.
-        Destroy(s1);
+        Destroy(stageModel);
         Global.section = 1;
         Global.isExistStage1 = false;
         Global.jumpLen = 0;

@@ -12,7 +12,7 @@ public class Stage2 : MonoBehaviour
     /// Static fields persist across instances and scene loads, so Restart must put each one back by
     /// hand or it carries into the next run.
     /// </summary>
-    private static GameObject s1;
+    private static GameObject stageModel;
     private Thomas thomas;
     private Silvia silvia;
     private EnemyTukami eTukami;
@@ -72,7 +72,7 @@ public class Stage2 : MonoBehaviour
     /// </summary>
     public void Create()
     {
-        s1 = Instantiate(Resources.Load("3DModels/stage2/stage2")) as GameObject;
+        stageModel = Instantiate(Resources.Load("3DModels/stage2/stage2")) as GameObject;
         Global.isExistStage2 = true;
 
         thomas = gameObject.GetComponent<Thomas>();
@@ -1732,7 +1732,7 @@ public class Stage2 : MonoBehaviour
         Global.isControll = false;
         // The stage model is destroyed before section is reset, and isExistStage2 is cleared so
         // the stage can be created again.
-        Destroy(s1);
+        Destroy(stageModel);
 
         Global.section = 1;
 		Global.isExistStage2 = false;

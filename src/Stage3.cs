@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Stage3 : MonoBehaviour {
 
-	static GameObject s1;
+	static GameObject stageModel;
 	static GameObject shadow;
 
 	Thomas thomas;
@@ -30,7 +30,7 @@ public class Stage3 : MonoBehaviour {
 	/// frame without a null check.
 	/// </summary>
 	public void Create () {
-		s1 = Instantiate(Resources.Load("3DModels/stage3/stage3")) as GameObject;
+		stageModel = Instantiate(Resources.Load("3DModels/stage3/stage3")) as GameObject;
 		Global.isExistStage3 = true;
 
         thomas = gameObject.GetComponent<Thomas>();
@@ -1474,7 +1474,7 @@ public class Stage3 : MonoBehaviour {
 		Global.isControll = false;
 		
 		// ステージ消す
-		Destroy(s1);
+		Destroy(stageModel);
         Destroy(shadow);
 		
 		Global.section = 1;

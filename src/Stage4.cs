@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Stage4:MonoBehaviour {
 
-	static GameObject s1;
+	static GameObject stageModel;
 	private Thomas thomas;
 	private Silvia silvia;
 	private EnemyTukami eTukami;
@@ -31,7 +31,7 @@ public class Stage4:MonoBehaviour {
 	static bool isMoth;
 
 	public void Create () {
-		s1 = Instantiate (Resources.Load("3DModels/stage4/stage4")) as GameObject;
+		stageModel = Instantiate (Resources.Load("3DModels/stage4/stage4")) as GameObject;
 
 		// Stage4状態にする(条件：thomas or　silviaと衝突)
 		Global.isExistStage4 = true;
@@ -1681,7 +1681,7 @@ public class Stage4:MonoBehaviour {
 		Global.isStageClear = false;
 		Global.isGameOver = false;
 		Global.isControll = false;
-		Destroy (s1);
+		Destroy (stageModel);
 		// ステージ会長にかかわる部分
 		Global.section = 1;
 		Global.isExistStage4 = false;

@@ -9,7 +9,7 @@ public class Stage5 : MonoBehaviour{
 	/// <summary>
 	/// Static, so the loaded level model is shared by every Stage5 instance. Restart destroys it.
 	/// </summary>
-	static GameObject s1;
+	static GameObject stageModel;
 	Thomas thomas;
 	Silvia silvia;
 	EnemyTukami eTukami;
@@ -34,7 +34,7 @@ public class Stage5 : MonoBehaviour{
 	public void Create(){
 		// The resource path must exist under a Resources folder, otherwise Instantiate gets
 		// nothing to clone.
-		s1 = (GameObject)Instantiate(Resources.Load("3DModels/stage5/stage5"));
+		stageModel = (GameObject)Instantiate(Resources.Load("3DModels/stage5/stage5"));
 		Global.isExistStage5 = true;
 		// Every controller is expected to sit on this same GameObject. GetComponent returns null
 		// for any that is missing, and the later calls would then fail.
@@ -1181,7 +1181,7 @@ public class Stage5 : MonoBehaviour{
 			}
 		}else if(Global.section == 5){
 			// Destroy is called with the level model every frame while in this section.
-			Destroy(s1);
+			Destroy(stageModel);
 			// waitCount counts down first. The clear runs once, then sec5Flag blocks repeats.
 			if(Global.waitCount < 0f){
 				if(!sec5Flag){
@@ -1366,7 +1366,7 @@ public class Stage5 : MonoBehaviour{
 		Global.isStageClear = false;
 		Global.isGameOver = false;
 		Global.isControll = false;
-		Destroy(s1);
+		Destroy(stageModel);
 		Global.section = 1;
 		Global.isExistStage5 = false;
 		Global.jumpLen = 0f;
