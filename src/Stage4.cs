@@ -37,19 +37,19 @@ public class Stage4:MonoBehaviour {
 		Global.isExistStage4 = true;
 
 		// 全体
-		thomas = base.gameObject.GetComponent<Thomas> ();
-		silvia = base.gameObject.GetComponent<Silvia> ();
-		eTukami = base.gameObject.GetComponent<EnemyTukami> ();
-		eNaifu = base.gameObject.GetComponent<EnemyNaifu> ();
-		eMoth = base.gameObject.GetComponent<EnemyMoth> ();
-		eSnake = base.gameObject.GetComponent<EnemySnake> ();
-		eTomtom = base.gameObject.GetComponent<EnemyTomtom> ();
-		eDragon = base.gameObject.GetComponent<EnemyDragon> ();
-		eMagician = base.gameObject.GetComponent<EnemyMagician> ();
-		pc = base.gameObject.GetComponent<ParticleController> ();
-		sc = base.gameObject.GetComponent<SoundController> ();
+		thomas = gameObject.GetComponent<Thomas> ();
+		silvia = gameObject.GetComponent<Silvia> ();
+		eTukami = gameObject.GetComponent<EnemyTukami> ();
+		eNaifu = gameObject.GetComponent<EnemyNaifu> ();
+		eMoth = gameObject.GetComponent<EnemyMoth> ();
+		eSnake = gameObject.GetComponent<EnemySnake> ();
+		eTomtom = gameObject.GetComponent<EnemyTomtom> ();
+		eDragon = gameObject.GetComponent<EnemyDragon> ();
+		eMagician = gameObject.GetComponent<EnemyMagician> ();
+		pc = gameObject.GetComponent<ParticleController> ();
+		sc = gameObject.GetComponent<SoundController> ();
 
-		cam = base.gameObject.GetComponent<CameraCtrl> ();
+		cam = gameObject.GetComponent<CameraCtrl> ();
 		cam.SetCamPos (); // 共通
 
 		// パラメータ初期化
@@ -1710,12 +1710,12 @@ public class Stage4:MonoBehaviour {
 		if (Global.status == "goNext") {
 			Global.stage = 5;
 			Global.sceneName = "stage5";
-			base.transform.eulerAngles = new Vector3 (5.990183f, 76, 0);
+			transform.eulerAngles = new Vector3 (5.990183f, 76, 0);
 		} else {
 			Global.stage = 1;
 			Global.sceneName = "title";
 			Global.life = 250;
-			base.transform.eulerAngles = new Vector3 (5.990183f, 76, 0);
+			transform.eulerAngles = new Vector3 (5.990183f, 76, 0);
 		}
 		// status goes back to "normal" so the next restart does not move on again.
 		Global.status = "normal";
