@@ -60,14 +60,13 @@ public class Stage4Check : MonoBehaviour {
 						}else if(Global.silviaMotion == "silvia_jk1" ){
 							Global.tukamiDmgPower[i] = -8 - Random.Range(0.0f, 5.0f);
 							Global.tukamiLife[i] -=9;
-							// The base is truncated to int before it is multiplied. For example,
-							// at combo 3 this gives 240 * (1 + 3 * 0.32) = 240 * 1.96 = 470.4,
-							// which rounds to 470.
-							Global.score += Mathf.RoundToInt((int)(200 * 1.2f) * (1 + Global.combo* 0.32f));
+							// For example, at combo 3 this gives 240 * (1 + 3 * 0.32) = 240 * 1.96 =
+							// 470.4, which rounds to 470.
+							Global.score += Mathf.RoundToInt(240 * (1 + Global.combo* 0.32f));
 						}else{
 							Global.tukamiDmgPower[i] = -6 - Random.Range(0.0f, 6.0f);
 							Global.tukamiLife[i] -=4;
-							Global.score += Mathf.RoundToInt((int)(100 * 1f) * (1 + Global.combo* 0.25f));
+							Global.score += Mathf.RoundToInt(100 * (1 + Global.combo* 0.25f));
 						}
 						// Death is flagged only once life reaches zero or below. Until then the
 						// !isTukamiDead check lets the same enemy be hit again on later calls.
@@ -99,7 +98,7 @@ public class Stage4Check : MonoBehaviour {
 						if(Global.thomasMotion == "thomas_jk1" ){
 							Global.score += Mathf.RoundToInt(400 * (1 + Global.combo* 0.25f));
 						}else if(Global.silviaMotion == "silvia_jk1" ){
-							Global.score += Mathf.RoundToInt((int)(400 * 1.2f) * (1 + Global.combo* 0.32f));
+							Global.score += Mathf.RoundToInt(480 * (1 + Global.combo* 0.32f));
 						}else{
 							Global.score += Mathf.RoundToInt(200 * (1 + Global.combo* 0.25f));
 						}
@@ -134,7 +133,7 @@ public class Stage4Check : MonoBehaviour {
 						if(Global.thomasMotion == "thomas_jk1" ){
 							Global.score += Mathf.RoundToInt(400 * (1 + Global.combo* 0.25f));
 						}else if(Global.silviaMotion == "silvia_jk1" ){
-							Global.score += Mathf.RoundToInt((int)(400 * 1.2f) * (1 + Global.combo* 0.32f));
+							Global.score += Mathf.RoundToInt(480 * (1 + Global.combo* 0.32f));
 						}else{
 							Global.score += Mathf.RoundToInt(200 * (1 + Global.combo* 0.25f));
 						}
@@ -166,9 +165,9 @@ public class Stage4Check : MonoBehaviour {
 						if(Global.thomasMotion == "thomas_jk1" ){
 							Global.score += Mathf.RoundToInt(200 * (1 + Global.combo* 0.25f));
 						}else if(Global.silviaMotion == "silvia_jk1" ){
-							Global.score += Mathf.RoundToInt((int)(200 * 1.2f) * (1 + Global.combo* 0.32f));
+							Global.score += Mathf.RoundToInt(240 * (1 + Global.combo* 0.32f));
 						}else{
-							Global.score += Mathf.RoundToInt((int)(100 * 1f) * (1 + Global.combo* 0.25f));
+							Global.score += Mathf.RoundToInt(100 * (1 + Global.combo* 0.25f));
 						}
 						// A tomtom also dies on one hit. Its motion is switched to the dead
 						// animation, and the change flag is set so the new motion is applied.
@@ -203,7 +202,7 @@ public class Stage4Check : MonoBehaviour {
 						if(Global.thomasMotion == "thomas_jk1" ){
 							Global.score += Mathf.RoundToInt(400 * (1 + Global.combo* 0.25f));
 						}else if(Global.silviaMotion == "silvia_jk1" ){
-							Global.score += Mathf.RoundToInt((int)(400 * 1.2f) * (1 + Global.combo* 0.32f));
+							Global.score += Mathf.RoundToInt(480 * (1 + Global.combo* 0.32f));
 						}else{
 							Global.score += Mathf.RoundToInt(200 * (1 + Global.combo* 0.25f));
 						}
@@ -240,11 +239,11 @@ public class Stage4Check : MonoBehaviour {
 						}else if(Global.silviaMotion == "silvia_jk1" ){
 							Global.tukamiDmgPower[i] = -8 - Random.Range(0.0f, 5.0f);
 							Global.tukamiLife[i] -=9;
-							Global.score += Mathf.RoundToInt((int)(200 * 1.2f) * (1 + Global.combo* 0.32f));
+							Global.score += Mathf.RoundToInt(240 * (1 + Global.combo* 0.32f));
 						}else{
 							Global.tukamiDmgPower[i] = -6 - Random.Range(0.0f, 6.0f);
 							Global.tukamiLife[i] -=4;
-							Global.score += Mathf.RoundToInt((int)(100 * 1f) * (1 + Global.combo* 0.25f));
+							Global.score += Mathf.RoundToInt(100 * (1 + Global.combo* 0.25f));
 						}
 						if(Global.tukamiLife[i] <= 0){
 							Global.isTukamiDead[i] = true;
@@ -268,9 +267,9 @@ public class Stage4Check : MonoBehaviour {
 					if(Global.thomasMotion == "thomas_jk1" ){
 						Global.score += Mathf.RoundToInt(280 * (1 + Global.combo* 0.25f));
 					}else if(Global.silviaMotion == "silvia_jk1" ){
-						Global.score += Mathf.RoundToInt((int)(300 * 1.2f) * (1 + Global.combo* 0.32f));
+						Global.score += Mathf.RoundToInt(360 * (1 + Global.combo* 0.32f));
 					}else{
-						Global.score += Mathf.RoundToInt((int)(160 * 1f) * (1 + Global.combo* 0.25f));
+						Global.score += Mathf.RoundToInt(160 * (1 + Global.combo* 0.25f));
 					}
 				}
 			}
@@ -299,11 +298,11 @@ public class Stage4Check : MonoBehaviour {
 					}else if(Global.silviaMotion == "silvia_jk1" ){
 						Global.naifuDmgPower[0] = -8 - Random.Range(0.0f, 5.0f);
 						Global.naifuLife[0] -=9;
-						Global.score += Mathf.RoundToInt((int)(300 * 1.2f) * (1 + Global.combo* 0.32f));
+						Global.score += Mathf.RoundToInt(360 * (1 + Global.combo* 0.32f));
 					}else{
 						Global.naifuDmgPower[0] = -6 - Random.Range(0.0f, 6.0f);
 						Global.naifuLife[0] -=4;
-						Global.score += Mathf.RoundToInt((int)(160 * 1f) * (1 + Global.combo* 0.25f));
+						Global.score += Mathf.RoundToInt(160 * (1 + Global.combo* 0.25f));
 					}
 					if(Global.naifuLife[0] <= 0){
 						Global.isNaifuDead[0] = true;
@@ -330,7 +329,7 @@ public class Stage4Check : MonoBehaviour {
 					if(Global.thomasMotion == "thomas_jk1" ){
 						Global.score += Mathf.RoundToInt(2400 * (1 + Global.combo* 0.25f));
 					}else{
-						Global.score += Mathf.RoundToInt((int)(180 * 1f) * (1 + Global.combo* 0.25f));
+						Global.score += Mathf.RoundToInt(180 * (1 + Global.combo* 0.25f));
 					}
 					
 					Global.isDeadDragon[0] = true;
@@ -365,12 +364,12 @@ public class Stage4Check : MonoBehaviour {
 					}else if(Global.silviaMotion == "silvia_jk1" ){
 						Global.magicianDmgPower = -10;
 						Global.magicianLife -=2;
-						Global.score += Mathf.RoundToInt((int)(200 * 1.2f) * (1 + Global.combo* 0.32f));
+						Global.score += Mathf.RoundToInt(240 * (1 + Global.combo* 0.32f));
 						Global.isNeckCut = true;
 					}else{
 						Global.magicianDmgPower = -15;
 						Global.magicianLife -=15;
-						Global.score += Mathf.RoundToInt((int)(100 * 1f) * (1 + Global.combo* 0.25f));
+						Global.score += Mathf.RoundToInt(100 * (1 + Global.combo* 0.25f));
 						Global.isNeckCut = false;
 					}
 					
@@ -402,7 +401,7 @@ public class Stage4Check : MonoBehaviour {
 					if(Global.thomasMotion == "thomas_jk1" ){
 						Global.score += Mathf.RoundToInt(400 * (1 + Global.combo* 0.25f));
 					}else if(Global.silviaMotion == "silvia_jk1" ){
-						Global.score += Mathf.RoundToInt((int)(400 * 1.2f) * (1 + Global.combo* 0.32f));
+						Global.score += Mathf.RoundToInt(480 * (1 + Global.combo* 0.32f));
 					}else{
 						Global.score += Mathf.RoundToInt(200 * (1 + Global.combo* 0.25f));
 					}
