@@ -864,9 +864,8 @@ public class Stage2 : MonoBehaviour
                             else
                             {
 
-                                float jumpVec = Global.tomtomJumpLen[m];
                                 Global.tomtomTF[m].position = new Vector3(Global.tomtomTF[m].position.x,
-                                                            Global.tomtomTF[m].position.y + (jumpVec * Time.deltaTime), Global.tomtomTF[m].position.z + Global.tomtomSpeed[m] * Time.deltaTime);
+                                                            Global.tomtomTF[m].position.y + (Global.tomtomJumpLen[m] * Time.deltaTime), Global.tomtomTF[m].position.z + Global.tomtomSpeed[m] * Time.deltaTime);
                                 // Jump speed starts at tomtomJumpLen, 18 after Restart, and drops
                                 // 32 per second. The dive starts when it falls below 1, about 0.53
                                 // s later.
@@ -898,8 +897,7 @@ public class Stage2 : MonoBehaviour
                                     Global.tomtomSpeed[m] = 7.2f;
                                     Global.tomtomMotion[m] = "tomtom_atk";
                                     Global.isTomtomMotionChange[m] = true;
-                                    float ran = Random.Range(0f, 3f);
-                                    if (ran > 1.8f)
+                                    if (Random.Range(0f, 3f) > 1.8f)
                                     {
                                         Global.isTomtomJump[m] = true;
                                     }
@@ -1484,9 +1482,8 @@ public class Stage2 : MonoBehaviour
                                 // Slot 1 arcs first: it rises at boomY, which falls 32 per second.
                                 // Example: from 10 it takes about 0.28 s to drop below 1, then it
                                 // homes at speed 9 through dummyGO.
-                                float jumpVec = boomY;
                                 Global.boomMainTF[n].position = new Vector3(Global.boomMainTF[n].position.x,
-                                                           Global.boomMainTF[n].position.y + (jumpVec * Time.deltaTime), Global.boomMainTF[n].position.z + Global.boomMainSpeed[n] * Time.deltaTime);
+                                                           Global.boomMainTF[n].position.y + (boomY * Time.deltaTime), Global.boomMainTF[n].position.z + Global.boomMainSpeed[n] * Time.deltaTime);
                                 boomY -= 32 * Time.deltaTime;
                                 if (boomY < 1)
                                 {

@@ -466,8 +466,7 @@ public class Stage3 : MonoBehaviour {
 							Global.tomtomTF[i].LookAt(new Vector3(Global.thomasTF.position.x,1.5f,Global.thomasTF.position.z));
 							Global.tomtomTF[i].Translate(0, 0, Global.tomtomSpeed[i] * Time.deltaTime);
 						}else{
-							float len = Global.tomtomJumpLen[i];
-							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + len * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
+							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i] * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
 							// The upward speed starts at 18 and falls 32 per second. The dive
 							// begins when it drops below 1, about (18-1)/32 ≈ 0.53 s into the arc.
 							Global.tomtomJumpLen[i] -= (16 * 2) * Time.deltaTime;
@@ -493,8 +492,7 @@ public class Stage3 : MonoBehaviour {
 								Global.isTomtomMotionChange[i] = true;
 								// A value above 1.8 out of [0,3) gives roughly a 40% chance of the
 								// jump attack.
-								float random = Random.Range(0f,3f);
-								if(random > 1.8f){
+								if(Random.Range(0f,3f) > 1.8f){
 									Global.isTomtomJump[i] = true;
 								}
 							}
@@ -1016,8 +1014,7 @@ public class Stage3 : MonoBehaviour {
 							Global.tomtomTF[i].LookAt(new Vector3(Global.thomasTF.position.x,1.5f,Global.thomasTF.position.z));
 							Global.tomtomTF[i].Translate(0, 0, Global.tomtomSpeed[i] * Time.deltaTime);
 						}else{
-							float len = Global.tomtomJumpLen[i];
-							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + len * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
+							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i] * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
 							Global.tomtomJumpLen[i] -= (16 * 2) * Time.deltaTime;
 							
 							if(Global.tomtomJumpLen[i] < 1){
@@ -1039,8 +1036,7 @@ public class Stage3 : MonoBehaviour {
 								Global.tomtomSpeed[i] = 7.2f;
 								Global.tomtomMotion[i] = "tomtom_atk";
 								Global.isTomtomMotionChange[i] = true;
-								float random = Random.Range(0f,3f);
-								if(random > 1.8f){
+								if(Random.Range(0f,3f) > 1.8f){
 									Global.isTomtomJump[i] = true;
 								}
 							}
@@ -1171,8 +1167,7 @@ public class Stage3 : MonoBehaviour {
 							// An even split between the heavy swing (atk3, speed 1.5) and the
 							// light swing (atk1, speed 0.3). It is chosen only from the walk
 							// motion.
-							float rand = Random.Range(0f,2f);
-							if(rand > 1){
+							if(Random.Range(0f,2f) > 1){
 								Global.jabberSpeed = 1.5f;
 								Global.jabberMotion = "jabber_atk3";
 								Global.isJabberMotionChange = true;

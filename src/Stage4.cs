@@ -653,8 +653,7 @@ public class Stage4:MonoBehaviour {
 								Global.tomtomTF [i].Translate (0, 0, Global.tomtomSpeed [i] * Time.deltaTime);
 							} else {
 								// jumpLen を tomtomに持たせて制御する（y, -y）
-								float len = Global.tomtomJumpLen [i];
-								Global.tomtomTF [i].position = new Vector3 (Global.tomtomTF [i].position.x, Global.tomtomTF [i].position.y + len * Time.deltaTime, Global.tomtomTF [i].position.z + Global.tomtomSpeed [i] * Time.deltaTime);
+								Global.tomtomTF [i].position = new Vector3 (Global.tomtomTF [i].position.x, Global.tomtomTF [i].position.y + Global.tomtomJumpLen [i] * Time.deltaTime, Global.tomtomTF [i].position.z + Global.tomtomSpeed [i] * Time.deltaTime);
 								// tomtomJumpLen starts at 18 and drops by 32 per second. It goes
 								// below 1 after about 0.53 s, and then the attack starts.
 								Global.tomtomJumpLen [i] -= 32f * Time.deltaTime;
@@ -682,8 +681,7 @@ public class Stage4:MonoBehaviour {
 									Global.isTomtomMotionChange [i] = true;
 									// この計算式によって攻撃スタイルを決定する
 									// Random.Range(0f, 3f);によって０～３の範囲の中でランダムに値を出力できる
-									float f = Random.Range (0f, 3f);
-									if (f>1.8f){
+									if (Random.Range (0f, 3f)>1.8f){
 										Global.isTomtomJump [i] = true; // ジャンプによる攻撃
 									}
 								}
@@ -1218,8 +1216,7 @@ public class Stage4:MonoBehaviour {
 								} else {
 									// Range(0f, 2f) gives a float, so f < 1 is about a 50/50
 									// split.
-									float f = Random.Range (0f, 2f);
-									if (f < 1) {
+									if (Random.Range (0f, 2f) < 1) {
 										if (!isSnake) {
 											isSnake = true;
 										} else {

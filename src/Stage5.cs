@@ -454,10 +454,9 @@ public class Stage5 : MonoBehaviour{
 								Global.tomtomTF[i].Translate (0f, 0f, Global.tomtomSpeed[i]*Time.deltaTime);
 							}else{
 								//y軸移動、z軸移動、重力減算
-								float velocityY = Global.tomtomJumpLen[i];
 								// The jump moves in world coordinates, with z decreasing, instead
 								// of using Translate in local space.
-								Global.tomtomTF[i].position = (new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + velocityY*Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i]*Time.deltaTime));
+								Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i]*Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i]*Time.deltaTime);
 								Global.tomtomJumpLen[i] -= 32f*Time.deltaTime;
 								//足場への着地の判定
 								if(Global.tomtomJumpLen[i] < 1f){//足場に着地
@@ -482,8 +481,7 @@ public class Stage5 : MonoBehaviour{
 									Global.tomtomSpeed[i] = 7.2f;
 									Global.tomtomMotion[i] = "tomtom_atk";
 									Global.isTomtomMotionChange[i] = true;
-									float rand = Random.Range(0.0f, 3.0f);//ランダムで２段ジャンプ
-									if(rand > 1.8f){
+									if(Random.Range(0.0f, 3.0f) > 1.8f){//ランダムで２段ジャンプ
 										Global.isTomtomJump[i] = true;
 									}
 								}
@@ -948,8 +946,7 @@ public class Stage5 : MonoBehaviour{
 								Global.tomtomTF[i].Translate (0f, 0f, Global.tomtomSpeed[i]*Time.deltaTime);
 							}else{
 								//y軸移動、z軸移動、重力減算
-								float velocityY = Global.tomtomJumpLen[i];
-								Global.tomtomTF[i].position = (new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + velocityY*Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i]*Time.deltaTime));
+								Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i]*Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i]*Time.deltaTime);
 								Global.tomtomJumpLen[i] -= 32f*Time.deltaTime;
 								//足場への着地の判定
 								if(Global.tomtomJumpLen[i] < 1f){//足場に着地
@@ -972,8 +969,7 @@ public class Stage5 : MonoBehaviour{
 									Global.tomtomSpeed[i] = 7.2f;
 									Global.tomtomMotion[i] = "tomtom_atk";
 									Global.isTomtomMotionChange[i] = true;
-									float rand = Random.Range(0.0f, 3.0f);//ランダムで２段ジャンプ
-									if(rand > 1.8f){
+									if(Random.Range(0.0f, 3.0f) > 1.8f){//ランダムで２段ジャンプ
 										Global.isTomtomJump[i] = true;
 									}
 								}
@@ -1090,8 +1086,7 @@ public class Stage5 : MonoBehaviour{
 					}
 					//攻撃モーション
 					if(Mathf.Abs(Global.thomasTF.position.z - Global.mrxTF.position.z) < 4.5f && Global.mrxMotion == "mrx_walk"){	
-						float rand = Random.Range(0f, 2f);
-						if(rand > 1f){
+						if(Random.Range(0f, 2f) > 1f){
 							Global.mrxMotion = "mrx_atk4";
 							Global.isMrxMotionChange = true;
 							Global.mrxSpeed = 1.8f;
