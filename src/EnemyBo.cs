@@ -74,9 +74,9 @@ public class EnemyBo : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
-			if(b)
+			if(isLoop)
 			{
 				//ループ
 				bo.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -85,7 +85,7 @@ public class EnemyBo : MonoBehaviour
 				//一度きり
 				bo.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		bo.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

@@ -96,9 +96,9 @@ public class EnemyBoomerang : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
-			if(b)
+			if(isLoop)
 			{
 				//ループ
 				boomerang.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -107,7 +107,7 @@ public class EnemyBoomerang : MonoBehaviour
 				//一度きり
 				boomerang.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		boomerang.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

@@ -49,9 +49,9 @@ public class EnemyDragon : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b,int no)
+	public void PlayAnim(string aName,bool isLoop,int no)
 	{
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			dragon[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -60,7 +60,7 @@ public class EnemyDragon : MonoBehaviour
 			//一度きり
 			dragon[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		dragon[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

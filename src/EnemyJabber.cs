@@ -107,11 +107,11 @@ public class EnemyJabber : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
 			// True loops the clip; false plays it once, after which isPlaying becomes false and
 			// Action falls back to walking.
-			if(b)
+			if(isLoop)
 			{
 				//ループ
 				jabber.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -120,7 +120,7 @@ public class EnemyJabber : MonoBehaviour
 				//一度きり
 				jabber.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		jabber.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

@@ -65,10 +65,10 @@ public class EnemyMagician : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
 			// True loops; false plays once so isPlaying later turns false.
-			if(b)
+			if(isLoop)
 			{
 				//ループ
 				magician.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -77,7 +77,7 @@ public class EnemyMagician : MonoBehaviour
 				//一度きり
 				magician.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		magician.GetComponent<Animation>().CrossFade(aName,0.1f);
 
 	}

@@ -52,10 +52,10 @@ public class EnemyMoth : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b,int no)
+	public void PlayAnim(string aName,bool isLoop,int no)
 	{
 		// No animation falls back here, so a once-only clip leaves the moth still after it ends.
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			moth[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -64,7 +64,7 @@ public class EnemyMoth : MonoBehaviour
 			//一度きり
 			moth[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		moth[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

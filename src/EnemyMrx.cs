@@ -122,10 +122,10 @@ public class EnemyMrx : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
 			// True loops the clip; false plays it once.
-			if(b)
+			if(isLoop)
 			{
 				//ループ
 				mrx.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -134,7 +134,7 @@ public class EnemyMrx : MonoBehaviour
 				//一度きり
 				mrx.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		mrx.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

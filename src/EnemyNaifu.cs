@@ -117,10 +117,10 @@ public class EnemyNaifu : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b,int no)
+	public void PlayAnim(string aName,bool isLoop,int no)
 	{
 			// True loops; false plays once.
-			if(b)
+			if(isLoop)
 			{
 				//ループ
 				naifu[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -129,7 +129,7 @@ public class EnemyNaifu : MonoBehaviour
 				//一度きり
 				naifu[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 			}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		naifu[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

@@ -51,10 +51,10 @@ public class EnemySnake : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b,int no)
+	public void PlayAnim(string aName,bool isLoop,int no)
 	{
 		// True loops; false plays once and then stops.
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			snake[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -63,7 +63,7 @@ public class EnemySnake : MonoBehaviour
 			//一度きり
 			snake[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		snake[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

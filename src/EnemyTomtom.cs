@@ -67,10 +67,10 @@ public class EnemyTomtom : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b,int no)
+	public void PlayAnim(string aName,bool isLoop,int no)
 	{
 		// True loops; false plays once.
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			tomtom[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -79,7 +79,7 @@ public class EnemyTomtom : MonoBehaviour
 			//一度きり
 			tomtom[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		tomtom[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

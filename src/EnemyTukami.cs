@@ -72,10 +72,10 @@ public class EnemyTukami : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b,int no)
+	public void PlayAnim(string aName,bool isLoop,int no)
 	{
 		// True loops; false plays once.
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			tukami[no].GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -84,7 +84,7 @@ public class EnemyTukami : MonoBehaviour
 			//一度きり
 			tukami[no].GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		tukami[no].GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

@@ -67,9 +67,9 @@ public class Silvia : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			silvia.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -79,7 +79,7 @@ public class Silvia : MonoBehaviour
 			silvia.GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
 
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		silvia.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 	/// <summary>

@@ -49,10 +49,10 @@ public class SilviaEnding : MonoBehaviour
 //===============================================================
 //アニメーションを再生する関数
 //===============================================================
-	public void PlayAnim(string aName,bool b)
+	public void PlayAnim(string aName,bool isLoop)
 	{
 		// True loops; false plays once.
-		if(b)
+		if(isLoop)
 		{
 			//ループ
 			silvia.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -61,7 +61,7 @@ public class SilviaEnding : MonoBehaviour
 			//一度きり
 			silvia.GetComponent<Animation>().wrapMode = WrapMode.Once;
 		}
-		//再生　b・・・一度きりだったらシーンを切り替えたりする。
+		//再生　isLoop・・・一度きりだったらシーンを切り替えたりする。
 		silvia.GetComponent<Animation>().CrossFade(aName,0.1f);
 	}
 //===============================================================

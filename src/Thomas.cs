@@ -59,11 +59,11 @@ public class Thomas : MonoBehaviour {
 	}
 
     /// <summary>
-    /// b true loops the clip, false plays it once; the 0.1 second cross-fade blends from the
+    /// isLoop true loops the clip, false plays it once; the 0.1 second cross-fade blends from the
     /// current clip.
     /// </summary>
-    public void PlayAnim(string aName, bool b) {
-        if (b) {
+    public void PlayAnim(string aName, bool isLoop) {
+        if (isLoop) {
             thomas.GetComponent<Animation>().wrapMode = WrapMode.Loop;
         } else {
             thomas.GetComponent<Animation>().wrapMode = WrapMode.Once;
