@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// Chara thomas.
+/// Chara silvia.
 /// </summary>
 public class Silvia : MonoBehaviour
 {

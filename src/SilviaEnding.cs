@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// Chara thomas.
+/// Chara at the ending: silvia, or thomas when silvia is the hero.
 /// </summary>
 public class SilviaEnding : MonoBehaviour
 {
