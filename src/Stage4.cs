@@ -1090,7 +1090,7 @@ public class Stage4:MonoBehaviour {
 						// The summons are cleared at once so none stay behind after the boss dies.
 						eSnake.Remove (0);
 						resetDragon ();
-						resetMoth2 ();
+						resetSummonedMoth ();
 					}
 					
 					// 画面端なら消える
@@ -1115,7 +1115,7 @@ public class Stage4:MonoBehaviour {
 							Global.isExistSnake [0] = false;
 							eSnake.Remove (0);
 							resetDragon ();
-							resetMoth2 ();
+							resetSummonedMoth ();
 						}
 						Global.magicianTF.Translate (0, 0, Time.deltaTime * Global.magicianDmgPower);
 						eMagician.Action ();
@@ -1145,7 +1145,7 @@ public class Stage4:MonoBehaviour {
 							Global.isExistSnake [0] = false;
 							eSnake.Remove (0);
 							resetDragon ();
-							resetMoth2 ();
+							resetSummonedMoth ();
 						}
 						// ダメージを受けた
 						Global.magicianTF.Translate (0, 0, Time.deltaTime * Global.magicianDmgPower);
@@ -1382,12 +1382,12 @@ public class Stage4:MonoBehaviour {
 									}
 								} else if (Global.isExistMoth [0] && Global.isDeadMoth [0]) {
 									eMoth.Remove (0);
-									resetMoth2 ();
+									resetSummonedMoth ();
 									isMoth = false;
 								} else if (Global.isExistMoth [0] && !Global.isDeadMoth [0]) {
 									if (Global.mothTF [0].position.z > Global.thomasTF.position.z + 4.5f) {
 										sc.playDragon1();
-										resetMoth2 ();
+										resetSummonedMoth ();
 										pc.CreateSmoke1 (Global.mothTF [0].position);
 										eMoth.Remove (0);
 										isMoth = false;
@@ -1434,7 +1434,7 @@ public class Stage4:MonoBehaviour {
 											Global.life -= 27;
 											sc.playDamage1();
 											sc.playDragon1();
-											resetMoth2 ();
+											resetSummonedMoth ();
 											pc.CreateSmoke1 (Global.mothTF [0].position);
 											eMoth.Remove (0);
 											isMoth = false;
@@ -1508,7 +1508,7 @@ public class Stage4:MonoBehaviour {
 	/// <summary>
 	/// Resets only slot 0, the one the boss's summoned moth uses.
 	/// </summary>
-	private void resetMoth2() {
+	private void resetSummonedMoth() {
 		if (Global.isExistMoth [0]) {
 			eMoth.Remove (0);
 		}
