@@ -469,7 +469,7 @@ public class Stage3 : MonoBehaviour {
 							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i] * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
 							// The upward speed starts at 18 and falls 32 per second. The dive
 							// begins when it drops below 1, about (18-1)/32 ≈ 0.53 s into the arc.
-							Global.tomtomJumpLen[i] -= (16 * 2) * Time.deltaTime;
+							Global.tomtomJumpLen[i] -= 32 * Time.deltaTime;
 							
 							if(Global.tomtomJumpLen[i] < 1){
 								Global.isTomtomJumpAtk[i] = true;
@@ -1015,7 +1015,7 @@ public class Stage3 : MonoBehaviour {
 							Global.tomtomTF[i].Translate(0, 0, Global.tomtomSpeed[i] * Time.deltaTime);
 						}else{
 							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i] * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
-							Global.tomtomJumpLen[i] -= (16 * 2) * Time.deltaTime;
+							Global.tomtomJumpLen[i] -= 32 * Time.deltaTime;
 							
 							if(Global.tomtomJumpLen[i] < 1){
 								Global.isTomtomJumpAtk[i] = true;
