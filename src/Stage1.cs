@@ -1088,7 +1088,7 @@ public class Stage1 : MonoBehaviour
         }
         Global.boSpeed = 2;
         Global.isExistBo = false;
-        Global.boLife = 130;
+        Global.boLife = Global.boLifeMax;
         Global.isBoDamage = false;
         Global.boDmgPower = -7f;
         Global.boMotion = "bo_walk";
@@ -1140,7 +1140,7 @@ public class Stage1 : MonoBehaviour
         {
             Global.stage = 1;
             Global.sceneName = "title";
-            Global.life = 250;
+            Global.life = Global.lifeMax;
             transform.eulerAngles = new Vector3(5.990183f, 76, 0);
         }
         Global.status = "normal";

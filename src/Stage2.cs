@@ -1776,7 +1776,7 @@ public class Stage2 : MonoBehaviour
         {
 			Global.stage = 1;
             Global.sceneName = "title";
-			Global.life = 250;
+			Global.life = Global.lifeMax;
 			transform.eulerAngles = new Vector3(5.990183f, 76f, 0f);
         }
 		// status returns to normal so the next Restart does not reuse a stale goNext.

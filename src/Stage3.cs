@@ -1444,7 +1444,7 @@ public class Stage3 : MonoBehaviour {
 		}
 		Global.jabberSpeed = 0.9f;
 		Global.isExistJabber = false;
-		Global.jabberLife = 110;
+		Global.jabberLife = Global.jabberLifeMax;
 		Global.isJabberDamage = false;
 		Global.jabberDmgPower = -7;
 		Global.jabberMotion = "jabber_walk";
@@ -1518,7 +1518,7 @@ public class Stage3 : MonoBehaviour {
 		}else{
 			Global.stage = 1;
 			Global.sceneName = "title";
-			Global.life = 250;
+			Global.life = Global.lifeMax;
 			transform.eulerAngles = new Vector3(5.990183f, 76, 0);
 		}
 		

@@ -1711,7 +1711,7 @@ public class Stage4:MonoBehaviour {
 		} else {
 			Global.stage = 1;
 			Global.sceneName = "title";
-			Global.life = 250;
+			Global.life = Global.lifeMax;
 			transform.eulerAngles = new Vector3 (5.990183f, 76, 0);
 		}
 		// status goes back to "normal" so the next restart does not move on again.

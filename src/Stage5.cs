@@ -1343,7 +1343,7 @@ public class Stage5 : MonoBehaviour{
 		}
 		Global.mrxSpeed = 0.4f;
 		Global.isExistMrx = false;
-		Global.mrxLife = 130;
+		Global.mrxLife = Global.mrxLifeMax;
 		Global.isMrxDamage = false;
 		Global.mrxDmgPower = -7f;
 		Global.mrxMotion = "mrx_walk";
@@ -1394,11 +1394,11 @@ public class Stage5 : MonoBehaviour{
 			Global.stage = 1;
 			Global.sceneName = "ending";
 			transform.eulerAngles = new Vector3(5.990183f, 104f, 0f);
-			Global.life = 250;
+			Global.life = Global.lifeMax;
 		}else{
 			Global.stage = 1;
 			Global.sceneName = "title";
-			Global.life = 250;
+			Global.life = Global.lifeMax;
 			transform.eulerAngles = new Vector3(5.990183f, 76f, 0f);
 		}
 		Global.status = "normal";
