@@ -1492,7 +1492,7 @@ public class Stage2 : MonoBehaviour
                                     Global.boomMainSpeed[n] = 9f;
                                     // The dummy is moved to the boomerang before homing begins, so
                                     // the switch has no jump in position.
-                                    dummyGO.transform.position = Global.boomMainTF[1].transform.position;
+                                    dummyGO.transform.position = Global.boomMainTF[1].position;
                                 }
                             }
                         }
