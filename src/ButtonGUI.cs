@@ -86,7 +86,7 @@ public class ButtonGUI : MonoBehaviour {
 								s5c.IsHitCheck();
 							}
 							sc.playKick();
-						}else if(Global.thomasMotion=="thomas_walk" && Global.thomasTF.position.y==0.0f){
+						}else if(Global.thomasMotion=="thomas_walk" && Global.heroTF.position.y==0.0f){
 							Global.atkDist = 2.4f;
 							Global.thomasMotion="thomas_atk1";
 							Global.isThomasMotionChange = true;
@@ -122,7 +122,7 @@ public class ButtonGUI : MonoBehaviour {
 								s5c.IsHitCheck();
 							}
 							sc.playKick();
-						}else if(Global.silviaMotion=="silvia_walk" && Global.thomasTF.position.y==0.0f){
+						}else if(Global.silviaMotion=="silvia_walk" && Global.heroTF.position.y==0.0f){
 							Global.atkDist = 2.4f;
 							Global.silviaMotion="silvia_atk1";
 							Global.isSilviaMotionChange = true;
@@ -147,20 +147,20 @@ public class ButtonGUI : MonoBehaviour {
 					if(Global.charNo == 0){
 						// A jump needs more than 3 frames since chakuchiFrame, a motion that is
 						// not already a jump or jump kick, and y exactly 0.
-						if(Global.frame>(Global.chakuchiFrame+3) && Global.thomasMotion!="thomas_jump" && Global.thomasMotion!="thomas_jk1" && Global.thomasTF.position.y==0.0f){
+						if(Global.frame>(Global.chakuchiFrame+3) && Global.thomasMotion!="thomas_jump" && Global.thomasMotion!="thomas_jk1" && Global.heroTF.position.y==0.0f){
 							Global.thomasMotion = "thomas_jump";
 							Global.isThomasMotionChange = true;
 							Global.jumpLen = Global.jumpPower;
 							//地面にジャンプの準備
-							Global.thomasTF.position = new Vector3(Global.thomasTF.position.x,0.01f,Global.thomasTF.position.z);
+							Global.heroTF.position = new Vector3(Global.heroTF.position.x,0.01f,Global.heroTF.position.z);
 						}
 					}else if(Global.charNo == 1){
-						if(Global.frame>(Global.chakuchiFrame+3) && Global.silviaMotion!="silvia_jump" && Global.silviaMotion!="silvia_jk1" && Global.thomasTF.position.y==0.0f){
+						if(Global.frame>(Global.chakuchiFrame+3) && Global.silviaMotion!="silvia_jump" && Global.silviaMotion!="silvia_jk1" && Global.heroTF.position.y==0.0f){
 							Global.silviaMotion = "silvia_jump";
 							Global.isSilviaMotionChange = true;
 							Global.jumpLen = Global.jumpPower;
 							//地面にジャンプの準備
-							Global.thomasTF.position = new Vector3(Global.thomasTF.position.x,0.01f,Global.thomasTF.position.z);
+							Global.heroTF.position = new Vector3(Global.heroTF.position.x,0.01f,Global.heroTF.position.z);
 						}
 					}
 
@@ -273,7 +273,7 @@ public class ButtonGUI : MonoBehaviour {
 				}else{
 					GUI.DrawTexture(new Rect(0,h-121*hh,225*ww,121*hh),aBtn1);//a-Button Left
 				}
-				if(Global.isExistThomas && Global.thomasTF.position.y>0.0f){
+				if(Global.isExistHero && Global.heroTF.position.y>0.0f){
 					GUI.DrawTexture(new Rect(w-225*ww,h-121*hh,225*ww,121*hh),jBtn2);//j-Button Right
 				}else{
 					GUI.DrawTexture(new Rect(w-225*ww,h-121*hh,225*ww,121*hh),jBtn1);//j-Button Right
@@ -284,7 +284,7 @@ public class ButtonGUI : MonoBehaviour {
 				}else{
 					GUI.DrawTexture(new Rect(0,h-121*hh,225*ww,121*hh),aBtn1);//a-Button Left
 				}
-				if(Global.isExistThomas && Global.thomasTF.position.y>0.0f){
+				if(Global.isExistHero && Global.heroTF.position.y>0.0f){
 					GUI.DrawTexture(new Rect(w-225*ww,h-121*hh,225*ww,121*hh),jBtn2);//j-Button Right
 				}else{
 					GUI.DrawTexture(new Rect(w-225*ww,h-121*hh,225*ww,121*hh),jBtn1);//j-Button Right

@@ -22,8 +22,8 @@ public class CameraCtrl : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (Global.isExistThomas) {
-            transform.position = new Vector3(transform.position.x, transform.position.y, Global.thomasTF.position.z);
+        if (Global.isExistHero) {
+            transform.position = new Vector3(transform.position.x, transform.position.y, Global.heroTF.position.z);
         }
     }
 }

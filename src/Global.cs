@@ -24,7 +24,7 @@ public class Global : MonoBehaviour
     /// </summary>
     public static int[] bestScore = {0,0,0,0,0};
     public static Transform silviaTF;
-    public static Transform thomasTF;
+    public static Transform heroTF;
 
     // 共通
     public static int stage = 1;
@@ -92,7 +92,7 @@ public class Global : MonoBehaviour
     public static bool isEnding = false;
 
     // トーマス（主人公）
-    public static bool isExistThomas = false;
+    public static bool isExistHero = false;
     public static bool isDamage = false;
     /// <summary>
     /// Negative value, reset to -8 by Thomas.Destroy along with the rest of the hero state.

@@ -24,7 +24,7 @@ public class Silvia : MonoBehaviour
 		//回転
 		silvia.transform.eulerAngles = rot;
 		//グローバルTFに代入
-		Global.thomasTF = silvia.transform;
+		Global.heroTF = silvia.transform;
 		//影
 		shadow = Instantiate( Resources.Load("3DModels/common/shadow1") ) as GameObject;
 		//座標
@@ -36,7 +36,7 @@ public class Silvia : MonoBehaviour
 	void Update ()
 	{
 		// Runs only for character 1 while the heroine exists; its shadow sits 0.2 behind on z.
-		if(Global.charNo==1&&Global.isExistThomas)
+		if(Global.charNo==1&&Global.isExistHero)
 		{
 			//影の座標を設定
 			shadow.transform.position = new Vector3(silvia.transform.position.x,0.1f,silvia.transform.position.z-0.2f);
@@ -51,7 +51,7 @@ public class Silvia : MonoBehaviour
 				{
 					// Exact comparison: any height other than exactly 0 counts as airborne and
 					// plays jump.
-					if(Global.thomasTF.position.y==0)
+					if(Global.heroTF.position.y==0)
 					{
 						PlayAnim("silvia_walk",true);
 						Global.silviaMotion = "silvia_walk";
@@ -96,7 +96,7 @@ public class Silvia : MonoBehaviour
 	public void RemoveSilvia()
 	{
 		// Skips destroying when the heroine is marked absent.
-		if(Global.isExistThomas)
+		if(Global.isExistHero)
 		{
 			Destroy (silvia);
 			Destroy (shadow);
@@ -108,13 +108,13 @@ public class Silvia : MonoBehaviour
 	public void Destroy()
 	{
 		//オブジェクトを削除
-		if(Global.isExistThomas)
+		if(Global.isExistHero)
 		{
 			Destroy (silvia);
 			Destroy (shadow);
 		}
 		// The player's shared state below is reset even when nothing was destroyed.
-		Global.isExistThomas  = false;
+		Global.isExistHero  = false;
 		Global.silviaSpeed = 3.0f;
 		Global.silviaMotion = "silvia_walk";
 		Global.isSilviaMotionChange = false;

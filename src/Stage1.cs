@@ -65,10 +65,10 @@ public class Stage1 : MonoBehaviour
     {
         // No hero is spawned once the game is over or in section 5, so a dead or cleared hero is
         // not replaced.
-        if(!Global.isExistThomas && !Global.isGameOver && Global.section != 5)
+        if(!Global.isExistHero && !Global.isGameOver && Global.section != 5)
         {
             thomas.Create(new Vector3(0, 0, -300), new Vector3(0, 0, 0));
-            Global.isExistThomas = true;
+            Global.isExistHero = true;
             sc.playBGM(1);
             sec5Flag = false;
         }
@@ -98,7 +98,7 @@ public class Stage1 : MonoBehaviour
                 {
                     Global.playTime += Time.deltaTime;
                 }
-                if (Global.thomasTF.position.y > 0)
+                if (Global.heroTF.position.y > 0)
                 {
                     // lenY takes the velocity before this frame's gravity, so the move below uses
                     // the previous frame's vertical speed.
@@ -121,9 +121,9 @@ public class Stage1 : MonoBehaviour
                 {
                     // Snaps a hero who sank below the ground back to y = 0, and stops vertical
                     // motion.
-                    if (Global.thomasTF.position.y < 0)
+                    if (Global.heroTF.position.y < 0)
                     {
-                        Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+                        Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
                         lenY = 0;
                     }
                     else
@@ -148,16 +148,16 @@ public class Stage1 : MonoBehaviour
                         }
                         // The dead hero drifts at -8.2 x per second, so from x = 0 he is removed
                         // after about 1.2 s and the game is over.
-                        if (Global.thomasTF.position.x < -10)
+                        if (Global.heroTF.position.x < -10)
                         {
                             thomas.RemoveThomas();
-                            Global.isExistThomas = false;
+                            Global.isExistHero = false;
                             Global.isGameOver = true;
                             Global.isControll = false;
                         }
                         else
                         {
-                            Global.thomasTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
+                            Global.heroTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
                         }
                     }
                     else
@@ -169,13 +169,13 @@ public class Stage1 : MonoBehaviour
                         }
                         // Knockback moves the hero along z by dmgPower. Enemies set dmgPower
                         // negative, and it rises 9 per second.
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
                         Global.dmgPower += 9 * Time.deltaTime;
                         // Knockback ends only after dmgPower passes -1 and the hero is on the
                         // ground. From -8 that takes about 0.78 s: 7 / 9.
                         if (Global.dmgPower > -1)
                         {
-                            if (Global.thomasTF.position.y <= 0)
+                            if (Global.heroTF.position.y <= 0)
                             {
                                 // Restores the default strength for the next hit.
                                 Global.dmgPower = -8;
@@ -191,18 +191,18 @@ public class Stage1 : MonoBehaviour
                     if (Global.thomasMotion == "thomas_walk")
                     {
                         lenZ = Global.thomasSpeed * Time.deltaTime;
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                     else if (Global.thomasMotion == "thomas_jump")
                     {
                         lenZ = Global.thomasSpeed * Time.deltaTime;
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                     else if (Global.isHitAtk)
                     {
                         sc.playHit();
                         Global.isHitAtk = false;
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                     else
                     {
@@ -214,7 +214,7 @@ public class Stage1 : MonoBehaviour
                         {
                             lenZ = 0;
                         }
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                 }
 
@@ -222,10 +222,10 @@ public class Stage1 : MonoBehaviour
                 // isThomasJump, zeroes jumpLen and returns the hero to walk.
                 if (Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1")
                 {
-                    if (Global.thomasTF.position.y <= 0)
+                    if (Global.heroTF.position.y <= 0)
                     {
                         Global.chakuchiFrame = Global.frame;
-                        Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+                        Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
                         Global.thomasMotion = "thomas_walk";
                         Global.isThomasMotionChange = true;
                         Global.isThomasJump = true;
@@ -246,15 +246,15 @@ public class Stage1 : MonoBehaviour
 
     /// <summary>
     /// Mirror of ThomasAction for the Silvia hero, using the silvia motion and flag fields. It
-    /// still moves Global.thomasTF and uses Global.isExistThomas, which hold the active hero
+    /// moves Global.heroTF and uses Global.isExistHero, which hold the active hero
     /// whichever one is chosen.
     /// </summary>
     public void SilviaAction()
     {
-        if (!Global.isExistThomas && !Global.isGameOver && Global.section != 5)
+        if (!Global.isExistHero && !Global.isGameOver && Global.section != 5)
         {
             silvia.Create(new Vector3(0, 0, -300), new Vector3(0, 0, 0));
-            Global.isExistThomas = true;
+            Global.isExistHero = true;
             sc.playBGM(1);
             sec5Flag = false;
         }
@@ -280,7 +280,7 @@ public class Stage1 : MonoBehaviour
                 {
                     Global.playTime += Time.deltaTime;
                 }
-                if (Global.thomasTF.position.y > 0)
+                if (Global.heroTF.position.y > 0)
                 {
                     lenY = Global.jumpLen;
                     if (Global.isDamage && Global.jumpLen > 0)
@@ -295,9 +295,9 @@ public class Stage1 : MonoBehaviour
                 }
                 else
                 {
-                    if (Global.thomasTF.position.y < 0)
+                    if (Global.heroTF.position.y < 0)
                     {
-                        Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+                        Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
                         lenY = 0;
                     }
                     else
@@ -318,16 +318,16 @@ public class Stage1 : MonoBehaviour
                             Global.isSilviaMotionChange = true;
                             sc.playDead();
                         }
-                        if (Global.thomasTF.position.x < -10)
+                        if (Global.heroTF.position.x < -10)
                         {
                             silvia.RemoveSilvia();
-                            Global.isExistThomas = false;
+                            Global.isExistHero = false;
                             Global.isGameOver = true;
                             Global.isControll = false;
                         }
                         else
                         {
-                            Global.thomasTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
+                            Global.heroTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
                         }
                     }
                     else
@@ -337,11 +337,11 @@ public class Stage1 : MonoBehaviour
                             Global.silviaMotion = "silvia_dmg";
                             Global.isSilviaMotionChange = true;
                         }
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
                         Global.dmgPower += 9 * Time.deltaTime;
                         if (Global.dmgPower > -1)
                         {
-                            if (Global.thomasTF.position.y <= 0)
+                            if (Global.heroTF.position.y <= 0)
                             {
                                 Global.dmgPower = -8;
                                 Global.isDamage = false;
@@ -354,18 +354,18 @@ public class Stage1 : MonoBehaviour
                     if (Global.silviaMotion == "silvia_walk")
                     {
                         lenZ = Global.silviaSpeed * Time.deltaTime;
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                     else if (Global.silviaMotion == "silvia_jump")
                     {
                         lenZ = Global.silviaSpeed * Time.deltaTime;
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                     else if (Global.isHitAtk)
                     {
                         sc.playHit();
                         Global.isHitAtk = false;
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                     else
                     {
@@ -377,16 +377,16 @@ public class Stage1 : MonoBehaviour
                         {
                             lenZ = 0;
                         }
-                        Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+                        Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
                     }
                 }
 
                 if (Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1")
                 {
-                    if (Global.thomasTF.position.y <= 0)
+                    if (Global.heroTF.position.y <= 0)
                     {
                         Global.chakuchiFrame = Global.frame;
-                        Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+                        Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
                         Global.silviaMotion = "silvia_walk";
                         Global.isSilviaMotionChange = true;
                         Global.isSilviaJump = true;
@@ -422,7 +422,7 @@ public class Stage1 : MonoBehaviour
                     {
                         // Spawns ahead of the hero at z + 15 + 12i, that is 15, 27, 39, 51, 63 and
                         // 75. The y rotation of 180 faces the hero.
-                        eTukami.Create(new Vector3(0, 0, Global.thomasTF.position.z + 15 + i * 12), new Vector3(0, 180, 0), i);
+                        eTukami.Create(new Vector3(0, 0, Global.heroTF.position.z + 15 + i * 12), new Vector3(0, 180, 0), i);
                         Global.isExistTukami[i] = true;
                     }
                 }
@@ -480,7 +480,7 @@ public class Stage1 : MonoBehaviour
                             if (!Global.isTukamiAtk[i])
                             {
                                 // Within 5 units the grabber speeds up to 3.2 and lunges.
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < 5)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < 5)
                                 {
                                     Global.isTukamiAtk[i] = true;
                                     Global.tukamiSpeed[i] = 3.2f;
@@ -492,7 +492,7 @@ public class Stage1 : MonoBehaviour
                             // -8. isTukamiAtk2 is only read in this method.
                             if (!Global.isTukamiAtk2[i])
                             {
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                 {
                                     Global.dmgPower = -8;
                                     Global.tukamiSpeed[i] = 2;
@@ -537,7 +537,7 @@ public class Stage1 : MonoBehaviour
                 if (!Global.isNaifuDead[0])
                 {
                     // The knife thrower spawns 22 units ahead of the hero.
-                    eNaifu.Create(new Vector3(0, 0, Global.thomasTF.position.z + 22), new Vector3(0, 180, 0), 0);
+                    eNaifu.Create(new Vector3(0, 0, Global.heroTF.position.z + 22), new Vector3(0, 180, 0), 0);
                     Global.isExistNaifu[0] = true;
                 }
             }
@@ -594,7 +594,7 @@ public class Stage1 : MonoBehaviour
                     {
                         // Body contact within 1 unit deals 10 damage. The else branch handles the
                         // range behaviour.
-                        if (Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < 1)
+                        if (Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < 1)
                         {
                             Global.dmgPower = -8;
                             Global.naifuSpeed[0] = 2;
@@ -617,7 +617,7 @@ public class Stage1 : MonoBehaviour
                             if (!Global.isNaifuAtk[0])
                             {
                                 // Within 10 units the thrower backs away slowly at -0.5.
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < 10)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < 10)
                                 {
                                     Global.isNaifuAtk[0] = true;
                                     Global.naifuSpeed[0] = -0.5f;
@@ -626,7 +626,7 @@ public class Stage1 : MonoBehaviour
                                 }
                             }
                             // Beyond 15 units it walks forward again and its attack flag clears.
-                            if (Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) > 15 && Global.naifuMotion[0] != "naifu_walk")
+                            if (Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) > 15 && Global.naifuMotion[0] != "naifu_walk")
                             {
                                 Global.naifuSpeed[0] = 2;
                                 Global.naifuMotion[0] = "naifu_walk";
@@ -636,12 +636,12 @@ public class Stage1 : MonoBehaviour
                         }
                         if (!Global.isNaifuAtk2[0])
                         {
-                            if (Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < Global.naifuAtkDist)
+                            if (Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < Global.naifuAtkDist)
                             {
                                 // A throw needs a distance above 3 and below naifuAtkDist, no
                                 // knife already out, and no throw motion already running. It only
                                 // sets isThrowKnife; the knife is created in the block below.
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) > 3 && !Global.isExistKnife[0] && Global.naifuMotion[0] != "naifu_atk2")
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) > 3 && !Global.isExistKnife[0] && Global.naifuMotion[0] != "naifu_atk2")
                                 {
                                     Global.naifuSpeed[0] = -1;
                                     Global.naifuMotion[0] = "naifu_atk2";
@@ -680,7 +680,7 @@ public class Stage1 : MonoBehaviour
                     Global.knifeTF[0].Translate(0, 0, Global.knifeSpeed[0] * Time.deltaTime);
                     // A knife within 0.5 z of a living hero deals 48 damage with a stronger
                     // knockback of -10.
-                    if (Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < 0.5f && Global.life > 0)
+                    if (Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[0].position.z) < 0.5f && Global.life > 0)
                     {
                         Global.isDamage = true;
                         sc.playDamage1();
@@ -727,7 +727,7 @@ public class Stage1 : MonoBehaviour
                     {
                         // The second wave spawns at z + 18 + 12i: 18, 30, 42 and 54 ahead of the
                         // hero.
-                        eTukami.Create(new Vector3(0, 0, Global.thomasTF.position.z + 18 + i * 12), new Vector3(0, 180, 0), i);
+                        eTukami.Create(new Vector3(0, 0, Global.heroTF.position.z + 18 + i * 12), new Vector3(0, 180, 0), i);
                         Global.isExistTukami[i] = true;
                     }
                 }
@@ -777,7 +777,7 @@ public class Stage1 : MonoBehaviour
                         {
                             if (!Global.isTukamiAtk[i])
                             {
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < 5)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < 5)
                                 {
                                     Global.isTukamiAtk[i] = true;
                                     Global.tukamiSpeed[i] = 3.2f;
@@ -787,7 +787,7 @@ public class Stage1 : MonoBehaviour
                             }
                             if (!Global.isTukamiAtk2[i])
                             {
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                 {
                                     Global.dmgPower = -8;
                                     Global.tukamiSpeed[i] = 2;
@@ -828,7 +828,7 @@ public class Stage1 : MonoBehaviour
             {
                 if (!Global.isBoDead)
                 {
-                    eBo.Create(new Vector3(0, 0, Global.thomasTF.position.z + 22), new Vector3(0, 180, 0));
+                    eBo.Create(new Vector3(0, 0, Global.heroTF.position.z + 22), new Vector3(0, 180, 0));
                     Global.isExistBo = true;
                 }
             }
@@ -887,7 +887,7 @@ public class Stage1 : MonoBehaviour
                     {
                         // Walking past the boss along z pushes the hero back with 10 damage. This
                         // check runs every frame the hero is past the boss.
-                        if (Global.thomasTF.position.z > Global.boTF.position.z)
+                        if (Global.heroTF.position.z > Global.boTF.position.z)
                         {
                             Global.dmgPower = -9;
                             sc.playDamage1();
@@ -904,7 +904,7 @@ public class Stage1 : MonoBehaviour
                         } 
                         // Within 4.7 units the boss starts its wind-up, unless a swing is already
                         // in progress.
-                        if (Mathf.Abs(Global.thomasTF.position.z - Global.boTF.position.z) < 4.7f && Global.boMotion != "bo_atk2" && Global.boMotion != "bo_atk3")
+                        if (Mathf.Abs(Global.heroTF.position.z - Global.boTF.position.z) < 4.7f && Global.boMotion != "bo_atk2" && Global.boMotion != "bo_atk3")
                         {
                             Global.boSpeed = 2;
                             Global.boMotion = "bo_atk2";
@@ -925,9 +925,9 @@ public class Stage1 : MonoBehaviour
                                     // The swing only connects within 3.8 units, below height 1.4
                                     // and while the hero is not already reeling. Jumping over it
                                     // avoids the 64 damage.
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.boTF.position.z) < 3.8f)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.boTF.position.z) < 3.8f)
                                     {
-                                        if (Global.thomasTF.position.y < 1.4f && !Global.isDamage)
+                                        if (Global.heroTF.position.y < 1.4f && !Global.isDamage)
                                         {
                                             Global.dmgPower = -12;
                                             sc.playDamage1();
@@ -945,12 +945,12 @@ public class Stage1 : MonoBehaviour
                                             // types on each hit.
                                             if (Global.isBlood1)
                                             {
-                                                pc.CreateBlood1(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1, Global.thomasTF.position.z + 0.5f));
+                                                pc.CreateBlood1(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1, Global.heroTF.position.z + 0.5f));
                                                 Global.isBlood1 = false;
                                             }
                                             else
                                             {
-                                                pc.CreateBlood2(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1, Global.thomasTF.position.z + 0.5f));
+                                                pc.CreateBlood2(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1, Global.heroTF.position.z + 0.5f));
                                                 Global.isBlood1 = true;
                                             }
                                         }
@@ -958,7 +958,7 @@ public class Stage1 : MonoBehaviour
                                 }
                                 eBo.Action();
                             }
-                            if (Mathf.Abs(Global.thomasTF.position.z - Global.boTF.position.z) > 15 && Global.boMotion != "bo_walk")
+                            if (Mathf.Abs(Global.heroTF.position.z - Global.boTF.position.z) > 15 && Global.boMotion != "bo_walk")
                             {
                                 Global.boSpeed = 2;
                                 Global.boMotion = "bo_walk";

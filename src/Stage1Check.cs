@@ -27,7 +27,7 @@ public class Stage1Check : MonoBehaviour {
 					// Only depth (z) distance is tested, so an enemy at any x or y within atkDist
 					// on z is hit. Dead enemies are skipped so they cannot raise combo or score
 					// again.
-					if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]) {
+					if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]) {
 	
 						//血しぶきをだす
 						if (Global.isBlood1) {
@@ -80,7 +80,7 @@ public class Stage1Check : MonoBehaviour {
 			//ナイフ
 			if (Global.isExistKnife[0]) {
 				// A knife already knocked away is skipped, so it cannot score again.
-				if (Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]) {
+				if (Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]) {
 				
         			//コンボ数表示
 					showCombo();
@@ -89,7 +89,7 @@ public class Stage1Check : MonoBehaviour {
 					// no blood or knockback.
 					Global.isKnifeDead[0] = true;
 					
-					pc.CreateFlare1(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.4f, Global.thomasTF.position.z + 2.0f));
+					pc.CreateFlare1(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.4f, Global.heroTF.position.z + 2.0f));
 					sc.playKnife1();
 					
 					if (Global.thomasMotion == "thomas_jk1") {
@@ -106,7 +106,7 @@ public class Stage1Check : MonoBehaviour {
 			//ないふ
 			if (Global.isExistNaifu[0]) {
 				// Section 2 handles only slot 0 of the knife and naifu arrays.
-				if (Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist && !Global.isNaifuDead[0]) {
+				if (Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist && !Global.isNaifuDead[0]) {
 					
 					//血しぶきをだす
 					if (Global.isBlood1) {
@@ -151,7 +151,7 @@ public class Stage1Check : MonoBehaviour {
 			// Section 3 scans only the first four tukami slots, whereas section 1 scans six.
 			for (i = 0; i < 4; i ++) {
 				if (Global.isExistTukami[i]) {
-					if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]) {
+					if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]) {
 	
 						//血しぶきをだす
 						if (Global.isBlood1) {
@@ -193,7 +193,7 @@ public class Stage1Check : MonoBehaviour {
 		} else if (Global.section == 4) {
 		
 			if (Global.isExistBo) {
-				if (Mathf.Abs(Global.thomasTF.position.z - Global.boTF.position.z) < Global.atkDist && !Global.isBoDead) {
+				if (Mathf.Abs(Global.heroTF.position.z - Global.boTF.position.z) < Global.atkDist && !Global.isBoDead) {
 	
 					//血しぶきをだす
 					if (Global.isBlood1) {
@@ -244,19 +244,19 @@ public class Stage1Check : MonoBehaviour {
 					
 		// Combo 1 shows no popup; the heights and z offsets for 2 to 8 are fixed per count.
 		if (Global.combo == 2) {
-			pc.CreateCombo2(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 0.8f, Global.thomasTF.position.z));
+			pc.CreateCombo2(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 0.8f, Global.heroTF.position.z));
 		} else if (Global.combo == 3) {
-			pc.CreateCombo3(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.2f, Global.thomasTF.position.z + -0.2f));
+			pc.CreateCombo3(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.2f, Global.heroTF.position.z + -0.2f));
 		} else if (Global.combo == 4) {
-			pc.CreateCombo4(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 2.2f, Global.thomasTF.position.z));
+			pc.CreateCombo4(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 2.2f, Global.heroTF.position.z));
 		} else if (Global.combo == 5) {
-			pc.CreateCombo5(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.6f, Global.thomasTF.position.z + -0.2f));
+			pc.CreateCombo5(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.6f, Global.heroTF.position.z + -0.2f));
 		} else if (Global.combo == 6) {
-			pc.CreateCombo6(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 2.6f, Global.thomasTF.position.z));
+			pc.CreateCombo6(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 2.6f, Global.heroTF.position.z));
 		} else if (Global.combo == 7) {
-			pc.CreateCombo7(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 2.0f, Global.thomasTF.position.z + -0.2f));
+			pc.CreateCombo7(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 2.0f, Global.heroTF.position.z + -0.2f));
 		} else if (Global.combo == 8) {
-			pc.CreateCombo8(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 3.0f, Global.thomasTF.position.z));
+			pc.CreateCombo8(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 3.0f, Global.heroTF.position.z));
 			
 			// Combo wraps to 0 after the eighth hit, so the next hit brings it to 1 and no popup
 			// shows; the 2000 bonus comes once per eight hits.

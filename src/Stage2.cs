@@ -110,12 +110,12 @@ public class Stage2 : MonoBehaviour
 
         // Spawns the hero once per life. Section 5 is excluded so a hero removed after the boss
         // cannot respawn during the clear.
-        if (!(Global.isExistThomas || Global.isGameOver || Global.section == 5))
+        if (!(Global.isExistHero || Global.isGameOver || Global.section == 5))
         {
             // Spawn point Z of 300 with a 180 degree yaw. The hero faces and walks toward
             // decreasing world Z, which is why enemies spawn at the hero's Z minus an offset.
             thomas.Create(new Vector3(0f, 0f, 300f), new Vector3(0f, 180f, 0f));
-            Global.isExistThomas = true;
+            Global.isExistHero = true;
             sc.playBGM(2);
             sec5Flag = false;
         }
@@ -144,7 +144,7 @@ public class Stage2 : MonoBehaviour
 
             // Y above 0 means airborne. lenY takes this frame's vertical speed before gravity is
             // applied, so the first frame of a jump rises at the full jump power.
-            if (Global.thomasTF.position.y > 0)
+            if (Global.heroTF.position.y > 0)
             {
                 lenY = Global.jumpLen;
                 // When hit while still rising, the upward speed is cut to a small downward value
@@ -163,11 +163,11 @@ public class Stage2 : MonoBehaviour
                     Global.jumpLen = -1 * Global.jumpPower;
                 }
             }
-            else if (Global.thomasTF.position.y < 0)
+            else if (Global.heroTF.position.y < 0)
             {
                 // Snaps back to the ground if a step overshot below Y 0. The landing check further
                 // down then sees Y at 0.
-                Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0f, Global.thomasTF.position.z);
+                Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0f, Global.heroTF.position.z);
                 lenY = 0;
             }
             else
@@ -191,16 +191,16 @@ public class Stage2 : MonoBehaviour
                         Global.isThomasMotionChange = true;
                         sc.playDead();
                     }
-                    if (Global.thomasTF.position.x < -10f)
+                    if (Global.heroTF.position.x < -10f)
                     {
                         thomas.RemoveThomas();
-                        Global.isExistThomas = false;
+                        Global.isExistHero = false;
                         Global.isGameOver = true;
 						Global.isControll = false;
                     }
                     else
                     {
-                        Global.thomasTF.Translate(8.2f * Time.deltaTime, 6f * Time.deltaTime, -8f * Time.deltaTime);
+                        Global.heroTF.Translate(8.2f * Time.deltaTime, 6f * Time.deltaTime, -8f * Time.deltaTime);
                     }
                 }
                 else
@@ -212,11 +212,11 @@ public class Stage2 : MonoBehaviour
                     }
                     // Knockback along local Z uses dmgPower, which is negative, so the hero is
                     // pushed opposite to its walking direction.
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
                     // Knockback slows by 9 per second. Example: from -8 it takes about 0.78 s to
                     // pass -1, and the hurt state ends only once the hero is also on the ground.
                     Global.dmgPower += 9f * Time.deltaTime;
-                    if (Global.dmgPower > -1f && Global.thomasTF.position.y <= 0f)
+                    if (Global.dmgPower > -1f && Global.heroTF.position.y <= 0f)
                     {
                         // Restores the default knockback for the next hit. Attackers overwrite it
                         // with their own value right before they set isDamage.
@@ -230,19 +230,19 @@ public class Stage2 : MonoBehaviour
                 if (Global.thomasMotion == "thomas_walk")
                 {
                     lenZ = Global.thomasSpeed * Time.deltaTime;
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
                 }
                 else if (Global.thomasMotion == "thomas_jump")
                 {
                     lenZ = Global.thomasSpeed * Time.deltaTime;
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
 
                 }
                 else if (Global.isHitAtk)
                 {
                     sc.playHit();
                     Global.isHitAtk = false;
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
                 }
                 else
                 {
@@ -256,16 +256,16 @@ public class Stage2 : MonoBehaviour
                     {
                         lenZ = 0;
                     }
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
                 }
             }
 
             // Landing: record the frame, snap Y to 0, return to walking, and clear the vertical
             // speed so the next jump starts from rest.
-            if ((Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1") && Global.thomasTF.position.y <= 0f)
+            if ((Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1") && Global.heroTF.position.y <= 0f)
             {
                 Global.chakuchiFrame = Global.frame;
-                Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0f, Global.thomasTF.position.z);
+                Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0f, Global.heroTF.position.z);
                 Global.thomasMotion = "thomas_walk";
                 Global.isThomasMotionChange = true;
                 // Set on landing, not on takeoff. Other scripts read this flag, presumably to
@@ -288,15 +288,15 @@ public class Stage2 : MonoBehaviour
 
     /// <summary>
     /// Same as ThomasAction, but drives Silvia with silviaMotion, silviaSpeed and the Silvia flags.
-    /// Global.thomasTF is still used as the hero transform.
+    /// Global.heroTF is used as the hero transform.
     /// </summary>
     public void SilviaAction()
     {
 
-        if (!(Global.isExistThomas || Global.isGameOver|| Global.section == 5))
+        if (!(Global.isExistHero || Global.isGameOver|| Global.section == 5))
         {
             silvia.Create(new Vector3(0f, 0f, 300f), new Vector3(0f, 180f, 0f));
-            Global.isExistThomas = true;
+            Global.isExistHero = true;
             sc.playBGM(2);
             sec5Flag = false;
         }
@@ -321,7 +321,7 @@ public class Stage2 : MonoBehaviour
                 Global.playTime += Time.deltaTime;
             }
 
-            if (Global.thomasTF.position.y > 0)
+            if (Global.heroTF.position.y > 0)
             {
                 lenY = Global.jumpLen;
                 if (Global.isDamage && Global.jumpLen > 0)
@@ -334,9 +334,9 @@ public class Stage2 : MonoBehaviour
                     Global.jumpLen = -1 * Global.jumpPower;
                 }
             }
-            else if (Global.thomasTF.position.y < 0)
+            else if (Global.heroTF.position.y < 0)
             {
-                Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0f, Global.thomasTF.position.z);
+                Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0f, Global.heroTF.position.z);
                 lenY = 0;
             }
             else
@@ -358,16 +358,16 @@ public class Stage2 : MonoBehaviour
                         sc.playDead();
                     }
                     // Same rule as for Thomas: game over only once the falling body passes X -10.
-                    if (Global.thomasTF.position.x < -10f)
+                    if (Global.heroTF.position.x < -10f)
                     {
                         silvia.RemoveSilvia();
-                        Global.isExistThomas = false;
+                        Global.isExistHero = false;
                         Global.isGameOver = true;
 						Global.isControll = false;
                     }
                     else
                     {
-                        Global.thomasTF.Translate(8.2f * Time.deltaTime, 6f * Time.deltaTime, -8f * Time.deltaTime);
+                        Global.heroTF.Translate(8.2f * Time.deltaTime, 6f * Time.deltaTime, -8f * Time.deltaTime);
                     }
                 }
                 else
@@ -377,9 +377,9 @@ public class Stage2 : MonoBehaviour
                         Global.silviaMotion = "silvia_dmg";
                         Global.isSilviaMotionChange = true;
                     }
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
                     Global.dmgPower += 9f * Time.deltaTime;
-                    if (Global.dmgPower > -1f && Global.thomasTF.position.y <= 0f)
+                    if (Global.dmgPower > -1f && Global.heroTF.position.y <= 0f)
                     {
                         Global.dmgPower = -8f;
                         Global.isDamage = false;
@@ -391,19 +391,19 @@ public class Stage2 : MonoBehaviour
                 if (Global.silviaMotion == "silvia_walk")
                 {
                     lenZ = Global.silviaSpeed * Time.deltaTime;
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
                 }
                 else if (Global.silviaMotion == "silvia_jump")
                 {
                     lenZ = Global.silviaSpeed * Time.deltaTime;
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
 
                 }
                 else if (Global.isHitAtk)
                 {
                     sc.playHit();
                     Global.isHitAtk = false;
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
                 }
                 else
                 {
@@ -415,14 +415,14 @@ public class Stage2 : MonoBehaviour
                     {
                         lenZ = 0;
                     }
-                    Global.thomasTF.Translate(0f, Time.deltaTime * lenY, lenZ);
+                    Global.heroTF.Translate(0f, Time.deltaTime * lenY, lenZ);
                 }
             }
 
-            if ((Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1") && Global.thomasTF.position.y <= 0f)
+            if ((Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1") && Global.heroTF.position.y <= 0f)
             {
                 Global.chakuchiFrame = Global.frame;
-                Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0f, Global.thomasTF.position.z);
+                Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0f, Global.heroTF.position.z);
                 Global.silviaMotion = "silvia_walk";
                 Global.isSilviaMotionChange = true;
                 Global.isSilviaJump = true;
@@ -458,7 +458,7 @@ public class Stage2 : MonoBehaviour
                 {
                     if (!Global.isTukamiDead[m])
                     {
-                        eTukami.Create(new Vector3(0f, 0f, Global.thomasTF.position.z - 17 - m * 15), new Vector3(0f, 0f, 0f), m);
+                        eTukami.Create(new Vector3(0f, 0f, Global.heroTF.position.z - 17 - m * 15), new Vector3(0f, 0f, 0f), m);
                         Global.isExistTukami[m] = true;
                     }
                 }
@@ -523,7 +523,7 @@ public class Stage2 : MonoBehaviour
                                 {
                                     // Within 5 units along Z, the grabber commits to an attack and
                                     // slows to 3.2. isTukamiAtk stops this from repeating.
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < 5f)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[m].position.z) < 5f)
                                     {
                                         Global.isTukamiAtk[m] = true;
                                         Global.tukamiSpeed[m] = 3.2f;
@@ -535,7 +535,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃の実行
                                 if (!Global.isTukamiAtk2[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                     {
                                         Global.dmgPower = -8f;
                                         Global.tukamiSpeed[m] = 2f;
@@ -576,7 +576,7 @@ public class Stage2 : MonoBehaviour
                     if (Global.isTukamiDead[0] && m == 0)
                     {
                         //直前の値を比較
-                        float pos = Global.thomasTF.position.z - Random.Range(10f, 13f);
+                        float pos = Global.heroTF.position.z - Random.Range(10f, 13f);
                         if (Mathf.Abs(pos - lastPoint) > 4f)
                         {
                             lastPoint = pos;
@@ -591,7 +591,7 @@ public class Stage2 : MonoBehaviour
                     }
                     if (Global.isTukamiDead[1] && m == 1)
                     {
-                        float pos = Global.thomasTF.position.z - Random.Range(10f, 13f);
+                        float pos = Global.heroTF.position.z - Random.Range(10f, 13f);
                         if (Mathf.Abs(pos - lastPoint) > 4f)
                         {
                             lastPoint = pos;
@@ -605,7 +605,7 @@ public class Stage2 : MonoBehaviour
                     }
                     if (Global.isTukamiDead[3] && m == 2)
                     {
-                        float pos = Global.thomasTF.position.z - Random.Range(10f, 13f);
+                        float pos = Global.heroTF.position.z - Random.Range(10f, 13f);
                         if (Mathf.Abs(pos - lastPoint) > 4f)
                         {
                             lastPoint = pos;
@@ -658,7 +658,7 @@ public class Stage2 : MonoBehaviour
                 {
                     // A snake that passes 4.5 units behind the hero despawns and still counts as
                     // killed, so the section can finish without fighting it.
-                    if (Global.snakeTF[n].position.z > Global.thomasTF.position.z + 4.5f)
+                    if (Global.snakeTF[n].position.z > Global.heroTF.position.z + 4.5f)
                     {
                         sc.playTubo();
                         Global.isDeadSnake[n] = true;
@@ -672,9 +672,9 @@ public class Stage2 : MonoBehaviour
                         eSnake.Action(n);
                         // Contact within 1 unit hurts only if the hero is exactly on the ground. A
                         // jump over the snake avoids it, and the snake is consumed by the hit.
-                        if (Mathf.Abs(Global.thomasTF.position.z - Global.snakeTF[n].position.z) < 1f)
+                        if (Mathf.Abs(Global.heroTF.position.z - Global.snakeTF[n].position.z) < 1f)
                         {
-                            if (Global.thomasTF.position.y == 0f)
+                            if (Global.heroTF.position.y == 0f)
                             {
                                 Global.dmgPower = -10f;
                                 if (Global.charNo == 0)
@@ -722,7 +722,7 @@ public class Stage2 : MonoBehaviour
                 {
                     if (!Global.isTukamiDead[m])
                     {
-                        eTukami.Create(new Vector3(0f, 0f, Global.thomasTF.position.z - 14 - m * 10), new Vector3(0f, 0f, 0f), m);
+                        eTukami.Create(new Vector3(0f, 0f, Global.heroTF.position.z - 14 - m * 10), new Vector3(0f, 0f, 0f), m);
                         Global.isExistTukami[m] = true;
                     }
                 }
@@ -776,7 +776,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃のトリガー
                                 if (!Global.isTukamiAtk[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < 5f)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[m].position.z) < 5f)
                                     {
                                         Global.isTukamiAtk[m] = true;
                                         Global.tukamiSpeed[m] = 3.2f;
@@ -788,7 +788,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃の実行
                                 if (!Global.isTukamiAtk2[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                     {
                                         Global.dmgPower = -8f;
                                         Global.tukamiSpeed[m] = 2f;
@@ -827,7 +827,7 @@ public class Stage2 : MonoBehaviour
                 {
                     if (!Global.isTomtomDead[m])
                     {
-                        eTomtom.Create(new Vector3(0f, 0f, Global.thomasTF.position.z - 24 - m * 18), new Vector3(0f, 0f, 0f), m);
+                        eTomtom.Create(new Vector3(0f, 0f, Global.heroTF.position.z - 24 - m * 18), new Vector3(0f, 0f, 0f), m);
                         Global.isExistTomtom[m] = true;
                     }
                 }
@@ -858,7 +858,7 @@ public class Stage2 : MonoBehaviour
                             // of 1.5 and dives along its own forward axis at 12.
                             if (Global.isTomtomJumpAtk[m])
                             {
-                                Global.tomtomTF[m].LookAt(new Vector3(Global.thomasTF.position.x, 1.5f, Global.thomasTF.position.z));
+                                Global.tomtomTF[m].LookAt(new Vector3(Global.heroTF.position.x, 1.5f, Global.heroTF.position.z));
                                 Global.tomtomTF[m].Translate(0f, 0f, Global.tomtomSpeed[m] * Time.deltaTime);
                             }
                             else
@@ -891,7 +891,7 @@ public class Stage2 : MonoBehaviour
                                 // At 11 units the tomtom speeds up to 7.2 and has a 40 percent
                                 // chance of jumping. Random.Range(0, 3) is above 1.8 for 1.2 of
                                 // its 3-unit range.
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[m].position.z) < 11f)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[m].position.z) < 11f)
                                 {
                                     Global.isTomtomAtk[m] = true;
                                     Global.tomtomSpeed[m] = 7.2f;
@@ -907,7 +907,7 @@ public class Stage2 : MonoBehaviour
                             //攻撃の実行
                             if (!Global.isTomtomAtk2[m])
                             {
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[m].position.z) < Global.tomtomAtkDist)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[m].position.z) < Global.tomtomAtkDist)
                                 {
                                     Global.dmgPower = -8f;
                                     Global.isDamage = true;
@@ -970,7 +970,7 @@ public class Stage2 : MonoBehaviour
                 {
                     if (!Global.isTukamiDead[m])
                     {
-                        eTukami.Create(new Vector3(0f, 0f, Global.thomasTF.position.z - 14 - m * 10), new Vector3(0f, 0f, 0f), m);
+                        eTukami.Create(new Vector3(0f, 0f, Global.heroTF.position.z - 14 - m * 10), new Vector3(0f, 0f, 0f), m);
                         Global.isExistTukami[m] = true;
                     }
                 }
@@ -1024,7 +1024,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃のトリガー
                                 if (!Global.isTukamiAtk[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < 5f)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[m].position.z) < 5f)
                                     {
                                         Global.isTukamiAtk[m] = true;
                                         Global.tukamiSpeed[m] = 3.2f;
@@ -1036,7 +1036,7 @@ public class Stage2 : MonoBehaviour
                                 //攻撃の実行
                                 if (!Global.isTukamiAtk2[m])
                                 {
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[m].position.z) < Global.tukamiAtkDist && !Global.isDamage)
                                     {
                                         Global.dmgPower = -8f;
                                         Global.tukamiSpeed[m] = 2f;
@@ -1076,7 +1076,7 @@ public class Stage2 : MonoBehaviour
                     if (Global.isTukamiDead[0] && n == 0)
                     {
                         //直前の値を比較
-                        float pos = Global.thomasTF.position.z - Random.Range(10f, 13f);
+                        float pos = Global.heroTF.position.z - Random.Range(10f, 13f);
                         if (Mathf.Abs(pos - lastPoint) > 4f)
                         {
                             lastPoint = pos;
@@ -1091,7 +1091,7 @@ public class Stage2 : MonoBehaviour
                     }
                     if (Global.isTukamiDead[1] && n == 1)
                     {
-                        float pos = Global.thomasTF.position.z - Random.Range(10f, 13f);
+                        float pos = Global.heroTF.position.z - Random.Range(10f, 13f);
                         if (Mathf.Abs(pos - lastPoint) > 4f)
                         {
                             lastPoint = pos;
@@ -1105,7 +1105,7 @@ public class Stage2 : MonoBehaviour
                     }
                     if (Global.isTukamiDead[3] && n == 2)
                     {
-                        float pos = Global.thomasTF.position.z - Random.Range(10f, 13f);
+                        float pos = Global.heroTF.position.z - Random.Range(10f, 13f);
                         if (Mathf.Abs(pos - lastPoint) > 4f)
                         {
                             lastPoint = pos;
@@ -1158,7 +1158,7 @@ public class Stage2 : MonoBehaviour
                     if (Global.isExistDragon[n] && !Global.isDeadDragon[n])
                     {
                         // A dragon the hero has passed by 4.5 units despawns and counts as killed.
-                        if (Global.dragonTF[n].position.z > Global.thomasTF.position.z + 4.5f)
+                        if (Global.dragonTF[n].position.z > Global.heroTF.position.z + 4.5f)
                         {
                             sc.playDragon1();
                             Global.isDeadDragon[n] = true;
@@ -1198,7 +1198,7 @@ public class Stage2 : MonoBehaviour
                             {
                                 // While firing, the dragon hurts within 4.1 units, 56 life a hit,
                                 // and not again until the hero's knockback is over.
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.dragonTF[n].position.z) < 4.1f && !Global.isDamage)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.dragonTF[n].position.z) < 4.1f && !Global.isDamage)
                                 {
                                     Global.dmgPower = -11f;
                                     Global.isDamage = true;
@@ -1212,16 +1212,16 @@ public class Stage2 : MonoBehaviour
                                     }
                                     Global.life -= 56;
                                     sc.playDragon1();
-                                    pc.CreateSmoke1(Global.thomasTF.position);
+                                    pc.CreateSmoke1(Global.heroTF.position);
                                     sc.playDamage1();
                                 }
                             }
 
-                            if (Mathf.Abs(Global.thomasTF.position.z - Global.dragonTF[n].position.z) < 1f)
+                            if (Mathf.Abs(Global.heroTF.position.z - Global.dragonTF[n].position.z) < 1f)
                             {
                                 // Touching a grounded dragon costs 27 life and removes the dragon.
                                 // Jumping avoids the contact, though not the fire.
-                                if (Global.thomasTF.position.y == 0f)
+                                if (Global.heroTF.position.y == 0f)
                                 {
                                     Global.dmgPower = -10f;
                                     Global.isDamage = true;
@@ -1278,7 +1278,7 @@ public class Stage2 : MonoBehaviour
             {
                 if (!Global.isBoomerangDead)
                 {
-                    eBoomerang.Create(new Vector3(0f, 0f, Global.thomasTF.position.z - 22), new Vector3(0f, 0f, 0f), 0);
+                    eBoomerang.Create(new Vector3(0f, 0f, Global.heroTF.position.z - 22), new Vector3(0f, 0f, 0f), 0);
                     Global.isExistBoomerang = true;
                 }
             }
@@ -1339,7 +1339,7 @@ public class Stage2 : MonoBehaviour
                         {
 
                             // Touching the boss within 1 unit deals 10 damage, once a knockback.
-                            if (Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z) < 1f && !Global.isDamage)
+                            if (Mathf.Abs(Global.heroTF.position.z - Global.boomerangTF.position.z) < 1f && !Global.isDamage)
                             {
                                 Global.dmgPower = -8f;
                                 Global.boomerangMotion = "boom_atk3";
@@ -1363,7 +1363,7 @@ public class Stage2 : MonoBehaviour
                                 {
 
                                     // Within 12 units the boss starts throwing and creeps slowly.
-                                    if (Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z) < 12f)
+                                    if (Mathf.Abs(Global.heroTF.position.z - Global.boomerangTF.position.z) < 12f)
                                     {
                                         Global.isBoomerangAtk = true;
                                         Global.boomerangSpeed = -0.2f;
@@ -1387,7 +1387,7 @@ public class Stage2 : MonoBehaviour
                                             Global.isThrowBoomMain[1] = true;
                                             Global.boomerangMotion = "boom_atk2";
                                             Global.isBoomerangMotionChange = true;
-                                            if (Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z) > 6.5f)
+                                            if (Mathf.Abs(Global.heroTF.position.z - Global.boomerangTF.position.z) > 6.5f)
                                             {
                                                 isBoom2 = true;
                                             }
@@ -1405,7 +1405,7 @@ public class Stage2 : MonoBehaviour
                                     }
                                 }
                                 //攻撃をやめる
-                                if (Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z) > 17f)
+                                if (Mathf.Abs(Global.heroTF.position.z - Global.boomerangTF.position.z) > 17f)
                                 {
                                     Global.boomerangSpeed = 1f;
                                     Global.isBoomerangAtk = false;
@@ -1472,7 +1472,7 @@ public class Stage2 : MonoBehaviour
                         {
                             if (isBoomY)
                             {
-                                dummyGO.transform.LookAt(new Vector3(Global.thomasTF.position.x, 1.5f, Global.thomasTF.position.z));
+                                dummyGO.transform.LookAt(new Vector3(Global.heroTF.position.x, 1.5f, Global.heroTF.position.z));
                                 dummyGO.transform.Translate(0f, 0f, Global.boomMainSpeed[n] * Time.deltaTime);
                                 Global.boomMainTF[n].position = dummyGO.transform.position;
                             }
@@ -1506,7 +1506,7 @@ public class Stage2 : MonoBehaviour
                         // A boomerang within 0.5 units of the hero along Z hits regardless of
                         // height and is consumed. The blood effect then reads the transform of a
                         // boomerang that was just removed.
-                        if (Mathf.Abs(Global.thomasTF.position.z - Global.boomMainTF[n].position.z) < 0.5f && Global.life > 0)
+                        if (Mathf.Abs(Global.heroTF.position.z - Global.boomMainTF[n].position.z) < 0.5f && Global.life > 0)
                         {
                             eBoomerang.RemoveBoom(n);
                             eBoomerang.RemoveBoomShadow(n);

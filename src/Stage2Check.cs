@@ -30,7 +30,7 @@ public class Stage2Check : MonoBehaviour {
 			// that many entries.
 			for(int i=0;i<6;i++){
 				if(Global.isExistTukami[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z)<Global.atkDist && !Global.isTukamiDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z)<Global.atkDist && !Global.isTukamiDead[i]){
 						Global.isHitAtk = true;
 						Global.isTukamiDamage[i] = true;
 						// isBlood1 is shared by all enemies and flips on each hit, so the two
@@ -76,7 +76,7 @@ public class Stage2Check : MonoBehaviour {
 		else if(Global.section==2){
 			for(int i=0;i<3;i++){
 				if(Global.isExistTukami[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z)<Global.atkDist && !Global.isTukamiDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z)<Global.atkDist && !Global.isTukamiDead[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.tukamiTF[i].position.x,Global.tukamiTF[i].position.y+1.0f,Global.tukamiTF[i].position.z + 0.5f));
 							Global.isBlood1 = false;
@@ -109,7 +109,7 @@ public class Stage2Check : MonoBehaviour {
 			}
 			for(int i=0;i<3;i++){
 				if(Global.isExistTomtom[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z)<Global.atkDist && !Global.isTomtomDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z)<Global.atkDist && !Global.isTomtomDead[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.tomtomTF[i].position.x,Global.tomtomTF[i].position.y+1.0f,Global.tomtomTF[i].position.z + 0.5f));
 							Global.isBlood1 = false;
@@ -139,7 +139,7 @@ public class Stage2Check : MonoBehaviour {
 		else if(Global.section==3){
 			for(int i=0; i<5; i++){
 				if(Global.isExistTukami[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z)<Global.atkDist && !Global.isTukamiDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z)<Global.atkDist && !Global.isTukamiDead[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.tukamiTF[i].position.x,Global.tukamiTF[i].position.y+1.0f,Global.tukamiTF[i].position.z + 0.5f));
 							Global.isBlood1 = false;
@@ -174,7 +174,7 @@ public class Stage2Check : MonoBehaviour {
 			// dragonKilled counts every such kill.
 			for(int i=0;i<3;i++){
 				if(Global.isExistDragon[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.dragonTF[i].position.z)<Global.atkDist && !Global.isDeadDragon[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.dragonTF[i].position.z)<Global.atkDist && !Global.isDeadDragon[i]){
 						sc.playDragon1();
 						// Smoke appears at a fixed height of 1.8 rather than at the dragon's own y
 						// position.
@@ -200,7 +200,7 @@ public class Stage2Check : MonoBehaviour {
 			// also never set isHitAtk.
 			for(int i=0; i<3; i++){
 				if(Global.isExistBoomMain[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.boomMainTF[i].position.z)<Global.atkDist){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.boomMainTF[i].position.z)<Global.atkDist){
 						showCombo();
 						if(Global.thomasMotion=="thomas_jk1"){
 							Global.score = Global.score + Mathf.RoundToInt(10.0f*(1.0f+Global.combo*0.25f));
@@ -217,7 +217,7 @@ public class Stage2Check : MonoBehaviour {
 				}
 			}
 			if(Global.isExistBoomerang){
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.boomerangTF.position.z)<Global.atkDist && !Global.isBoomerangDead){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.boomerangTF.position.z)<Global.atkDist && !Global.isBoomerangDead){
 					Global.isHitAtk = true;
 					Global.isBoomerangDamage = true;
 					showCombo();
@@ -258,21 +258,21 @@ public class Stage2Check : MonoBehaviour {
 	void showCombo(){
 		Global.combo += 1;
 		if(Global.combo==2){
-			pc.CreateCombo2(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+0.8f, Global.thomasTF.position.z));
+			pc.CreateCombo2(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+0.8f, Global.heroTF.position.z));
 		}else if(Global.combo==3){
-			pc.CreateCombo3(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+1.2f, Global.thomasTF.position.z + 0.2f));
+			pc.CreateCombo3(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+1.2f, Global.heroTF.position.z + 0.2f));
 		}else if(Global.combo==4){
-			pc.CreateCombo4(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+2.2f, Global.thomasTF.position.z));
+			pc.CreateCombo4(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+2.2f, Global.heroTF.position.z));
 		}else if(Global.combo==5){
-			pc.CreateCombo5(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+1.6f, Global.thomasTF.position.z + 0.2f));
+			pc.CreateCombo5(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+1.6f, Global.heroTF.position.z + 0.2f));
 		}else if(Global.combo==6){
-			pc.CreateCombo6(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+2.6f, Global.thomasTF.position.z));
+			pc.CreateCombo6(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+2.6f, Global.heroTF.position.z));
 		}else if(Global.combo==7){
-			pc.CreateCombo7(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+2.0f, Global.thomasTF.position.z + 0.2f));
+			pc.CreateCombo7(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+2.0f, Global.heroTF.position.z + 0.2f));
 		}else if(Global.combo==8){
 			// The eighth hit grants a flat 2000 bonus and resets combo to 0. The score for that
 			// same hit then uses a multiplier of 1.0, so thomas_jk1 adds 200 on top of the bonus.
-			pc.CreateCombo8(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y+3.0f, Global.thomasTF.position.z));
+			pc.CreateCombo8(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y+3.0f, Global.heroTF.position.z));
 			Global.combo = 0;
 			Global.score = Global.score + 2000;
 		}

@@ -53,12 +53,12 @@ public class Stage3 : MonoBehaviour {
 	// 各主人公の行動
 	public void ThomasAction(){
 		// ロード直後
-		if(!Global.isExistThomas && !Global.isGameOver && Global.section != 5){
-			// Spawns the hero 300 units behind the origin. The isExistThomas guard keeps this to
+		if(!Global.isExistHero && !Global.isGameOver && Global.section != 5){
+			// Spawns the hero 300 units behind the origin. The isExistHero guard keeps this to
 			// once per life. The section check stops a respawn after the boss falls, because
 			// section 5 never creates an enemy again.
 			thomas.Create(new Vector3(0,0,-300),new Vector3(0,0,0));
-			Global.isExistThomas = true;
+			Global.isExistHero = true;
 			sc.playBGM(3);
 			sec5Flag = false;
 		}
@@ -87,7 +87,7 @@ public class Stage3 : MonoBehaviour {
 			// Airborne. lenY takes the velocity before gravity is applied, so this frame moves
 			// with last frame's speed. Velocity drops by gravity*36 per second and is clamped at
 			// -jumpPower. With jumpPower 11.5 the fall speed never exceeds 11.5 units per second.
-			if(Global.thomasTF.position.y > 0){
+			if(Global.heroTF.position.y > 0){
 				lenY = Global.jumpLen;
 				// A hit while rising replaces the upward speed with a small downward one, so
 				// knockback starts falling at once instead of finishing the jump.
@@ -100,8 +100,8 @@ public class Stage3 : MonoBehaviour {
 				}
 			}else{
 				// Sinking below the floor is snapped back to y = 0, and vertical motion stops.
-				if(Global.thomasTF.position.y < 0){
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+				if(Global.heroTF.position.y < 0){
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					lenY = 0;
 				}else{
 					lenY = 0;
@@ -123,13 +123,13 @@ public class Stage3 : MonoBehaviour {
 					
 					// The body drifts back and up until x passes -10. Only then is it removed and
 					// game over raised, so the fall-off is always shown first.
-					if(Global.thomasTF.position.x < -10){
+					if(Global.heroTF.position.x < -10){
 						thomas.RemoveThomas();
-					Global.isExistThomas = false;
+					Global.isExistHero = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					}else{
-						Global.thomasTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
+						Global.heroTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
 					}
 				}else{
 					if(Global.thomasMotion != "thomas_dmg"){
@@ -139,10 +139,10 @@ public class Stage3 : MonoBehaviour {
 					// Knockback moves along local z at dmgPower, which starts negative
 					// (backwards). It rises by 9 per second and ends once it is above -1 and the
 					// hero is on the ground. From -8 that takes (8-1)/9, about 0.78 s.
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
 					Global.dmgPower += 9 * Time.deltaTime;
 					if(Global.dmgPower > -1){
-						if(Global.thomasTF.position.y <= 0){
+						if(Global.heroTF.position.y <= 0){
 							// Reset to -8 so the next hit that does not set dmgPower itself still
 							// knocks back.
 							Global.dmgPower = -8;
@@ -155,14 +155,14 @@ public class Stage3 : MonoBehaviour {
 				// 前に移動
 				if(Global.thomasMotion == "thomas_walk"){
 					lenZ = Global.thomasSpeed * Time.deltaTime;
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}else if(Global.thomasMotion == "thomas_jump"){
 					lenZ = Global.thomasSpeed * Time.deltaTime;
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}else if(Global.isHitAtk){
 					sc.playHit();
 					Global.isHitAtk = false;
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}else{
 					// The jk1 move advances at walking speed. Every other non-walk motion stands
 					// still.
@@ -172,18 +172,18 @@ public class Stage3 : MonoBehaviour {
 						lenZ = 0;
 					}
 					
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}
 			}
             
 
 			// 着地
 			if(Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1"){
-				if(Global.thomasTF.position.y <= 0){
+				if(Global.heroTF.position.y <= 0){
 					// Records the landing frame and re-arms isThomasJump. The jump input elsewhere
 					// can read both.
 					Global.chakuchiFrame = Global.frame;
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					Global.thomasMotion = "thomas_walk";
 					Global.isThomasMotionChange = true;
 					Global.isThomasJump = true;
@@ -199,14 +199,14 @@ public class Stage3 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Mirror of ThomasAction for the second character. It still uses thomasTF, isExistThomas,
+	/// Mirror of ThomasAction for the second character. It uses heroTF, isExistHero,
 	/// jumpLen and dmgPower, so both heroes share one transform slot and one set of physics state.
 	/// </summary>
 	public void SilviaAction(){
 		// ロード直後
-		if(!Global.isExistThomas && !Global.isGameOver && Global.section != 5){
+		if(!Global.isExistHero && !Global.isGameOver && Global.section != 5){
 			silvia.Create(new Vector3(0,0,-300),new Vector3(0,0,0));
-			Global.isExistThomas = true;
+			Global.isExistHero = true;
 			sc.playBGM(3);
 			sec5Flag = false;
 		}
@@ -230,7 +230,7 @@ public class Stage3 : MonoBehaviour {
 				Global.playTime += Time.deltaTime;
 			}
 			
-			if(Global.thomasTF.position.y > 0){
+			if(Global.heroTF.position.y > 0){
 				lenY = Global.jumpLen;
 				if(Global.isDamage && Global.jumpLen > 0){
 					Global.jumpLen = -0.1f;
@@ -240,8 +240,8 @@ public class Stage3 : MonoBehaviour {
 					Global.jumpLen = -1 * Global.jumpPower;
 				}
 			}else{
-				if(Global.thomasTF.position.y < 0){
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+				if(Global.heroTF.position.y < 0){
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					lenY = 0;
 				}else{
 					lenY = 0;
@@ -257,15 +257,15 @@ public class Stage3 : MonoBehaviour {
 						sc.playDead();
 					}
 					
-					if(Global.thomasTF.position.x < -10){
+					if(Global.heroTF.position.x < -10){
 					// Same death sequence as Thomas, using the Silvia motion names and removal
 					// call.
 						silvia.RemoveSilvia();
-					Global.isExistThomas = false;
+					Global.isExistHero = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					}else{
-						Global.thomasTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
+						Global.heroTF.Translate(-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8 * Time.deltaTime);
 					}
 				}else{
 					if(Global.silviaMotion != "silvia_dmg"){
@@ -273,10 +273,10 @@ public class Stage3 : MonoBehaviour {
 						Global.isSilviaMotionChange = true;
 					}
 					// Same knockback curve: about 0.78 s from -8 at +9 per second.
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, Time.deltaTime * Global.dmgPower);
 					Global.dmgPower += 9 * Time.deltaTime;
 					if(Global.dmgPower > -1){
-						if(Global.thomasTF.position.y <= 0){
+						if(Global.heroTF.position.y <= 0){
 							Global.dmgPower = -8;
 							Global.isDamage = false;
 						}
@@ -289,14 +289,14 @@ public class Stage3 : MonoBehaviour {
 					// Forward speed comes from silviaSpeed, so the two heroes can differ only in
 					// pace.
 					lenZ = Global.silviaSpeed * Time.deltaTime;
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}else if(Global.silviaMotion == "silvia_jump"){
 					lenZ = Global.silviaSpeed * Time.deltaTime;
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}else if(Global.isHitAtk){
 					sc.playHit();
 					Global.isHitAtk = false;
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}else{
 					if(Global.silviaMotion == "silvia_jk1"){
 						lenZ = Global.silviaSpeed * Time.deltaTime;
@@ -304,7 +304,7 @@ public class Stage3 : MonoBehaviour {
 						lenZ = 0;
 					}
 					
-					Global.thomasTF.Translate(0, Time.deltaTime * lenY, lenZ);
+					Global.heroTF.Translate(0, Time.deltaTime * lenY, lenZ);
 				}
 			}
             
@@ -312,9 +312,9 @@ public class Stage3 : MonoBehaviour {
 			// 着地
 			if(Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1"){
 				// Landing resets the shared jumpLen and re-arms isSilviaJump.
-				if(Global.thomasTF.position.y <= 0){
+				if(Global.heroTF.position.y <= 0){
 					Global.chakuchiFrame = Global.frame;
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					Global.silviaMotion = "silvia_walk";
 					Global.isSilviaMotionChange = true;
 					Global.isSilviaJump = true;
@@ -341,7 +341,7 @@ public class Stage3 : MonoBehaviour {
 			if(!Global.isExistTukami[i]){
 				// Tukami追加処理
 				if(!Global.isTukamiDead[i]){
-					eTukami.Create(new Vector3(0,0,Global.thomasTF.position.z + 15 + (i * 12)),new Vector3(0,180,0), i);
+					eTukami.Create(new Vector3(0,0,Global.heroTF.position.z + 15 + (i * 12)),new Vector3(0,180,0), i);
 					Global.isExistTukami[i] = true;
 				}
 			}else{
@@ -389,7 +389,7 @@ public class Stage3 : MonoBehaviour {
 						if(!Global.isTukamiAtk[i]){
 							// Within 5 units along z the grabber switches to its attack motion and
 							// slows to 3.2.
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < 5)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < 5)
 							{
 								Global.isTukamiAtk[i] = true;
 								Global.tukamiSpeed[i] = 3.2f;
@@ -401,7 +401,7 @@ public class Stage3 : MonoBehaviour {
 						if(!Global.isTukamiAtk2[i]){
 							// Grab check. It runs every frame that isTukamiAtk2 is false and the hero
 							// is not reeling, and each hit costs 10 life with a knockback of -8.
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
 							{
 								Global.dmgPower = -8;
 								Global.tukamiSpeed[i] = 2f;
@@ -439,7 +439,7 @@ public class Stage3 : MonoBehaviour {
 				// Tomtom追加処理
 				if(!Global.isTomtomDead[i]){
 					// Chargers spawn 24, 42 and 60 units ahead for i = 0, 1, 2.
-					eTomtom.Create(new Vector3(0,0,Global.thomasTF.position.z + 24 + (i * 18)),new Vector3(0,180,0), i);
+					eTomtom.Create(new Vector3(0,0,Global.heroTF.position.z + 24 + (i * 18)),new Vector3(0,180,0), i);
 					Global.isExistTomtom[i] = true;
 				}
 			}else{
@@ -463,7 +463,7 @@ public class Stage3 : MonoBehaviour {
 						// -z, then a dive that turns to face the hero at height 1.5 and rushes at
 						// speed 12.
 						if(Global.isTomtomJumpAtk[i]){
-							Global.tomtomTF[i].LookAt(new Vector3(Global.thomasTF.position.x,1.5f,Global.thomasTF.position.z));
+							Global.tomtomTF[i].LookAt(new Vector3(Global.heroTF.position.x,1.5f,Global.heroTF.position.z));
 							Global.tomtomTF[i].Translate(0, 0, Global.tomtomSpeed[i] * Time.deltaTime);
 						}else{
 							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i] * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
@@ -484,7 +484,7 @@ public class Stage3 : MonoBehaviour {
 					if(Global.life > 0){
 						// プレイヤーに近付いたら攻撃モードにする
 						if(!Global.isTomtomAtk[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < 11)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < 11)
 							{
 								Global.isTomtomAtk[i] = true;
 								Global.tomtomSpeed[i] = 7.2f;
@@ -501,7 +501,7 @@ public class Stage3 : MonoBehaviour {
 						if(!Global.isTomtomAtk2[i]){
 							// A charger hits once, costing 18 life. It is then marked dead, so
 							// each charger is spent by its own attack.
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist)
 							{
 								Global.dmgPower = -8;
 								Global.isDamage = true;
@@ -558,7 +558,7 @@ public class Stage3 : MonoBehaviour {
 				// 追加処理
 				if(!Global.isNaifuDead[i]){
 					// One knife thrower, spawned 22 units ahead.
-					eNaifu.Create(new Vector3(0,0,Global.thomasTF.position.z + 22),new Vector3(0,180,0), i);
+					eNaifu.Create(new Vector3(0,0,Global.heroTF.position.z + 22),new Vector3(0,180,0), i);
 					Global.isExistNaifu[i] = true;
 				}
 			}else{
@@ -599,7 +599,7 @@ public class Stage3 : MonoBehaviour {
 					eNaifu.Action(i);
 					if(Global.life > 0){
 						// プレイヤーが目の前にいたら蹴り攻撃
-						if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < 1){
+						if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < 1){
 							Global.dmgPower = -8;
 							Global.naifuSpeed[i] = 2f;
 							Global.naifuMotion[i] = "naifu_atk3";
@@ -619,7 +619,7 @@ public class Stage3 : MonoBehaviour {
 						}else{
 							// プレイヤーに近付いたら攻撃モードにする
 							if(!Global.isNaifuAtk[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < 10)
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < 10)
 								{
 									Global.isNaifuAtk[i] = true;
 									// Negative speed makes the thrower back away once it is inside
@@ -630,7 +630,7 @@ public class Stage3 : MonoBehaviour {
 								}
 							}
 							// 攻撃モード解除処理
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) > 15
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) > 15
 							&& Global.naifuMotion[i] != "naifu_walk"){
 								Global.naifuSpeed[i] = 2f;
 								Global.naifuMotion[i] = "naifu_walk";
@@ -640,10 +640,10 @@ public class Stage3 : MonoBehaviour {
 						}
 						// 攻撃処理
 						if(!Global.isNaifuAtk2[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < Global.naifuAtkDist)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < Global.naifuAtkDist)
 							{
 								// ナイフが投げられないと現状ナイフ攻撃してくれない処理
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) > 3
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) > 3
 								&& !Global.isExistKnife[i]
 								&& Global.naifuMotion[i] != "naifu_atk2"){
 									Global.naifuSpeed[i] = -1f;
@@ -698,7 +698,7 @@ public class Stage3 : MonoBehaviour {
 					Global.knifeTF[i].Translate(0, 0, Global.knifeSpeed[i] * Time.deltaTime);
 					
 					// プレイヤーがぶつかったら
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[i].position.z) < 0.5f
+					if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[i].position.z) < 0.5f
 					&& Global.life > 0){
 						Global.isDamage = true;
 						sc.playDamage1();
@@ -732,7 +732,7 @@ public class Stage3 : MonoBehaviour {
 			if(!Global.isExistTukami[i]){
 				// Tukami追加処理
 				if(!Global.isTukamiDead[i]){
-					eTukami.Create(new Vector3(0,0,Global.thomasTF.position.z + 15 + (i * 12)),new Vector3(0,180,0), i);
+					eTukami.Create(new Vector3(0,0,Global.heroTF.position.z + 15 + (i * 12)),new Vector3(0,180,0), i);
 					Global.isExistTukami[i] = true;
 				}
 			}else{
@@ -772,7 +772,7 @@ public class Stage3 : MonoBehaviour {
 					if(Global.life > 0){
 						// プレイヤーに近付いたら攻撃モードにする
 						if(!Global.isTukamiAtk[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < 5)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < 5)
 							{
 								Global.isTukamiAtk[i] = true;
 								Global.tukamiSpeed[i] = 3.2f;
@@ -782,7 +782,7 @@ public class Stage3 : MonoBehaviour {
 						}
 						// 攻撃処理
 						if(!Global.isTukamiAtk2[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage)
 							{
 								Global.dmgPower = -8;
 								Global.tukamiSpeed[i] = 2f;
@@ -827,7 +827,7 @@ public class Stage3 : MonoBehaviour {
 			if(!Global.isExistNaifu[i]){
 				// 追加処理
 				if(!Global.isNaifuDead[i]){
-					eNaifu.Create(new Vector3(0,0,Global.thomasTF.position.z + 22),new Vector3(0,180,0), i);
+					eNaifu.Create(new Vector3(0,0,Global.heroTF.position.z + 22),new Vector3(0,180,0), i);
 					Global.isExistNaifu[i] = true;
 				}
 			}else{
@@ -867,7 +867,7 @@ public class Stage3 : MonoBehaviour {
 					eNaifu.Action(i);
 					if(Global.life > 0){
 						// プレイヤーが目の前にいたら蹴り攻撃
-						if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < 1){
+						if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < 1){
 							Global.dmgPower = -8;
 							Global.naifuSpeed[i] = 2f;
 							Global.naifuMotion[i] = "naifu_atk3";
@@ -887,7 +887,7 @@ public class Stage3 : MonoBehaviour {
 						}else{
 							// プレイヤーに近付いたら攻撃モードにする
 							if(!Global.isNaifuAtk[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < 10)
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < 10)
 								{
 									Global.isNaifuAtk[i] = true;
 									Global.naifuSpeed[i] = -0.5f;
@@ -896,7 +896,7 @@ public class Stage3 : MonoBehaviour {
 								}
 							}
 							// 攻撃モード解除処理
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) > 15
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) > 15
 							&& Global.naifuMotion[i] != "naifu_walk"){
 								Global.naifuSpeed[i] = 2f;
 								Global.naifuMotion[i] = "naifu_walk";
@@ -906,10 +906,10 @@ public class Stage3 : MonoBehaviour {
 						}
 						// 攻撃処理
 						if(!Global.isNaifuAtk2[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < Global.naifuAtkDist)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < Global.naifuAtkDist)
 							{
 								// ナイフが投げられないと現状ナイフ攻撃してくれない処理
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) > 3
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) > 3
 								&& !Global.isExistKnife[i]
 								&& Global.naifuMotion[i] != "naifu_atk2"){
 									Global.naifuSpeed[i] = -1f;
@@ -960,7 +960,7 @@ public class Stage3 : MonoBehaviour {
 					Global.knifeTF[i].Translate(0, 0, Global.knifeSpeed[i] * Time.deltaTime);
 					
 					// プレイヤーがぶつかったら
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[i].position.z) < 0.5f
+					if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[i].position.z) < 0.5f
 					&& Global.life > 0){
 						Global.isDamage = true;
 						sc.playDamage1();
@@ -992,7 +992,7 @@ public class Stage3 : MonoBehaviour {
 			if(!Global.isExistTomtom[i]){
 				// Tomtom追加処理
 				if(!Global.isTomtomDead[i]){
-					eTomtom.Create(new Vector3(0,0,Global.thomasTF.position.z + 24 + (i * 18)),new Vector3(0,180,0), i);
+					eTomtom.Create(new Vector3(0,0,Global.heroTF.position.z + 24 + (i * 18)),new Vector3(0,180,0), i);
 					Global.isExistTomtom[i] = true;
 				}
 			}else{
@@ -1011,7 +1011,7 @@ public class Stage3 : MonoBehaviour {
 					// 追って来る処理
 					if(Global.isTomtomJump[i]){
 						if(Global.isTomtomJumpAtk[i]){
-							Global.tomtomTF[i].LookAt(new Vector3(Global.thomasTF.position.x,1.5f,Global.thomasTF.position.z));
+							Global.tomtomTF[i].LookAt(new Vector3(Global.heroTF.position.x,1.5f,Global.heroTF.position.z));
 							Global.tomtomTF[i].Translate(0, 0, Global.tomtomSpeed[i] * Time.deltaTime);
 						}else{
 							Global.tomtomTF[i].position = new Vector3(Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y + Global.tomtomJumpLen[i] * Time.deltaTime, Global.tomtomTF[i].position.z - Global.tomtomSpeed[i] * Time.deltaTime);
@@ -1030,7 +1030,7 @@ public class Stage3 : MonoBehaviour {
 					if(Global.life > 0){
 						// プレイヤーに近付いたら攻撃モードにする
 						if(!Global.isTomtomAtk[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < 11)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < 11)
 							{
 								Global.isTomtomAtk[i] = true;
 								Global.tomtomSpeed[i] = 7.2f;
@@ -1043,7 +1043,7 @@ public class Stage3 : MonoBehaviour {
 						}
 						// 攻撃処理
 						if(!Global.isTomtomAtk2[i]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist)
+							if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist)
 							{
 								Global.dmgPower = -8;
 								Global.isDamage = true;
@@ -1097,7 +1097,7 @@ public class Stage3 : MonoBehaviour {
 				// 追加処理
 				if(!Global.isJabberDead){
 					// The boss spawns 22 units ahead.
-					eJabber.Create(new Vector3(0,0,Global.thomasTF.position.z + 22),new Vector3(0,180,0));
+					eJabber.Create(new Vector3(0,0,Global.heroTF.position.z + 22),new Vector3(0,180,0));
 					Global.isExistJabber = true;
 				}
 			}else{
@@ -1145,7 +1145,7 @@ public class Stage3 : MonoBehaviour {
 					}else{
 						// Walking past the boss counts as a hit, costing 10 life with a knockback
 						// of -9 that pushes the hero back in front.
-						if(Global.thomasTF.position.z > Global.jabberTF.position.z){
+						if(Global.heroTF.position.z > Global.jabberTF.position.z){
 							Global.dmgPower = -9;
 							sc.playDamage1();
 							
@@ -1162,7 +1162,7 @@ public class Stage3 : MonoBehaviour {
 						}
 						
 						// プレイヤーが目の前にいたら攻撃
-						if(Mathf.Abs(Global.thomasTF.position.z - Global.jabberTF.position.z) < 4.5f 
+						if(Mathf.Abs(Global.heroTF.position.z - Global.jabberTF.position.z) < 4.5f 
 						&& Global.jabberMotion == "jabber_walk"){
 							// An even split between the heavy swing (atk3, speed 1.5) and the
 							// light swing (atk1, speed 0.3). It is chosen only from the walk
@@ -1186,8 +1186,8 @@ public class Stage3 : MonoBehaviour {
 									// atk2 hits only a hero below height 1.7 within 3.5 units, so
 									// a jump clears it. The isDamage check stops one swing from
 									// hitting every frame.
-									if(Mathf.Abs(Global.thomasTF.position.z - Global.jabberTF.position.z) < 3.5f
-									&& Global.thomasTF.position.y < 1.7f && !Global.isDamage){
+									if(Mathf.Abs(Global.heroTF.position.z - Global.jabberTF.position.z) < 3.5f
+									&& Global.heroTF.position.y < 1.7f && !Global.isDamage){
 										Global.dmgPower = -13;
 										sc.playDamage1();
 										
@@ -1205,20 +1205,20 @@ public class Stage3 : MonoBehaviour {
 										Global.life -= 80;
 										if(Global.isBlood1){
 											pc.CreateBlood1(new Vector3(
-												Global.thomasTF.position.x, 
-												Global.thomasTF.position.y + 1,
-												Global.thomasTF.position.z + 0.5f));
+												Global.heroTF.position.x, 
+												Global.heroTF.position.y + 1,
+												Global.heroTF.position.z + 0.5f));
 											Global.isBlood1 = false;
 										}else{
 											pc.CreateBlood2(new Vector3(
-												Global.thomasTF.position.x, 
-												Global.thomasTF.position.y + 1,
-												Global.thomasTF.position.z + 0.5f));
+												Global.heroTF.position.x, 
+												Global.heroTF.position.y + 1,
+												Global.heroTF.position.z + 0.5f));
 											Global.isBlood1 = true;
 										}
 									}
 								}else if(Global.jabberMotion == "jabber_atk4"){
-									if(Mathf.Abs(Global.thomasTF.position.z - Global.jabberTF.position.z) < 3.2f
+									if(Mathf.Abs(Global.heroTF.position.z - Global.jabberTF.position.z) < 3.2f
 									&& !Global.isDamage){
 										Global.dmgPower = -13;
 										sc.playDamage1();
@@ -1235,15 +1235,15 @@ public class Stage3 : MonoBehaviour {
 										Global.life -= 90;
 										if(Global.isBlood1){
 											pc.CreateBlood1(new Vector3(
-												Global.thomasTF.position.x, 
-												Global.thomasTF.position.y + 1,
-												Global.thomasTF.position.z + 0.5f));
+												Global.heroTF.position.x, 
+												Global.heroTF.position.y + 1,
+												Global.heroTF.position.z + 0.5f));
 											Global.isBlood1 = false;
 										}else{
 											pc.CreateBlood2(new Vector3(
-												Global.thomasTF.position.x, 
-												Global.thomasTF.position.y + 1,
-												Global.thomasTF.position.z + 0.5f));
+												Global.heroTF.position.x, 
+												Global.heroTF.position.y + 1,
+												Global.heroTF.position.z + 0.5f));
 											Global.isBlood1 = true;
 										}
 									}
@@ -1252,7 +1252,7 @@ public class Stage3 : MonoBehaviour {
 								eJabber.Action();
 							}
 							// プレイヤーから離れたら歩行に戻す
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.jabberTF.position.z) > 7
+							if(Mathf.Abs(Global.heroTF.position.z - Global.jabberTF.position.z) > 7
 							&& Global.jabberMotion != "jabber_walk"){
 								Global.jabberSpeed = 0.9f;
 								Global.jabberMotion = "jabber_walk";

@@ -34,7 +34,7 @@ public class Stage3Check : MonoBehaviour {
 					// Only the z distance is compared, so x and y never stop a hit. The test is
 					// strict, so an enemy at exactly atkDist is missed. Dead enemies are skipped
 					// so they cannot be hit again.
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]){
 						//エネミーとヒットした場合
 						if(Global.isBlood1){
 							//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -84,7 +84,7 @@ public class Stage3Check : MonoBehaviour {
 				//托姆托姆実存
 				if(Global.isExistTomtom[i]){
 					// A tomtom has no life value, so the first hit in range kills it outright.
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.atkDist && !Global.isTomtomDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.atkDist && !Global.isTomtomDead[i]){
 						//エネミーとヒットした場合
 						if(Global.isBlood1){
 							//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -119,13 +119,13 @@ public class Stage3Check : MonoBehaviour {
 			if(Global.isExistKnife[0]){
 				// The knife does not set isHitAtk. A knife already knocked away is skipped, so it
 				// cannot score again.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]){
 					//エネミーとヒットした場合
 					showCombo();
 					// The flare is placed relative to the player, not the knife.
 					Global.isKnifeDead[0] = true;
 					//パーティクル生成位置を調整し、フレアーのパーティクルを生成
-					pc.CreateFlare1(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.4f, Global.thomasTF.position.z + 2f));
+					pc.CreateFlare1(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.4f, Global.heroTF.position.z + 2f));
 					sc.playKnife1();
 					if(Global.thomasMotion == "thomas_jk1"){
 						// The knife scores use higher base values than the other enemies (280,
@@ -141,7 +141,7 @@ public class Stage3Check : MonoBehaviour {
 			//ネイフ
 			if(Global.isExistNaifu[0]){
 				// Only index 0 of each naifu array is used.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist && !Global.isNaifuDead[0]){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist && !Global.isNaifuDead[0]){
 					//エネミーとヒットした場合
 					if(Global.isBlood1){
 						//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -177,7 +177,7 @@ public class Stage3Check : MonoBehaviour {
 			for(int i = 0; i < 6; i++){
 				//据红残党员
 				if(Global.isExistTukami[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist && !Global.isTukamiDead[i]){
 						//エネミーとヒットした場合
 						if(Global.isBlood1){
 							//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -215,12 +215,12 @@ public class Stage3Check : MonoBehaviour {
 			if(Global.isExistKnife[0]){
 				// Section 3 repeats the section 2 knife and naifu checks, then checks the tomtoms
 				// instead of the other enemy.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist && !Global.isKnifeDead[0]){
 					//エネミーとヒットした場合
 					showCombo();
 					Global.isKnifeDead[0] = true;
 					//パーティクル生成位置を調整し、フレアーのパーティクルを生成
-					pc.CreateFlare1(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.4f, Global.thomasTF.position.z + 2f));
+					pc.CreateFlare1(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.4f, Global.heroTF.position.z + 2f));
 					sc.playKnife1();
 					if(Global.thomasMotion == "thomas_jk1"){
 						Global.score += Mathf.RoundToInt(280f * (1f + Global.combo * 0.25f));
@@ -233,7 +233,7 @@ public class Stage3Check : MonoBehaviour {
 			}
 			//ネイフ
 			if(Global.isExistNaifu[0]){
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist && !Global.isNaifuDead[0]){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist && !Global.isNaifuDead[0]){
 					//エネミーとヒットした場合
 					if(Global.isBlood1){
 						//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -269,7 +269,7 @@ public class Stage3Check : MonoBehaviour {
 			for(int i = 0; i < 3; i++){
 				//托姆托姆実存
 				if(Global.isExistTomtom[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.atkDist && !Global.isTomtomDead[i]){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.atkDist && !Global.isTomtomDead[i]){
 						//エネミーとヒットした場合
 						if(Global.isBlood1){
 							//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -300,7 +300,7 @@ public class Stage3Check : MonoBehaviour {
 			if(Global.isExistJabber){
 				// Jabber is a single enemy, not an array. Its knockback spread is 0 to 4 in every
 				// branch, and it loses 9, 8 or 3 life per hit.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.jabberTF.position.z) < Global.atkDist && !Global.isJabberDead){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.jabberTF.position.z) < Global.atkDist && !Global.isJabberDead){
 					//エネミーとヒットした場合
 					if(Global.isBlood1){
 						//パーティクル生成位置を調整し、血のパーティクルを生成
@@ -343,19 +343,19 @@ public class Stage3Check : MonoBehaviour {
 		Global.combo++;
 		// Each count uses its own height and depth offset for its effect.
 		if(Global.combo == 2){
-			pc.CreateCombo2(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 0.8f, Global.thomasTF.position.z));
+			pc.CreateCombo2(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 0.8f, Global.heroTF.position.z));
 		}else if(Global.combo == 3){
-			pc.CreateCombo3(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.2f, Global.thomasTF.position.z - 0.2f));
+			pc.CreateCombo3(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.2f, Global.heroTF.position.z - 0.2f));
 		}else if(Global.combo == 4){
-			pc.CreateCombo4(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 2.2f, Global.thomasTF.position.z));
+			pc.CreateCombo4(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 2.2f, Global.heroTF.position.z));
 		}else if(Global.combo == 5){
-			pc.CreateCombo5(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1.6f, Global.thomasTF.position.z - 0.2f));
+			pc.CreateCombo5(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1.6f, Global.heroTF.position.z - 0.2f));
 		}else if(Global.combo == 6){
-			pc.CreateCombo6(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 2.6f, Global.thomasTF.position.z));
+			pc.CreateCombo6(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 2.6f, Global.heroTF.position.z));
 		}else if(Global.combo == 7){
-			pc.CreateCombo7(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 2f, Global.thomasTF.position.z - 0.2f));
+			pc.CreateCombo7(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 2f, Global.heroTF.position.z - 0.2f));
 		}else if(Global.combo == 8){
-			pc.CreateCombo8(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 3f, Global.thomasTF.position.z));
+			pc.CreateCombo8(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 3f, Global.heroTF.position.z));
 			//8コンボで2000点
 			Global.combo = 0;
 			// The combo count can only go above 8 if Global.combo is changed elsewhere. Counts

@@ -62,9 +62,9 @@ public class Stage4:MonoBehaviour {
 	public void ThomasAction() {
 
 		// Thomas出現(master v1)
-		if (!Global.isExistThomas && !Global.isGameOver && Global.section != 5) {
+		if (!Global.isExistHero && !Global.isGameOver && Global.section != 5) {
 			thomas.Create (new Vector3 (0, 0, 300), new Vector3 (0, 180, 0));
-			Global.isExistThomas = true;
+			Global.isExistHero = true;
 			sc.playBGM (4);
 		
 			sec5Flag = false;
@@ -91,7 +91,7 @@ public class Stage4:MonoBehaviour {
 			}
 
 			// 一時避難
-			if (Global.thomasTF.position.y > 0) { // thomasがジャンプ中かどうか
+			if (Global.heroTF.position.y > 0) { // thomasがジャンプ中かどうか
 				// lenY is taken before jumpLen is updated, so the height change this frame uses
 				// last frame's jump speed.
 				lenY = Global.jumpLen;
@@ -109,8 +109,8 @@ public class Stage4:MonoBehaviour {
 				}
 			} else {
 				// Any dip below the ground is snapped back to y = 0 so later ground checks hold.
-				if (Global.thomasTF.position.y < 0 ) { //スタッフ用　起伏ならば消す
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+				if (Global.heroTF.position.y < 0 ) { //スタッフ用　起伏ならば消す
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					lenY = 0;
 				} else {
 					lenY = 0;
@@ -131,16 +131,16 @@ public class Stage4:MonoBehaviour {
 					}
 					
 					// 左下に飛んでいく
-					if (Global.thomasTF.position.x < -10) {
+					if (Global.heroTF.position.x < -10) {
 						thomas.RemoveThomas ();
-						Global.isExistThomas = false;
+						Global.isExistHero = false;
 						// ゲームオーバー
 						Global.isGameOver = true;
 						Global.isControll = false;
 						
 						// 残機を減らす処理はゲームオーバー画面でＯＫを押したときに行う
 					} else {
-						Global.thomasTF.Translate (8.2f*Time.deltaTime, 6*Time.deltaTime, -8*Time.deltaTime);
+						Global.heroTF.Translate (8.2f*Time.deltaTime, 6*Time.deltaTime, -8*Time.deltaTime);
 					}
 				} else {
 					if (Global.thomasMotion != "thomas_dmg") {
@@ -150,12 +150,12 @@ public class Stage4:MonoBehaviour {
 					// Knockback moves the hero along local z at dmgPower, which starts negative
 					// (-8 to -11 from the hit) and rises by 9 per second. From -8 it takes about
 					// 0.8 s to pass -1.
-					Global.thomasTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime * Global.dmgPower);
+					Global.heroTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime * Global.dmgPower);
 					Global.dmgPower += 9f * Time.deltaTime;
 					// dmgTimeが多くなっつたらposに足すdmgPowerは減っていく
 					// 終了場所を制御
 					if (Global.dmgPower > -1f){
-						if (Global.thomasTF.position.y <= 0) {
+						if (Global.heroTF.position.y <= 0) {
 							Global.dmgPower = -8f;
 							Global.isDamage = false;
 						}
@@ -163,16 +163,16 @@ public class Stage4:MonoBehaviour {
 				}
 			} else if (Global.thomasMotion == "thomas_walk") { // 歩行中ならば
 				lenZ = Global.thomasSpeed * Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			} else if (Global.thomasMotion == "thomas_jump") { // ジャンプ中ならば
 				lenZ = Global.thomasSpeed*Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			} else if (Global.isHitAtk) {
 				// 敵に攻撃が当たった場合
 				sc.playHit();
 				Global.isHitAtk = false;
 				// After an attack hit, the hero moves on with lenZ from the last frame.
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			} else {
 				// jk1の場合
 				if (Global.thomasMotion == "thomas_jk1") {
@@ -181,14 +181,14 @@ public class Stage4:MonoBehaviour {
 					lenZ = 0;
 				}
 				
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}
 			
 			// ライダーキックの移動制御
 			if (Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1") {
-				if (Global.thomasTF.position.y <= 0) {
+				if (Global.heroTF.position.y <= 0) {
 					Global.chakuchiFrame = Global.frame;
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					Global.thomasMotion = "thomas_walk";
 					Global.isThomasMotionChange = true;
 					Global.isThomasJump = true;
@@ -205,15 +205,15 @@ public class Stage4:MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This mirrors ThomasAction but uses Silvia's motions and speed. It still moves the shared
-	/// thomasTF transform.
+	/// This mirrors ThomasAction but uses Silvia's motions and speed. It moves the shared
+	/// heroTF transform.
 	/// </summary>
 	public void SilviaAction() {
 		
 		// Silvia出現(master v1)
-		if (!Global.isExistThomas && !Global.isGameOver && Global.section != 5) {
+		if (!Global.isExistHero && !Global.isGameOver && Global.section != 5) {
 			silvia.Create (new Vector3 (0, 0, 300), new Vector3 (0, 180, 0));
-			Global.isExistThomas = true;
+			Global.isExistHero = true;
 			sc.playBGM (4);
 			
 			sec5Flag = false;
@@ -240,7 +240,7 @@ public class Stage4:MonoBehaviour {
 			}
 			
 			// 一時避難
-			if (Global.thomasTF.position.y > 0) { // thomasがジャンプ中かどうか
+			if (Global.heroTF.position.y > 0) { // thomasがジャンプ中かどうか
 				lenY = Global.jumpLen;
 				// ダメージあり＆上昇中だったら高さをリセットしてダメージを与える
 				if (Global.isDamage && Global.jumpLen > 0) {
@@ -251,8 +251,8 @@ public class Stage4:MonoBehaviour {
 					Global.jumpLen = -1*Global.jumpPower;
 				}
 			} else {
-				if (Global.thomasTF.position.y < 0 ) { //スタッフ用　起伏ならば消す
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+				if (Global.heroTF.position.y < 0 ) { //スタッフ用　起伏ならば消す
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					lenY = 0;
 				} else {
 					lenY = 0;
@@ -273,28 +273,28 @@ public class Stage4:MonoBehaviour {
 					}
 					
 					// 左下に飛んでいく
-					if (Global.thomasTF.position.x < -10) {
+					if (Global.heroTF.position.x < -10) {
 						silvia.RemoveSilvia ();
-						Global.isExistThomas = false;
+						Global.isExistHero = false;
 						// ゲームオーバー
 						Global.isGameOver = true;
 						Global.isControll = false;
 						
 						// 残機を減らす処理はゲームオーバー画面でＯＫを押したときに行う
 					} else {
-						Global.thomasTF.Translate (8.2f*Time.deltaTime, 6*Time.deltaTime, -8*Time.deltaTime);
+						Global.heroTF.Translate (8.2f*Time.deltaTime, 6*Time.deltaTime, -8*Time.deltaTime);
 					}
 				} else {
 					if (Global.silviaMotion != "silvia_dmg") {
 						Global.silviaMotion = "silvia_dmg";
 						Global.isSilviaMotionChange = true;
 					}
-					Global.thomasTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime * Global.dmgPower);
+					Global.heroTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime * Global.dmgPower);
 					Global.dmgPower += 9f * Time.deltaTime;
 					// dmgTimeが多くなっつたらposに足すdmgPowerは減っていく
 					// 終了場所を制御
 					if (Global.dmgPower > -1f){
-						if (Global.thomasTF.position.y <= 0) {
+						if (Global.heroTF.position.y <= 0) {
 							Global.dmgPower = -8f;
 							Global.isDamage = false;
 						}
@@ -302,15 +302,15 @@ public class Stage4:MonoBehaviour {
 				}
 			} else if (Global.silviaMotion == "silvia_walk") { // 歩行中ならば
 				lenZ = Global.silviaSpeed * Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			} else if (Global.silviaMotion == "silvia_jump") { // ジャンプ中ならば
 				lenZ = Global.silviaSpeed*Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			} else if (Global.isHitAtk) {
 				// 敵に攻撃が当たった場合
 				sc.playHit();
 				Global.isHitAtk = false;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			} else {
 				// jk1の場合
 				if (Global.silviaMotion == "silvia_jk1") {
@@ -319,14 +319,14 @@ public class Stage4:MonoBehaviour {
 					lenZ = 0;
 				}
 				
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}
 			
 			// ライダーキックの移動制御
 			if (Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1") {
-				if (Global.thomasTF.position.y <= 0) {
+				if (Global.heroTF.position.y <= 0) {
 					Global.chakuchiFrame = Global.frame;
-					Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+					Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 					Global.silviaMotion = "silvia_walk";
 					Global.isSilviaMotionChange = true;
 					Global.isSilviaJump = true;
@@ -358,7 +358,7 @@ public class Stage4:MonoBehaviour {
 					// 登場
 					if (!Global.isTukamiDead [i]) {
 						// Create＝出現させる、Destroy＝削除
-						eTukami.Create (new Vector3 (0, 0, Global.thomasTF.position.z - 17 - i * 15), new Vector3 (0, 0, 0), i);
+						eTukami.Create (new Vector3 (0, 0, Global.heroTF.position.z - 17 - i * 15), new Vector3 (0, 0, 0), i);
 						Global.isExistTukami[i] = true;
 					}
 				} else {
@@ -409,7 +409,7 @@ public class Stage4:MonoBehaviour {
 							// ①遠くの攻撃 近くなったら攻撃モーションに移る　速度変えている
 							if (!Global.isTukamiAtk [i]) {
 								// thomasと敵の距離が 5以内になったら近づいている
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < 5) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.tukamiTF [i].position.z) < 5) {
 									Global.isTukamiAtk [i] = true;		
 									Global.tukamiSpeed [i] = 3.2f;		//移動速度を3.2にする
 									Global.tukamiMotion [i] = "tukami_atk";
@@ -421,7 +421,7 @@ public class Stage4:MonoBehaviour {
 							if (!Global.isTukamiAtk2 [i]) {
 								// isTukamiAtk2 is never set here; the hero's knockback stops the
 								// close-range hit from repeating on every frame within reach.
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist && !Global.isDamage) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist && !Global.isDamage) {
 									Global.dmgPower = -8;
 									Global.tukamiSpeed [i] = 2f;
 									Global.tukamiMotion [i] = "tukami_atk2";
@@ -452,7 +452,7 @@ public class Stage4:MonoBehaviour {
 				if (!Global.isExistMoth [i] && !Global.isDeadMoth [i]) {
 					if (!Global.isDeadMoth [i]) {
 						// y = Random.Range (1.5f, 3.2f);を使って蛾は上下動に仕向けている
-						eMoth.Create (new Vector3 (0, Random.Range (1.5f, 3.2f), Global.thomasTF.position.z - 80 - i * 10), new Vector3 (0, 0, 0), i);
+						eMoth.Create (new Vector3 (0, Random.Range (1.5f, 3.2f), Global.heroTF.position.z - 80 - i * 10), new Vector3 (0, 0, 0), i);
 						Global.isExistMoth [i] = true;
 					}
 					// 死んだとき
@@ -464,7 +464,7 @@ public class Stage4:MonoBehaviour {
 				} else if(Global.isExistMoth [i] && !Global.isDeadMoth [i]) {
 					// A moth that gets 4.5 units past the hero vanishes and still counts as
 					// killed, so the section can end without the player hitting it.
-					if (Global.mothTF [i].position.z > Global.thomasTF.position.z + 4.5f) {
+					if (Global.mothTF [i].position.z > Global.heroTF.position.z + 4.5f) {
 						// ドラゴンの効果音
 						sc.playDragon1();
 						Global.isDeadMoth [i] = true;
@@ -509,7 +509,7 @@ public class Stage4:MonoBehaviour {
 						
 						eMoth.Action (i);
 						// 接触判定
-						if (Mathf.Abs (Global.thomasTF.position.z - Global.mothTF [i].position.z) < 1 && Global.life > 0) {
+						if (Mathf.Abs (Global.heroTF.position.z - Global.mothTF [i].position.z) < 1 && Global.life > 0) {
 							Global.dmgPower = -10;
 							if (Global.charNo == 0) {
 								thomas.RestartAnim();
@@ -544,7 +544,7 @@ public class Stage4:MonoBehaviour {
 				if (!Global.isExistMoth [i] && !Global.isDeadMoth [i]) {
 					if (!Global.isDeadMoth [i]) {
 						// 蛾
-						eMoth.Create (new Vector3 (0, Random.Range (1.5f, 3.2f), Global.thomasTF.position.z - 40 - i * 10), new Vector3 (0, 0, 0), i);
+						eMoth.Create (new Vector3 (0, Random.Range (1.5f, 3.2f), Global.heroTF.position.z - 40 - i * 10), new Vector3 (0, 0, 0), i);
 						Global.isExistMoth [i] = true;
 					}
 				} else if(Global.isExistMoth [i] && Global.isDeadMoth [i]) {
@@ -553,7 +553,7 @@ public class Stage4:MonoBehaviour {
 					Global.isExistMoth [i] = false;
 					Global.mothKilled += 1;
 				} else if(Global.isExistMoth [i] && !Global.isDeadMoth [i]) {
-					if (Global.mothTF [i].position.z > Global.thomasTF.position.z + 4.5f) {
+					if (Global.mothTF [i].position.z > Global.heroTF.position.z + 4.5f) {
 						// 画面外に出たら消す処理
 						sc.playDragon1();
 						Global.isDeadMoth [i] = true;
@@ -596,7 +596,7 @@ public class Stage4:MonoBehaviour {
 						eMoth.Action (i);
 						
 						// 接触判定
-						if (Mathf.Abs (Global.thomasTF.position.z - Global.mothTF [i].position.z) < 1 && Global.life > 0) {
+						if (Mathf.Abs (Global.heroTF.position.z - Global.mothTF [i].position.z) < 1 && Global.life > 0) {
 							Global.dmgPower = -10;
 							if (Global.charNo == 0) {
 								thomas.RestartAnim();
@@ -625,7 +625,7 @@ public class Stage4:MonoBehaviour {
 					// 登場
 					if (!Global.isTomtomDead [i]) {
 						// Tomtom i spawns 24 + 18*i behind: 24, 42, 60.
-						eTomtom.Create (new Vector3 (0, 0, Global.thomasTF.position.z - 24 - i * 18), new Vector3 (0, 0, 0), i);
+						eTomtom.Create (new Vector3 (0, 0, Global.heroTF.position.z - 24 - i * 18), new Vector3 (0, 0, 0), i);
 						Global.isExistTomtom [i] = true;
 					}
 				} else {
@@ -648,7 +648,7 @@ public class Stage4:MonoBehaviour {
 						if (Global.isTomtomJump [i]) {
 							if (Global.isTomtomJumpAtk [i]) {
 								// 注視点をthomasに向けるように注視点を調整しているだけ
-								Global.tomtomTF [i].LookAt (new Vector3 (Global.thomasTF.position.x, 1.5f, Global.thomasTF.position.z));
+								Global.tomtomTF [i].LookAt (new Vector3 (Global.heroTF.position.x, 1.5f, Global.heroTF.position.z));
 								// 移動速度を調整
 								Global.tomtomTF [i].Translate (0, 0, Global.tomtomSpeed [i] * Time.deltaTime);
 							} else {
@@ -674,7 +674,7 @@ public class Stage4:MonoBehaviour {
 							
 							// ①遠くの攻撃 近くなったら攻撃モーションに移る
 							if (!Global.isTomtomAtk [i]) {
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tomtomTF [i].position.z) < 11) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.tomtomTF [i].position.z) < 11) {
 									Global.isTomtomAtk [i] = true;		
 									Global.tomtomSpeed [i] = 7.2f;		//移動速度を7.2にする
 									Global.tomtomMotion [i] = "tomtom_atk";
@@ -689,7 +689,7 @@ public class Stage4:MonoBehaviour {
 							
 							// ②近接攻撃 近すぎると攻撃してくる
 							if (!Global.isTomtomAtk2 [i]) {
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tomtomTF [i].position.z) < Global.tomtomAtkDist) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.tomtomTF [i].position.z) < Global.tomtomAtkDist) {
 									
 									Global.dmgPower = -8;
 									Global.isDamage = true;
@@ -737,7 +737,7 @@ public class Stage4:MonoBehaviour {
 			for (int i = 0; i < 6; i++){
 				if (!Global.isExistMoth [i] && !Global.isDeadMoth [i]) {
 					if (!Global.isDeadMoth [i]) {
-						eMoth.Create (new Vector3 (0, Random.Range (1.5f, 3.2f), Global.thomasTF.position.z - 40 - i * 10), new Vector3 (0, 0, 0), i);
+						eMoth.Create (new Vector3 (0, Random.Range (1.5f, 3.2f), Global.heroTF.position.z - 40 - i * 10), new Vector3 (0, 0, 0), i);
 						Global.isExistMoth [i] = true;
 					}
 				} else if(Global.isExistMoth [i] && Global.isDeadMoth [i]) {
@@ -745,7 +745,7 @@ public class Stage4:MonoBehaviour {
 					Global.isExistMoth [i] = false;
 					Global.mothKilled += 1;
 				} else if(Global.isExistMoth [i] && !Global.isDeadMoth [i]) {
-					if (Global.mothTF [i].position.z > Global.thomasTF.position.z + 4.5f) {
+					if (Global.mothTF [i].position.z > Global.heroTF.position.z + 4.5f) {
 						sc.playDragon1();
 						Global.isDeadMoth [i] = true;
 						Global.isExistMoth [i] = false;
@@ -784,7 +784,7 @@ public class Stage4:MonoBehaviour {
 						eMoth.Action (i);
 						
 						// 接触判定
-						if (Mathf.Abs (Global.thomasTF.position.z - Global.mothTF [i].position.z) < 1 && Global.life > 0) {
+						if (Mathf.Abs (Global.heroTF.position.z - Global.mothTF [i].position.z) < 1 && Global.life > 0) {
 							Global.dmgPower = -10;
 							if (Global.charNo == 0) {
 								thomas.RestartAnim();
@@ -813,7 +813,7 @@ public class Stage4:MonoBehaviour {
 					// 登場
 					if (!Global.isTukamiDead [i]) {
 						// Section 3 has 3 Tukami, starting 14 + 10*i behind: 14, 24, 34.
-						eTukami.Create (new Vector3 (0, 0, Global.thomasTF.position.z - 14 - i * 10), new Vector3 (0, 0, 0), i);
+						eTukami.Create (new Vector3 (0, 0, Global.heroTF.position.z - 14 - i * 10), new Vector3 (0, 0, 0), i);
 						Global.isExistTukami[i] = true;
 					}
 				} else {
@@ -859,7 +859,7 @@ public class Stage4:MonoBehaviour {
 							// ①遠くの攻撃 近くなったら攻撃モーションに移る　速度変えている
 							if (!Global.isTukamiAtk [i]) {
 								// thomasと敵の距離が 5以内になったら近づいている
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < 5) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.tukamiTF [i].position.z) < 5) {
 									Global.isTukamiAtk [i] = true;		
 									Global.tukamiSpeed [i] = 3.2f;		//移動速度を3.2にする
 									Global.tukamiMotion [i] = "tukami_atk";
@@ -869,7 +869,7 @@ public class Stage4:MonoBehaviour {
 							
 							// ②近接攻撃 近すぎると攻撃してくる
 							if (!Global.isTukamiAtk2 [i]) {
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist && !Global.isDamage) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.tukamiTF [i].position.z) < Global.tukamiAtkDist && !Global.isDamage) {
 									
 									Global.dmgPower = -8;
 									Global.tukamiSpeed [i] = 2f;
@@ -900,7 +900,7 @@ public class Stage4:MonoBehaviour {
 				
 				// 登場
 				if (!Global.isNaifuDead [0]) {
-					eNaifu.Create (new Vector3 (0, 0, Global.thomasTF.position.z - 22), new Vector3 (0, 0, 0), 0);
+					eNaifu.Create (new Vector3 (0, 0, Global.heroTF.position.z - 22), new Vector3 (0, 0, 0), 0);
 					Global.isExistNaifu [0] = true;
 				}
 			} else {
@@ -947,7 +947,7 @@ public class Stage4:MonoBehaviour {
 					if (Global.life > 0) {
 						
 						// ①近づく
-						if (Mathf.Abs (Global.thomasTF.position.z - Global.naifuTF [0].position.z) < 1) {
+						if (Mathf.Abs (Global.heroTF.position.z - Global.naifuTF [0].position.z) < 1) {
 							// 近接攻撃1
 							Global.dmgPower = -8;
 							Global.naifuSpeed [0] = 2f;
@@ -966,7 +966,7 @@ public class Stage4:MonoBehaviour {
 							// ②遠くの攻撃 近くなったら攻撃モーションに移る　速度変えている
 							if (!Global.isNaifuAtk [0]) {
 								// thomasと敵の距離が 10以内になったら近づいている
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.naifuTF [0].position.z) < 10) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.naifuTF [0].position.z) < 10) {
 									Global.isNaifuAtk [0] = true;		
 									// Within 10 units Naifu backs off slowly. Past 15 units it
 									// walks in again and can start a new attack.
@@ -975,7 +975,7 @@ public class Stage4:MonoBehaviour {
 									Global.isNaifuMotionChange [0] = true;
 								}
 							}
-							if (Mathf.Abs (Global.thomasTF.position.z - Global.naifuTF [0].position.z) > 15 && Global.naifuMotion [0] != "naifu_walk") {
+							if (Mathf.Abs (Global.heroTF.position.z - Global.naifuTF [0].position.z) > 15 && Global.naifuMotion [0] != "naifu_walk") {
 								Global.naifuSpeed [0] = 2f;
 								Global.naifuMotion [0] = "naifu_walk";
 								Global.isNaifuMotionChange [0] = true;
@@ -985,11 +985,11 @@ public class Stage4:MonoBehaviour {
 						
 						// ③投げナイフ攻撃
 						if (!Global.isNaifuAtk2 [0]) {
-							if (Mathf.Abs (Global.thomasTF.position.z - Global.naifuTF [0].position.z) < Global.naifuAtkDist) {
+							if (Mathf.Abs (Global.heroTF.position.z - Global.naifuTF [0].position.z) < Global.naifuAtkDist) {
 								
 								// A knife is thrown only from more than 3 units away, and only
 								// when no knife is out.
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.naifuTF [0].position.z) > 3 && !Global.isExistKnife [0] && Global.naifuMotion [0] != "naifu_atk2") {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.naifuTF [0].position.z) > 3 && !Global.isExistKnife [0] && Global.naifuMotion [0] != "naifu_atk2") {
 									Global.naifuSpeed [0] = -1;
 									Global.naifuMotion [0] = "naifu_atk2";
 									Global.isNaifuMotionChange [0] = true;
@@ -1037,7 +1037,7 @@ public class Stage4:MonoBehaviour {
 					Global.knifeTF [0].Translate (0, 0, Global.knifeSpeed [0] * Time.deltaTime);
 					// A knife hit costs 48 life. Its blood effect uses the last knife position
 					// after the knife is removed.
-					if (Mathf.Abs (Global.thomasTF.position.z - Global.knifeTF [0].position.z) < 0.5 && Global.life > 0) {
+					if (Mathf.Abs (Global.heroTF.position.z - Global.knifeTF [0].position.z) < 0.5 && Global.life > 0) {
 						Global.isDamage = true;
 						sc.playDamage1();
 						if (Global.charNo == 0) {
@@ -1071,7 +1071,7 @@ public class Stage4:MonoBehaviour {
 				
 				// 登場
 				if (!Global.isMagicianDead) {
-					eMagician.Create (new Vector3 (0, 0, Global.thomasTF.position.z - 22), new Vector3 (0, 0, 0), 0);
+					eMagician.Create (new Vector3 (0, 0, Global.heroTF.position.z - 22), new Vector3 (0, 0, 0), 0);
 					Global.isExistMagician = true;
 				}
 			} else {
@@ -1164,7 +1164,7 @@ public class Stage4:MonoBehaviour {
 						magInterval = 2;
 						// The boss comes back 15 units behind the hero. That is inside the 15-unit
 						// summon range, so summoning can start again right away.
-						Global.magicianTF.position = new Vector3 (0, 0, Global.thomasTF.position.z - 15);	
+						Global.magicianTF.position = new Vector3 (0, 0, Global.heroTF.position.z - 15);	
 						pc.CreateSmoke1 (Global.magicianTF.position);
 						Global.isNeckCut = false;
 					}
@@ -1176,7 +1176,7 @@ public class Stage4:MonoBehaviour {
 					
 					if (Global.life > 0) {
 						// thomasとの距離が近いならば近接攻撃
-						if (Mathf.Abs (Global.thomasTF.position.z - Global.magicianTF.position.z) < 1 && !Global.isDamage) {
+						if (Mathf.Abs (Global.heroTF.position.z - Global.magicianTF.position.z) < 1 && !Global.isDamage) {
 							Global.dmgPower = -8;
 							Global.magicianMotion = "magician_atk2";
 							Global.isMagicianMotionChange = true;
@@ -1191,7 +1191,7 @@ public class Stage4:MonoBehaviour {
 						} else {
 							
 							// ドラゴンとへびと蛾は距離と乱数によって出現するものが決定する
-							if (Mathf.Abs (Global.thomasTF.position.z - Global.magicianTF.position.z) < 15) {
+							if (Mathf.Abs (Global.heroTF.position.z - Global.magicianTF.position.z) < 15) {
 								// The boom interval only counts down while the hero is within 15
 								// units. It starts at 0, so the first summon comes right away, and
 								// later ones come every 2.4 to 3.6 seconds.
@@ -1209,7 +1209,7 @@ public class Stage4:MonoBehaviour {
 								
 								// どれかが起動するか↓
 								
-								if (Mathf.Abs (Global.thomasTF.position.z - Global.magicianTF.position.z) > 10) {
+								if (Mathf.Abs (Global.heroTF.position.z - Global.magicianTF.position.z) > 10) {
 									if (!isDragon) {
 										isDragon = true;
 									}
@@ -1244,7 +1244,7 @@ public class Stage4:MonoBehaviour {
 									sc.playTubo();
 									pc.CreateSmoke1 (Global.snakeTF [0].position);
 								} else if (Global.isExistSnake [0] && !Global.isDeadSnake [0]) {
-									if (Global.snakeTF [0].position.z > Global.thomasTF.position.z + 4.5f) {
+									if (Global.snakeTF [0].position.z > Global.heroTF.position.z + 4.5f) {
 										sc.playTubo();
 										Global.isExistSnake [0] = false;
 										pc.CreateSmoke1 (Global.snakeTF [0].position);
@@ -1256,11 +1256,11 @@ public class Stage4:MonoBehaviour {
 										eSnake.Action (0);
 										
 										// 接触判定
-										if (Mathf.Abs (Global.thomasTF.position.z - Global.snakeTF [0].position.z) < 1) {
+										if (Mathf.Abs (Global.heroTF.position.z - Global.snakeTF [0].position.z) < 1) {
 											// The snake only hits the hero on the ground, so a
 											// jump at height y > 0 clears it. This is an exact
 											// float compare with 0.
-											if (Global.thomasTF.position.y == 0) {
+											if (Global.heroTF.position.y == 0) {
 												Global.dmgPower = -10;
 												if (Global.charNo == 0) {
 													thomas.RestartAnim();
@@ -1293,7 +1293,7 @@ public class Stage4:MonoBehaviour {
 									Global.isExistDragon [0] = true;
 								} else {
 									if (Global.isExistDragon [0] && !Global.isDeadDragon [0]) {
-										if (Global.dragonTF [0].position.z > Global.thomasTF.position.z + 4.5f) {
+										if (Global.dragonTF [0].position.z > Global.heroTF.position.z + 4.5f) {
 											Global.isDeadDragon [0] = true;
 											Global.isExistDragon [0] = false;
 											sc.playDragon1();
@@ -1325,7 +1325,7 @@ public class Stage4:MonoBehaviour {
 											if (Global.isDragonFire [0]) {
 												// The fire reaches 4.1 units and hits once a
 												// knockback. Each hit takes 56 life.
-												if (Mathf.Abs (Global.thomasTF.position.z - Global.dragonTF [0].position.z) < 4.1f && !Global.isDamage) {
+												if (Mathf.Abs (Global.heroTF.position.z - Global.dragonTF [0].position.z) < 4.1f && !Global.isDamage) {
 													// 炎効果音鳴らす
 													Global.dmgPower = -11;
 													Global.isDamage = true;
@@ -1336,13 +1336,13 @@ public class Stage4:MonoBehaviour {
 													}
 													Global.life -= 56;
 													sc.playDragon1();
-													pc.CreateSmoke1 (Global.thomasTF.position);	
+													pc.CreateSmoke1 (Global.heroTF.position);	
 													sc.playDamage1();
 												}
 											}
 											
 											// ドラゴン接触判定
-											if (Mathf.Abs (Global.thomasTF.position.z - Global.dragonTF [0].position.z) < 1) {
+											if (Mathf.Abs (Global.heroTF.position.z - Global.dragonTF [0].position.z) < 1) {
 												Global.dmgPower = -10;
 												Global.isDamage = true;
 												if (Global.charNo == 0) {
@@ -1385,7 +1385,7 @@ public class Stage4:MonoBehaviour {
 									resetSummonedMoth ();
 									isMoth = false;
 								} else if (Global.isExistMoth [0] && !Global.isDeadMoth [0]) {
-									if (Global.mothTF [0].position.z > Global.thomasTF.position.z + 4.5f) {
+									if (Global.mothTF [0].position.z > Global.heroTF.position.z + 4.5f) {
 										sc.playDragon1();
 										resetSummonedMoth ();
 										pc.CreateSmoke1 (Global.mothTF [0].position);
@@ -1423,7 +1423,7 @@ public class Stage4:MonoBehaviour {
 										eMoth.Action (0);
 										
 										// 接触判定
-										if (Mathf.Abs (Global.thomasTF.position.z - Global.mothTF [0].position.z) < 1 && Global.life > 0) {
+										if (Mathf.Abs (Global.heroTF.position.z - Global.mothTF [0].position.z) < 1 && Global.life > 0) {
 											Global.dmgPower = -10;
 											if (Global.charNo == 0) {
 												thomas.RestartAnim();
@@ -1444,7 +1444,7 @@ public class Stage4:MonoBehaviour {
 							}
 							
 							// 距離によってマジシャンの速度を代える	
-							if (Mathf.Abs (Global.thomasTF.position.z - Global.magicianTF.position.z) > 20) {
+							if (Mathf.Abs (Global.heroTF.position.z - Global.magicianTF.position.z) > 20) {
 								Global.magicianSpeed = 1f;
 								Global.isMagicianAtk = false;
 							} else {

@@ -28,7 +28,7 @@ public class Stage4Check : MonoBehaviour {
 				if(Global.isExistTukami[i]){
 					// Range is measured on the z axis only, as an absolute distance. Differences
 					// in x and y do not affect a hit.
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist
 						&& !Global.isTukamiDead[i]){
 						Global.isHitAtk = true;
 						Global.isTukamiDamage[i] = true;
@@ -81,7 +81,7 @@ public class Stage4Check : MonoBehaviour {
 			for(int i=0; i < 6; i++){
 				
 				if(Global.isExistMoth[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.mothTF[i].position.z) < Global.atkDist
+					if(Mathf.Abs(Global.heroTF.position.z - Global.mothTF[i].position.z) < Global.atkDist
 						&& !Global.isDeadMoth[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.mothTF[i].position.x,
@@ -116,7 +116,7 @@ public class Stage4Check : MonoBehaviour {
 			for(int i=0; i < 6; i++){
 				
 				if(Global.isExistMoth[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.mothTF[i].position.z) < Global.atkDist
+					if(Mathf.Abs(Global.heroTF.position.z - Global.mothTF[i].position.z) < Global.atkDist
 						&& !Global.isDeadMoth[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.mothTF[i].position.x,
@@ -148,7 +148,7 @@ public class Stage4Check : MonoBehaviour {
 			for(int i=0; i < 3; i++){
 				
 				if(Global.isExistTomtom[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.atkDist
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.atkDist
 					   && !Global.isTomtomDead[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.tomtomTF[i].position.x,
@@ -185,7 +185,7 @@ public class Stage4Check : MonoBehaviour {
 			for(int i=0; i < 6; i++){
 				
 				if(Global.isExistMoth[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.mothTF[i].position.z) < Global.atkDist
+					if(Mathf.Abs(Global.heroTF.position.z - Global.mothTF[i].position.z) < Global.atkDist
 						&& !Global.isDeadMoth[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.mothTF[i].position.x,
@@ -217,7 +217,7 @@ public class Stage4Check : MonoBehaviour {
 			for(int i=0; i < 3; i++){
 				
 				if(Global.isExistTukami[i]){
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist
+					if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.atkDist
 						&& !Global.isTukamiDead[i]){
 						if(Global.isBlood1){
 							pc.CreateBlood1(new Vector3(Global.tukamiTF[i].position.x,
@@ -254,15 +254,15 @@ public class Stage4Check : MonoBehaviour {
 
 			//ナイフ
 			if(Global.isExistKnife[0]){
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist
+				if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[0].position.z) < Global.atkDist
 				   && !Global.isKnifeDead[0]){
 					showCombo();
 					Global.isKnifeDead[0] = true;
 					// The flare is spawned relative to the player's transform rather than the
 					// knife's.
-					pc.CreateFlare1(new Vector3(Global.thomasTF.position.x,
-					                            Global.thomasTF.position.y + 1.4f,
-					                            Global.thomasTF.position.z - 2.0f));
+					pc.CreateFlare1(new Vector3(Global.heroTF.position.x,
+					                            Global.heroTF.position.y + 1.4f,
+					                            Global.heroTF.position.z - 2.0f));
 					sc.playKnife1();
 					if(Global.thomasMotion == "thomas_jk1" ){
 						Global.score += Mathf.RoundToInt(280 * (1 + Global.combo* 0.25f));
@@ -276,7 +276,7 @@ public class Stage4Check : MonoBehaviour {
 			
 			//ナイフ男
 			if(Global.isExistNaifu[0]){
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist
+				if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < Global.atkDist
 				   && !Global.isNaifuDead[0]){
 					if(Global.isBlood1){
 						pc.CreateBlood1(new Vector3(Global.naifuTF[0].position.x,
@@ -315,7 +315,7 @@ public class Stage4Check : MonoBehaviour {
 			
 			//龍
 			if(Global.isExistDragon[0]){
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.dragonTF[0].position.z) < Global.atkDist
+				if(Mathf.Abs(Global.heroTF.position.z - Global.dragonTF[0].position.z) < Global.atkDist
 				   && !Global.isDeadDragon[0]){
 					sc.playDragon1();
 					// The smoke is placed at a fixed height of 1.8 instead of an offset from the
@@ -338,7 +338,7 @@ public class Stage4Check : MonoBehaviour {
 			
 			//魔術師
 			if(Global.isExistMagician){
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.magicianTF.position.z) < Global.atkDist
+				if(Mathf.Abs(Global.heroTF.position.z - Global.magicianTF.position.z) < Global.atkDist
 				   && !Global.isMagicianDead){
 					Global.isHitAtk = true;
 					Global.isMagicianDamage = true;
@@ -384,7 +384,7 @@ public class Stage4Check : MonoBehaviour {
 			//フクロウ
 			if(Global.isExistMoth[0]){
 				
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.mothTF[0].position.z) < Global.atkDist
+				if(Mathf.Abs(Global.heroTF.position.z - Global.mothTF[0].position.z) < Global.atkDist
 				   && !Global.isDeadMoth[0]){
 					if(Global.isBlood1){
 						pc.CreateBlood1(new Vector3(Global.mothTF[0].position.x,
@@ -426,33 +426,33 @@ public class Stage4Check : MonoBehaviour {
 		Global.combo++;
 		
 		if(Global.combo == 2){
-			pc.CreateCombo2(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 0.8f,
-			                            Global.thomasTF.position.z));
+			pc.CreateCombo2(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 0.8f,
+			                            Global.heroTF.position.z));
 		}else if(Global.combo == 3){
-			pc.CreateCombo3(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 1.2f,
-			                            Global.thomasTF.position.z + 0.2f));
+			pc.CreateCombo3(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 1.2f,
+			                            Global.heroTF.position.z + 0.2f));
 		}else if(Global.combo == 4){
-			pc.CreateCombo4(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 2.2f,
-			                            Global.thomasTF.position.z));
+			pc.CreateCombo4(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 2.2f,
+			                            Global.heroTF.position.z));
 		}else if(Global.combo == 5){
-			pc.CreateCombo5(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 1.6f,
-			                            Global.thomasTF.position.z + 0.2f));
+			pc.CreateCombo5(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 1.6f,
+			                            Global.heroTF.position.z + 0.2f));
 		}else if(Global.combo == 6){
-			pc.CreateCombo6(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 2.6f,
-			                            Global.thomasTF.position.z));
+			pc.CreateCombo6(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 2.6f,
+			                            Global.heroTF.position.z));
 		}else if(Global.combo == 7){
-			pc.CreateCombo7(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 2.0f,
-			                            Global.thomasTF.position.z + 0.2f));
+			pc.CreateCombo7(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 2.0f,
+			                            Global.heroTF.position.z + 0.2f));
 		}else if(Global.combo == 8){
-			pc.CreateCombo8(new Vector3(Global.thomasTF.position.x,
-			                            Global.thomasTF.position.y + 3.0f,
-			                            Global.thomasTF.position.z));
+			pc.CreateCombo8(new Vector3(Global.heroTF.position.x,
+			                            Global.heroTF.position.y + 3.0f,
+			                            Global.heroTF.position.z));
 			Global.combo = 0;
 			Global.score += 2000;
 		}

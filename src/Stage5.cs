@@ -62,9 +62,9 @@ public class Stage5 : MonoBehaviour{
 	public void ThomasAction(){
 		// Spawns only once per run: when no player exists, the game is not over, and the stage is
 		// not in its clear section.
-		if(!Global.isExistThomas && !Global.isGameOver && Global.section != 5){
+		if(!Global.isExistHero && !Global.isGameOver && Global.section != 5){
 			thomas.Create(new Vector3(0,0,-300),new Vector3(0,0,0));
-			Global.isExistThomas = true;
+			Global.isExistHero = true;
 			sc.playBGM(5);
 			sec5Flag = false;
 		}
@@ -85,7 +85,7 @@ public class Stage5 : MonoBehaviour{
 				Global.playTime += Time.deltaTime;//プレイタイマー
 			}
 			//ジャンプしていない時は、ジャンプの力を利用して重力に対応。
-			if(Global.thomasTF.position.y > 0f){
+			if(Global.heroTF.position.y > 0f){
 				lenY = Global.jumpLen;
 
 				//ダメージを受けたとき、高くジャンプしないように抑制
@@ -99,8 +99,8 @@ public class Stage5 : MonoBehaviour{
 					Global.jumpLen = -1f*Global.jumpPower;
 				}
 
-			}else if(Global.thomasTF.position.y < 0){//ジャンプ下降時に地面にめり込んだらこの処理
-				Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+			}else if(Global.heroTF.position.y < 0){//ジャンプ下降時に地面にめり込んだらこの処理
+				Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 				lenY = 0f;
 			}else{
 				lenY = 0f;
@@ -122,13 +122,13 @@ public class Stage5 : MonoBehaviour{
 					// The body drifts in -x by 8.2 per second. Starting from x = 0 it passes -10
 					// after about 1.2 seconds, and only then is the player removed and game over
 					// set.
-					if (Global.thomasTF.position.x < -10) {
+					if (Global.heroTF.position.x < -10) {
 						thomas.RemoveThomas ();
-						Global.isExistThomas = false;
+						Global.isExistHero = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					} else {
-						Global.thomasTF.Translate (-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8f * Time.deltaTime);
+						Global.heroTF.Translate (-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8f * Time.deltaTime);
 					}
 				}else{//通常落下
 					if(Global.thomasMotion != "thomas_dmg"){
@@ -137,13 +137,13 @@ public class Stage5 : MonoBehaviour{
 					}
 					// Knockback moves along local z by dmgPower. Hits set it to a negative value,
 					// so the player is pushed backwards.
-					Global.thomasTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime*Global.dmgPower);
+					Global.heroTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime*Global.dmgPower);
 					
 					// dmgPower rises by 9 per second. From -8 it passes -1 after about 0.78
 					// seconds. The damage state ends only when that has happened and the player is
 					// also on the ground.
 					Global.dmgPower += 9f*Time.deltaTime;
-					if(Global.dmgPower > -1f && Global.thomasTF.position.y <= 0f){
+					if(Global.dmgPower > -1f && Global.heroTF.position.y <= 0f){
 						// Restores the default knockback for the next hit.
 						Global.dmgPower = -8f;
 						Global.isDamage = false;
@@ -153,14 +153,14 @@ public class Stage5 : MonoBehaviour{
 				lenZ = 0f;
 			}else if( Global.thomasMotion == "thomas_walk"){//歩く行動
 				lenZ = Global.thomasSpeed * Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}else if(Global.thomasMotion == "thomas_jump"){//ジャンプ行動
 				lenZ = Global.thomasSpeed * Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}else if(Global.isHitAtk){
 				sc.playHit();
 				Global.isHitAtk = false;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}else{
 				// Only the jump attack keeps moving forward. Every other attack motion stands
 				// still.
@@ -169,14 +169,14 @@ public class Stage5 : MonoBehaviour{
 				}else{
 					lenZ = 0f;
 				}
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}
 			// Landing check. It only applies to the jump motions, so a walking player at y = 0 is
 			// not affected.
-			if((Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1") && Global.thomasTF.position.y <= 0){
+			if((Global.thomasMotion == "thomas_jump" || Global.thomasMotion == "thomas_jk1") && Global.heroTF.position.y <= 0){
 				// The landing frame is stored for use elsewhere, compared against Global.frame.
 				Global.chakuchiFrame = Global.frame;//着地のフレーム数を保存しておく
-				Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0f, Global.thomasTF.position.z);
+				Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0f, Global.heroTF.position.z);
 				Global.thomasMotion = "thomas_walk";
 				Global.isThomasMotionChange = true;
 				// isThomasJump is set to true on landing. This is read outside this file,
@@ -195,14 +195,14 @@ public class Stage5 : MonoBehaviour{
 
 	/// <summary>
 	/// Same as ThomasAction for the Silvia character. It uses the silvia motion strings and
-	/// silviaSpeed, but still moves Global.thomasTF, which stands for whichever player is spawned.
+	/// silviaSpeed, and moves Global.heroTF, which stands for whichever player is spawned.
 	/// </summary>
 	public void SilviaAction(){
-		if(!Global.isExistThomas && !Global.isGameOver && Global.section != 5){
+		if(!Global.isExistHero && !Global.isGameOver && Global.section != 5){
 			// Uses the same spawn point and the same existence flag as Thomas, so only one player
 			// character exists at a time.
 			silvia.Create(new Vector3(0,0,-300),new Vector3(0,0,0));
-			Global.isExistThomas = true;
+			Global.isExistHero = true;
 			sc.playBGM(5);
 			sec5Flag = false;
 		}
@@ -221,7 +221,7 @@ public class Stage5 : MonoBehaviour{
 				Global.playTime += Time.deltaTime;//プレイタイマー
 			}
 			//ジャンプしていない時は、ジャンプの力を利用して重力に対応。
-			if(Global.thomasTF.position.y > 0f){
+			if(Global.heroTF.position.y > 0f){
 				lenY = Global.jumpLen;
 
 				//ダメージを受けたとき、高くジャンプしないように抑制
@@ -234,8 +234,8 @@ public class Stage5 : MonoBehaviour{
 				if(Global.jumpLen < -1f*Global.jumpPower){
 					Global.jumpLen = -1f*Global.jumpPower;
 				}
-			}else if(Global.thomasTF.position.y < 0){//ジャンプ下降時に地面にめり込んだらこの処理
-				Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0, Global.thomasTF.position.z);
+			}else if(Global.heroTF.position.y < 0){//ジャンプ下降時に地面にめり込んだらこの処理
+				Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0, Global.heroTF.position.z);
 				lenY = 0f;
 			}else{
 				lenY = 0f;
@@ -254,25 +254,25 @@ public class Stage5 : MonoBehaviour{
 					}
 					// Same drift as Thomas: about 1.2 seconds before x passes -10 and the
 					// character is removed.
-					if (Global.thomasTF.position.x < -10) {//転落後、シーン切り替え
+					if (Global.heroTF.position.x < -10) {//転落後、シーン切り替え
 						silvia.RemoveSilvia ();
-						Global.isExistThomas = false;
+						Global.isExistHero = false;
 						Global.isGameOver = true;
 						Global.isControll = false;
 					} else {//見えなくなるまで落ちる演出
-						Global.thomasTF.Translate (-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8f * Time.deltaTime);
+						Global.heroTF.Translate (-8.2f * Time.deltaTime, 6 * Time.deltaTime, -8f * Time.deltaTime);
 					}
 				}else{//通常落下
 					if(Global.silviaMotion != "silvia_dmg"){//ダメージモーション
 						Global.silviaMotion = "silvia_dmg";
 						Global.isSilviaMotionChange = true;
 					}
-					Global.thomasTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime*Global.dmgPower);//ダメージをくらって後ろに飛ぶ力
+					Global.heroTF.Translate (0, Time.deltaTime*lenY, Time.deltaTime*Global.dmgPower);//ダメージをくらって後ろに飛ぶ力
 					
 					Global.dmgPower += 9f*Time.deltaTime;//ダメージにより飛ばされて行く力
 					// From -8 at 9 per second this passes -1 after about 0.78 seconds, and it also
 					// waits for the character to touch ground.
-					if(Global.dmgPower > -1f && Global.thomasTF.position.y <= 0f){
+					if(Global.dmgPower > -1f && Global.heroTF.position.y <= 0f){
 						Global.dmgPower = -8f;
 						Global.isDamage = false;
 					}
@@ -281,26 +281,26 @@ public class Stage5 : MonoBehaviour{
 				lenZ = 0f;
 			}else if( Global.silviaMotion == "silvia_walk"){//歩く行動
 				lenZ = Global.silviaSpeed * Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}else if(Global.silviaMotion == "silvia_jump"){//ジャンプ行動
 				lenZ = Global.silviaSpeed * Time.deltaTime;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}else if(Global.isHitAtk){
 				sc.playHit();
 				Global.isHitAtk = false;
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}else{
 				if( Global.silviaMotion == "silvia_jk1"){//ジャンプ攻撃
 					lenZ = Global.silviaSpeed * Time.deltaTime;
 				}else{
 					lenZ = 0f;
 				}
-				Global.thomasTF.Translate (0, Time.deltaTime*lenY, lenZ);
+				Global.heroTF.Translate (0, Time.deltaTime*lenY, lenZ);
 			}
 			// Same landing rule as Thomas, tied to the silvia jump motions.
-			if((Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1") && Global.thomasTF.position.y <= 0){
+			if((Global.silviaMotion == "silvia_jump" || Global.silviaMotion == "silvia_jk1") && Global.heroTF.position.y <= 0){
 				Global.chakuchiFrame = Global.frame;//着地のフレーム数を保存しておく
-				Global.thomasTF.position = new Vector3(Global.thomasTF.position.x, 0f, Global.thomasTF.position.z);
+				Global.heroTF.position = new Vector3(Global.heroTF.position.x, 0f, Global.heroTF.position.z);
 				Global.silviaMotion = "silvia_walk";
 				Global.isSilviaMotionChange = true;
 				Global.isSilviaJump = true;
@@ -329,7 +329,7 @@ public class Stage5 : MonoBehaviour{
 					if(!Global.isTukamiDead[i]){
 						// Enemies spawn ahead of the player, spaced 12 apart: 15, 27 and 39 units
 						// ahead.
-						eTukami.Create(new Vector3(0,0,Global.thomasTF.position.z + 15f + i*12),new Vector3(0,180,0),i);
+						eTukami.Create(new Vector3(0,0,Global.heroTF.position.z + 15f + i*12),new Vector3(0,180,0),i);
 						Global.isExistTukami[i] = true;
 					}
 				}else{
@@ -384,7 +384,7 @@ public class Stage5 : MonoBehaviour{
 							if(!Global.isTukamiAtk[i]){
 								// Inside 5 units the enemy starts its attack motion and speeds up.
 								// isTukamiAtk makes this happen once.
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < 5f){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < 5f){
 									Global.isTukamiAtk[i] = true;
 									Global.tukamiSpeed[i] = 3.2f;
 									Global.tukamiMotion[i] = "tukami_atk";
@@ -395,7 +395,7 @@ public class Stage5 : MonoBehaviour{
 							if(!Global.isTukamiAtk2[i]){
 								// isTukamiAtk2 is not set in this file; the player's knockback stops
 								// this contact hit from repeating on every frame within tukamiAtkDist.
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage){
 									Global.dmgPower = -8f;
 									Global.tukamiSpeed[i] = 2f;
 									Global.tukamiMotion[i] = "tukami_atk2";
@@ -427,7 +427,7 @@ public class Stage5 : MonoBehaviour{
 				if(!Global.isExistTomtom[i]){
 					if(!Global.isTomtomDead[i]){
 						// Spaced 30 apart: 28, 58 and 88 units ahead of the player.
-						eTomtom.Create(new Vector3(0,0,Global.thomasTF.position.z + 28f + i*30),new Vector3(0,180,0),i);
+						eTomtom.Create(new Vector3(0,0,Global.heroTF.position.z + 28f + i*30),new Vector3(0,180,0),i);
 						Global.isExistTomtom[i] = true;
 					}
 				}else{
@@ -450,7 +450,7 @@ public class Stage5 : MonoBehaviour{
 							// After the jump "lands", the tomtom turns to face a point 1.5 above
 							// the player's ground position and charges.
 							if(Global.isTomtomJumpAtk[i]){//高くジャンプして足場に着地してから足場の終わりでトーマスの方へ攻撃する
-								Global.tomtomTF[i].LookAt(new Vector3(Global.thomasTF.position.x, 1.5f, Global.thomasTF.position.z));
+								Global.tomtomTF[i].LookAt(new Vector3(Global.heroTF.position.x, 1.5f, Global.heroTF.position.z));
 								Global.tomtomTF[i].Translate (0f, 0f, Global.tomtomSpeed[i]*Time.deltaTime);
 							}else{
 								//y軸移動、z軸移動、重力減算
@@ -476,7 +476,7 @@ public class Stage5 : MonoBehaviour{
 							if(!Global.isTomtomAtk[i]){
 								// Inside 11 units the attack starts. A uniform roll over 0 to 3
 								// above 1.8 means about a 40 percent chance of the jump attack.
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < 11f){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < 11f){
 									Global.isTomtomAtk[i] = true;
 									Global.tomtomSpeed[i] = 7.2f;
 									Global.tomtomMotion[i] = "tomtom_atk";
@@ -488,7 +488,7 @@ public class Stage5 : MonoBehaviour{
 							}
 							//攻撃判定
 							if(!Global.isTomtomAtk2[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist){
 									Global.dmgPower = -8f;
 									Global.isDamage = true;
 									if(Global.charNo == 0){
@@ -526,7 +526,7 @@ public class Stage5 : MonoBehaviour{
 			//ンフの生成＆行動
 			if(!Global.isExistNaifu[0]){
 				if(!Global.isNaifuDead[0]){
-					eNaifu.Create(new Vector3(0,0,Global.thomasTF.position.z + 22f),new Vector3(0,180,0),0);
+					eNaifu.Create(new Vector3(0,0,Global.heroTF.position.z + 22f),new Vector3(0,180,0),0);
 					Global.isExistNaifu[0] = true;
 				}
 			}else{
@@ -574,7 +574,7 @@ public class Stage5 : MonoBehaviour{
 					//トーマスが生きている間の処理
 					if(Global.life > 0){
 						//攻撃判定１
-						if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < 1f){
+						if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < 1f){
 							Global.dmgPower = -8f;
 							Global.naifuSpeed[0] = 2f;
 							Global.naifuMotion[0] = "naifu_atk3";
@@ -592,7 +592,7 @@ public class Stage5 : MonoBehaviour{
 							if(!Global.isNaifuAtk[0]){
 								// Inside 10 units it begins its wind-up and slowly backs away at
 								// -0.5.
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < 10f){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < 10f){
 									Global.isNaifuAtk[0] = true;
 									Global.naifuSpeed[0] = -0.5f;
 									Global.naifuMotion[0] = "naifu_atk";
@@ -602,7 +602,7 @@ public class Stage5 : MonoBehaviour{
 							// Beyond 15 units it returns to walking and re-arms the wind-up. The
 							// motion check stops this from restarting the walk animation every
 							// frame.
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) > 15f
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) > 15f
 							   && Global.naifuMotion[0] != "naifu_walk"){
 								Global.naifuSpeed[0] = 2f;
 								Global.naifuMotion[0] = "naifu_walk";
@@ -612,10 +612,10 @@ public class Stage5 : MonoBehaviour{
 						}
 						//攻撃判定２
 						if(!Global.isNaifuAtk2[0]){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) < Global.naifuAtkDist){
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) < Global.naifuAtkDist){
 								// It throws only between 3 units and naifuAtkDist, only when its
 								// knife slot is empty, and not while already throwing.
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[0].position.z) > 3f
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[0].position.z) > 3f
 								   			&& Global.isExistKnife[0] == false
 								   			&& Global.naifuMotion[0] != "naifu_atk2"){
 									Global.naifuSpeed[0] = -1f;
@@ -660,7 +660,7 @@ public class Stage5 : MonoBehaviour{
 					// A knife hit costs 48 life and gives stronger knockback (-10). The knife is
 					// removed at once. Its transform is still read for the blood position on the
 					// next line.
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[0].position.z) < 0.5f && Global.life > 0){
+					if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[0].position.z) < 0.5f && Global.life > 0){
 						Global.isDamage = true;
 						sc.playDamage1();
 						if(Global.charNo == 0){
@@ -696,7 +696,7 @@ public class Stage5 : MonoBehaviour{
 				if(!Global.isExistNaifu[i]){
 					if(!Global.isNaifuDead[i]){
 						// Two naifu, 22 and 44 units ahead.
-						eNaifu.Create(new Vector3(0,0,Global.thomasTF.position.z + 22f*(i+1)),new Vector3(0,180,0),i);
+						eNaifu.Create(new Vector3(0,0,Global.heroTF.position.z + 22f*(i+1)),new Vector3(0,180,0),i);
 						Global.isExistNaifu[i] = true;
 					}
 				}else{
@@ -741,7 +741,7 @@ public class Stage5 : MonoBehaviour{
 						//トーマスが生きている間の処理
 						if(Global.life > 0){
 							//攻撃判定１
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < 1f){
+							if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < 1f){
 								Global.dmgPower = -8f;
 								Global.naifuSpeed[i] = 2f;
 								Global.naifuMotion[i] = "naifu_atk3";
@@ -757,14 +757,14 @@ public class Stage5 : MonoBehaviour{
 							}else{
 								//攻撃の前モーション
 								if(!Global.isNaifuAtk[i]){
-									if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < 10f){
+									if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < 10f){
 										Global.isNaifuAtk[i] = true;
 										Global.naifuSpeed[i] = -0.5f;
 										Global.naifuMotion[i] = "naifu_atk";
 										Global.isNaifuMotionChange[i] = true;
 									}
 								}
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) > 15f
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) > 15f
 								   			&& Global.naifuMotion[i] != "naifu_walk"){
 									Global.naifuSpeed[i] = 2f;
 									Global.naifuMotion[i] = "naifu_walk";
@@ -774,8 +774,8 @@ public class Stage5 : MonoBehaviour{
 							}
 							//攻撃判定２
 							if(!Global.isNaifuAtk2[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) < Global.naifuAtkDist){
-									if(Mathf.Abs(Global.thomasTF.position.z - Global.naifuTF[i].position.z) > 3f
+								if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) < Global.naifuAtkDist){
+									if(Mathf.Abs(Global.heroTF.position.z - Global.naifuTF[i].position.z) > 3f
 									   			&& Global.isExistKnife[i] == false
 									   			&& Global.naifuMotion[i] != "naifu_atk2"){
 										Global.naifuSpeed[i] = -1f;
@@ -815,7 +815,7 @@ public class Stage5 : MonoBehaviour{
 						}
 					}else{
 						Global.knifeTF[i].Translate(0f, 0f, Global.knifeSpeed[i]*Time.deltaTime);
-						if(Mathf.Abs(Global.thomasTF.position.z - Global.knifeTF[i].position.z) < 0.5f && Global.life > 0){
+						if(Mathf.Abs(Global.heroTF.position.z - Global.knifeTF[i].position.z) < 0.5f && Global.life > 0){
 							Global.isDamage = true;
 							sc.playDamage1();
 							if(Global.charNo == 0){
@@ -837,7 +837,7 @@ public class Stage5 : MonoBehaviour{
 			for(int i = 0; i < 3; i++){
 				if(!Global.isExistTukami[i]){
 					if(!Global.isTukamiDead[i]){
-						eTukami.Create(new Vector3(0,0,Global.thomasTF.position.z + 15f + i*12),new Vector3(0,180,0),i);
+						eTukami.Create(new Vector3(0,0,Global.heroTF.position.z + 15f + i*12),new Vector3(0,180,0),i);
 						Global.isExistTukami[i] = true;
 					}
 				}else{
@@ -883,7 +883,7 @@ public class Stage5 : MonoBehaviour{
 						if(Global.life > 0){
 							//攻撃モーション
 							if(!Global.isTukamiAtk[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < 5f){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < 5f){
 									Global.isTukamiAtk[i] = true;
 									Global.tukamiSpeed[i] = 3.2f;
 									Global.tukamiMotion[i] = "tukami_atk";
@@ -892,7 +892,7 @@ public class Stage5 : MonoBehaviour{
 							}
 							//攻撃判定
 							if(!Global.isTukamiAtk2[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tukamiTF[i].position.z) < Global.tukamiAtkDist && !Global.isDamage){
 									Global.dmgPower = -8f;
 									Global.tukamiSpeed[i] = 2f;
 									Global.tukamiMotion[i] = "tukami_atk2";
@@ -923,7 +923,7 @@ public class Stage5 : MonoBehaviour{
 					if(!Global.isTomtomDead[i]){
 						// The tomtom spacing here is tighter than in section 1: 24, 42 and 60
 						// units ahead.
-						eTomtom.Create(new Vector3(0,0,Global.thomasTF.position.z + 24f + i*18),new Vector3(0,180,0),i);
+						eTomtom.Create(new Vector3(0,0,Global.heroTF.position.z + 24f + i*18),new Vector3(0,180,0),i);
 						Global.isExistTomtom[i] = true;
 					}
 				}else{
@@ -942,7 +942,7 @@ public class Stage5 : MonoBehaviour{
 					}else{
 						if(Global.isTomtomJump[i]){
 							if(Global.isTomtomJumpAtk[i]){//高くジャンプして足場に着地してから足場の終わりでトーマスの方へ攻撃する
-								Global.tomtomTF[i].LookAt(new Vector3(Global.thomasTF.position.x, 1.5f, Global.thomasTF.position.z));
+								Global.tomtomTF[i].LookAt(new Vector3(Global.heroTF.position.x, 1.5f, Global.heroTF.position.z));
 								Global.tomtomTF[i].Translate (0f, 0f, Global.tomtomSpeed[i]*Time.deltaTime);
 							}else{
 								//y軸移動、z軸移動、重力減算
@@ -964,7 +964,7 @@ public class Stage5 : MonoBehaviour{
 						if(Global.life > 0){
 							//攻撃モーション
 							if(!Global.isTomtomAtk[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < 11f){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < 11f){
 									Global.isTomtomAtk[i] = true;
 									Global.tomtomSpeed[i] = 7.2f;
 									Global.tomtomMotion[i] = "tomtom_atk";
@@ -976,7 +976,7 @@ public class Stage5 : MonoBehaviour{
 							}
 							//攻撃判定
 							if(!Global.isTomtomAtk2[i]){
-								if(Mathf.Abs(Global.thomasTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist){
+								if(Mathf.Abs(Global.heroTF.position.z - Global.tomtomTF[i].position.z) < Global.tomtomAtkDist){
 									Global.dmgPower = -8f;
 									Global.isDamage = true;
 									if(Global.charNo == 0){
@@ -1022,7 +1022,7 @@ public class Stage5 : MonoBehaviour{
 			// kill.
 			if(!Global.isExistMrx){
 				if(!Global.isMrxDead){
-					eMrx.Create(new Vector3(0,0,Global.thomasTF.position.z + 32f),new Vector3(0,180,0));
+					eMrx.Create(new Vector3(0,0,Global.heroTF.position.z + 32f),new Vector3(0,180,0));
 					Global.isExistMrx = true;
 				}
 			}else{
@@ -1073,7 +1073,7 @@ public class Stage5 : MonoBehaviour{
 					//移動
 					Global.mrxTF.Translate (0f, 0f, Global.mrxSpeed*Time.deltaTime);
 					//トーマスに追い越れてしまったらダメージ
-					if(Global.thomasTF.position.z > Global.mrxTF.position.z){
+					if(Global.heroTF.position.z > Global.mrxTF.position.z){
 						Global.dmgPower = -9f;
 						sc.playDamage1();
 						if(Global.charNo == 0){
@@ -1085,7 +1085,7 @@ public class Stage5 : MonoBehaviour{
 						Global.life -= 10;
 					}
 					//攻撃モーション
-					if(Mathf.Abs(Global.thomasTF.position.z - Global.mrxTF.position.z) < 4.5f && Global.mrxMotion == "mrx_walk"){	
+					if(Mathf.Abs(Global.heroTF.position.z - Global.mrxTF.position.z) < 4.5f && Global.mrxMotion == "mrx_walk"){	
 						if(Random.Range(0f, 2f) > 1f){
 							Global.mrxMotion = "mrx_atk4";
 							Global.isMrxMotionChange = true;
@@ -1103,10 +1103,10 @@ public class Stage5 : MonoBehaviour{
 						eMrx.MrxSwing3();
 					}else{
 						if(Global.mrxMotion == "mrx_atk2"){
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.mrxTF.position.z) < 3.3f){
+							if(Mathf.Abs(Global.heroTF.position.z - Global.mrxTF.position.z) < 3.3f){
 								// atk2 only hits a player who is below 1 unit high and not already
 								// damaged, so jumping avoids it.
-								if(Global.thomasTF.position.y < 1f && !Global.isDamage){
+								if(Global.heroTF.position.y < 1f && !Global.isDamage){
 									Global.dmgPower = -13f;
 									sc.playDamage1();
 									if(Global.charNo == 0){
@@ -1117,10 +1117,10 @@ public class Stage5 : MonoBehaviour{
 									Global.isDamage = true;
 									Global.life -= 25;
 									if(Global.isBlood1){
-										pc.CreateBlood1(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1f, Global.thomasTF.position.z + 0.5f));
+										pc.CreateBlood1(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1f, Global.heroTF.position.z + 0.5f));
 										Global.isBlood1 = false;
 									}else{
-										pc.CreateBlood2(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1f, Global.thomasTF.position.z + 0.5f));
+										pc.CreateBlood2(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1f, Global.heroTF.position.z + 0.5f));
 										Global.isBlood1 = true;
 									}
 								}
@@ -1128,7 +1128,7 @@ public class Stage5 : MonoBehaviour{
 							eMrx.MrxSwing2();
 						}else if(Global.mrxMotion == "mrx_atk5"){
 							// atk5 costs 50 life and hits at any height within 3.5 units.
-							if(Mathf.Abs(Global.thomasTF.position.z - Global.mrxTF.position.z) < 3.5f && !Global.isDamage){
+							if(Mathf.Abs(Global.heroTF.position.z - Global.mrxTF.position.z) < 3.5f && !Global.isDamage){
 								Global.dmgPower = -13f;
 								sc.playDamage1();
 								if(Global.charNo == 0){
@@ -1139,10 +1139,10 @@ public class Stage5 : MonoBehaviour{
 								Global.isDamage = true;
 								Global.life -= 50;
 								if(Global.isBlood1){
-									pc.CreateBlood1(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1f, Global.thomasTF.position.z + 0.5f));
+									pc.CreateBlood1(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1f, Global.heroTF.position.z + 0.5f));
 									Global.isBlood1 = false;
 								}else{
-									pc.CreateBlood2(new Vector3(Global.thomasTF.position.x, Global.thomasTF.position.y + 1f, Global.thomasTF.position.z + 0.5f));
+									pc.CreateBlood2(new Vector3(Global.heroTF.position.x, Global.heroTF.position.y + 1f, Global.heroTF.position.z + 0.5f));
 									Global.isBlood1 = true;
 								}
 							}
@@ -1161,12 +1161,12 @@ public class Stage5 : MonoBehaviour{
 			}
 		}else if(Global.section == 4){
 			if(!Global.isExistSilviaEnding){
-				eSilvia.Create(new Vector3(0,0,Global.thomasTF.position.z + 30),new Vector3(0,180,0));
+				eSilvia.Create(new Vector3(0,0,Global.heroTF.position.z + 30),new Vector3(0,180,0));
 				Global.isExistSilviaEnding = true;
 			}else{
 				// Within 2 units of the ending character, the ending starts. Her standing
 				// animation is played only on the first frame.
-				if(Mathf.Abs(Global.thomasTF.position.z - Global.silviaTF.position.z) < 2f){
+				if(Mathf.Abs(Global.heroTF.position.z - Global.silviaTF.position.z) < 2f){
 					if(!Global.isEnding){
 						eSilvia.PlayAnim("silvia_stand", false);
 					}

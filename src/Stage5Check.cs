@@ -26,7 +26,7 @@ public class Stage5Check : MonoBehaviour {
 				if ( Global.isExistTukami[i] ) {
 					// Only depth (z) distance is compared, so an enemy at any x or y counts as in
 					// reach. The comparison is strict: a distance equal to atkDist misses.
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.tukamiTF[i].position.z ) < Global.atkDist && !Global.isTukamiDead[i] ) {
+					if ( Mathf.Abs( Global.heroTF.position.z - Global.tukamiTF[i].position.z ) < Global.atkDist && !Global.isTukamiDead[i] ) {
 						// Alternates the two blood effects across all enemy kinds. Because
 						// isBlood1 is global, the order of hits decides which effect each enemy
 						// gets.
@@ -77,7 +77,7 @@ public class Stage5Check : MonoBehaviour {
 				// One hit finishes this enemy. It has no life or knockback; its motion is switched
 				// to the dead state directly.
 				if ( Global.isExistTomtom[i] ) {
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.tomtomTF[i].position.z ) < Global.atkDist && !Global.isTomtomDead[i] ) {
+					if ( Mathf.Abs( Global.heroTF.position.z - Global.tomtomTF[i].position.z ) < Global.atkDist && !Global.isTomtomDead[i] ) {
 						if ( Global.isBlood1 ) {
 							pc.CreateBlood1( new Vector3( Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y+1.0f, Global.tomtomTF[i].position.z-0.5f ) );
 							Global.isBlood1 = false;
@@ -105,12 +105,12 @@ public class Stage5Check : MonoBehaviour {
 			// 効裏堪腺印輝
 			if ( Global.isExistKnife[0] ) {
 				// A thrown knife already knocked away is skipped, so it cannot score again.
-				if ( Mathf.Abs( Global.thomasTF.position.z - Global.knifeTF[0].position.z ) < Global.atkDist && !Global.isKnifeDead[0] ) {
+				if ( Mathf.Abs( Global.heroTF.position.z - Global.knifeTF[0].position.z ) < Global.atkDist && !Global.isKnifeDead[0] ) {
 					showCombo();
 					Global.isKnifeDead[0] = true;
 					// The flare and sound are placed at the player, not the knife, with an offset
 					// of 1.4 up and 2.0 ahead in z.
-					pc.CreateFlare1( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+1.4f, Global.thomasTF.position.z+2.0f ) );
+					pc.CreateFlare1( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+1.4f, Global.heroTF.position.z+2.0f ) );
 					sc.playKnife1();
 					if ( Global.thomasMotion == "thomas_jk1" ) {
 						Global.score += Mathf.RoundToInt( 280 * (1.0f+Global.combo*0.25f) );
@@ -123,7 +123,7 @@ public class Stage5Check : MonoBehaviour {
 			}
 			// 選方
 			if ( Global.isExistNaifu[0] ) {
-				if ( Mathf.Abs( Global.thomasTF.position.z - Global.naifuTF[0].position.z ) < Global.atkDist && !Global.isNaifuDead[0] ) {
+				if ( Mathf.Abs( Global.heroTF.position.z - Global.naifuTF[0].position.z ) < Global.atkDist && !Global.isNaifuDead[0] ) {
 					if ( Global.isBlood1 ) {
 						pc.CreateBlood1( new Vector3( Global.naifuTF[0].position.x, Global.naifuTF[0].position.y+1.0f, Global.naifuTF[0].position.z+0.5f ) );
 						Global.isBlood1 = false;
@@ -159,10 +159,10 @@ public class Stage5Check : MonoBehaviour {
 			for ( int i=0; i<2; i++ ) {
 				// 堪腺印
 				if ( Global.isExistKnife[i] ) {
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.knifeTF[i].position.z ) < Global.atkDist && !Global.isKnifeDead[i] ) {
+					if ( Mathf.Abs( Global.heroTF.position.z - Global.knifeTF[i].position.z ) < Global.atkDist && !Global.isKnifeDead[i] ) {
 						showCombo();
 						Global.isKnifeDead[i] = true;
-						pc.CreateFlare1( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+1.4f, Global.thomasTF.position.z+2.0f ) );
+						pc.CreateFlare1( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+1.4f, Global.heroTF.position.z+2.0f ) );
 						sc.playKnife1();
 						if ( Global.thomasMotion == "thomas_jk1" ) {
 							Global.score += Mathf.RoundToInt( 280 * (1.0f+Global.combo*0.25f) );
@@ -175,7 +175,7 @@ public class Stage5Check : MonoBehaviour {
 				}
 				// 選方
 				if ( Global.isExistNaifu[i] ) {
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.naifuTF[i].position.z ) < Global.atkDist && !Global.isNaifuDead[i] ) {
+					if ( Mathf.Abs( Global.heroTF.position.z - Global.naifuTF[i].position.z ) < Global.atkDist && !Global.isNaifuDead[i] ) {
 						if ( Global.isBlood1 ) {
 							pc.CreateBlood1( new Vector3( Global.naifuTF[i].position.x, Global.naifuTF[i].position.y+1.0f, Global.naifuTF[i].position.z+0.5f ) );
 							Global.isBlood1 = false;
@@ -208,7 +208,7 @@ public class Stage5Check : MonoBehaviour {
 			}
 			for ( int i=0; i<6; i++ ) {
 				if ( Global.isExistTukami[i] ) {
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.tukamiTF[i].position.z ) < Global.atkDist && !Global.isTukamiDead[i] ) {
+					if ( Mathf.Abs( Global.heroTF.position.z - Global.tukamiTF[i].position.z ) < Global.atkDist && !Global.isTukamiDead[i] ) {
 						if ( Global.isBlood1 ) {
 							pc.CreateBlood1( new Vector3( Global.tukamiTF[i].position.x, Global.tukamiTF[i].position.y+1.0f, Global.tukamiTF[i].position.z+0.5f ) );
 							Global.isBlood1 = false;
@@ -242,7 +242,7 @@ public class Stage5Check : MonoBehaviour {
 			// ともとも
 			for ( int i=0; i<3; i++ ) {
 				if ( Global.isExistTomtom[i] ) {
-					if ( Mathf.Abs( Global.thomasTF.position.z - Global.tomtomTF[i].position.z ) < Global.atkDist && !Global.isTomtomDead[i] ) {
+					if ( Mathf.Abs( Global.heroTF.position.z - Global.tomtomTF[i].position.z ) < Global.atkDist && !Global.isTomtomDead[i] ) {
 						if ( Global.isBlood1 ) {
 							pc.CreateBlood1( new Vector3( Global.tomtomTF[i].position.x, Global.tomtomTF[i].position.y+1.0f, Global.tomtomTF[i].position.z-0.5f ) );
 							Global.isBlood1 = false;
@@ -282,7 +282,7 @@ public class Stage5Check : MonoBehaviour {
 			}
 			// MRX
 			if ( Global.isExistMrx && isHitMrx ) {
-				if ( Mathf.Abs( Global.thomasTF.position.z - Global.mrxTF.position.z ) < Global.atkDist && !Global.isMrxDead ) {
+				if ( Mathf.Abs( Global.heroTF.position.z - Global.mrxTF.position.z ) < Global.atkDist && !Global.isMrxDead ) {
 					if ( Global.isBlood1 ) {
 						pc.CreateBlood1( new Vector3( Global.mrxTF.position.x, Global.mrxTF.position.y+1.0f, Global.mrxTF.position.z+0.5f ) );
 						Global.isBlood1 = false;
@@ -327,19 +327,19 @@ public class Stage5Check : MonoBehaviour {
 		// effect, resets combo to 0 and adds a flat 2000 with no multiplier.
 		Global.combo++;
 		if ( Global.combo == 2 ) {
-			pc.CreateCombo2( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+0.8f, Global.thomasTF.position.z) );
+			pc.CreateCombo2( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+0.8f, Global.heroTF.position.z) );
 		} else if ( Global.combo == 3 ) {
-			pc.CreateCombo3( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+1.2f, Global.thomasTF.position.z+-0.2f) );
+			pc.CreateCombo3( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+1.2f, Global.heroTF.position.z+-0.2f) );
 		} else if ( Global.combo == 4 ) {
-			pc.CreateCombo4( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+2.2f, Global.thomasTF.position.z) );
+			pc.CreateCombo4( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+2.2f, Global.heroTF.position.z) );
 		} else if ( Global.combo == 5 ) {
-			pc.CreateCombo5( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+1.6f, Global.thomasTF.position.z+-0.2f) );
+			pc.CreateCombo5( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+1.6f, Global.heroTF.position.z+-0.2f) );
 		} else if ( Global.combo == 6 ) {
-			pc.CreateCombo6( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+2.6f, Global.thomasTF.position.z) );
+			pc.CreateCombo6( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+2.6f, Global.heroTF.position.z) );
 		} else if ( Global.combo == 7 ) {
-			pc.CreateCombo7( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+2.0f, Global.thomasTF.position.z+-0.2f) );
+			pc.CreateCombo7( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+2.0f, Global.heroTF.position.z+-0.2f) );
 		} else if ( Global.combo == 8 ) {
-			pc.CreateCombo8( new Vector3( Global.thomasTF.position.x, Global.thomasTF.position.y+3.0f, Global.thomasTF.position.z) );
+			pc.CreateCombo8( new Vector3( Global.heroTF.position.x, Global.heroTF.position.y+3.0f, Global.heroTF.position.z) );
 			Global.combo = 0;
 			Global.score += 2000;
 		}

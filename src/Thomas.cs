@@ -18,9 +18,9 @@ public class Thomas : MonoBehaviour {
         thomas.transform.position = pos;
         thomas.transform.localScale = new Vector3(1,1,1) * Global.thomasSize;
         thomas.transform.eulerAngles = rot;
-        // Other code reads the hero position from Global.thomasTF, so it must be set as soon as
+        // Other code reads the hero position from Global.heroTF, so it must be set as soon as
         // the model exists.
-        Global.thomasTF = thomas.transform;
+        Global.heroTF = thomas.transform;
 
         shadow = Instantiate(Resources.Load("3DModels/common/shadow1")) as GameObject;
         // The shadow sits at height 0.1 so it draws just above the floor at y 0.
@@ -30,7 +30,7 @@ public class Thomas : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        if (Global.charNo == 0 && Global.isExistThomas) {
+        if (Global.charNo == 0 && Global.isExistHero) {
             // The shadow is shifted 0.2 back in z from the hero; Create places it with no z
             // offset, so the first frame differs.
             shadow.transform.position = new Vector3(thomas.transform.position.x, 0.1f, thomas.transform.position.z - 0.2f);
@@ -43,7 +43,7 @@ public class Thomas : MonoBehaviour {
                 if (!Global.isDamage && !thomas.GetComponent<Animation>().isPlaying) {
                     // Exact zero means he is on the ground; any height above it picks the jump
                     // clip.
-                    if (Global.thomasTF.position.y == 0)
+                    if (Global.heroTF.position.y == 0)
                     {
                         PlayAnim("thomas_walk", true);
                         Global.thomasMotion = "thomas_walk";
@@ -78,11 +78,11 @@ public class Thomas : MonoBehaviour {
     }
 
     /// <summary>
-    /// Removes the objects but leaves isExistThomas and all hero state as it was, unlike Destroy
+    /// Removes the objects but leaves isExistHero and all hero state as it was, unlike Destroy
     /// below.
     /// </summary>
     public void RemoveThomas() {
-        if (Global.isExistThomas) {
+        if (Global.isExistHero) {
             Destroy(thomas);
             Destroy(shadow);
         }
@@ -93,11 +93,11 @@ public class Thomas : MonoBehaviour {
     /// starts from a known state.
     /// </summary>
     public void Destroy() {
-        if (Global.isExistThomas) {
+        if (Global.isExistHero) {
             Destroy(thomas);
             Destroy(shadow);
         }
-        Global.isExistThomas = false;
+        Global.isExistHero = false;
 
         Global.thomasSpeed = 3f;
         Global.thomasMotion = "thomas_walk";

@@ -41,11 +41,11 @@ public class JobTests
         Assert.Contains("stage1Start", Play.Drawn());
         Assert.Equal(0, Global.score);
         Play.Wait(123);
-        float z = Global.thomasTF.position.z;
+        float z = Global.heroTF.position.z;
         Play.Wait(60);
         Assert.Equal("stage1", Global.sceneName);
-        Assert.Equal(z + 3, Global.thomasTF.position.z, 1);
-        Assert.Equal(Global.thomasTF.position.z, Engine.objects[0].transform.position.z);
+        Assert.Equal(z + 3, Global.heroTF.position.z, 1);
+        Assert.Equal(Global.heroTF.position.z, Engine.objects[0].transform.position.z);
         Assert.Equal("soundStage1", Play.Audio.clip.name);
         Assert.Contains("stageGuide11", Play.Drawn());
     }
@@ -118,9 +118,9 @@ public class JobTests
         Play.Start("Thomas", 1);
         Global.life = 5;
         Assert.True(Play.WaitFor(() => Global.thomasMotion == "thomas_dead", 600));
-        float x = Global.thomasTF.position.x;
+        float x = Global.heroTF.position.x;
         Play.Wait(10);
-        Assert.True(Global.thomasTF.position.x < x);
+        Assert.True(Global.heroTF.position.x < x);
         Assert.True(Play.WaitFor(() => Global.isGameOver, 200));
         Play.Wait(1);
         Assert.Equal(0, Play.Count("thomas"));

@@ -94,8 +94,8 @@ public static class Play
         {
             if (tireless && Global.life < 100) Global.life = 250;
             float near = Nearest();
-            bool ground = Global.isExistThomas && Global.thomasTF.position.y == 0;
-            if (Global.isExistThomas && Motion.EndsWith("_jump") && near < 3.5f) Punch();
+            bool ground = Global.isExistHero && Global.heroTF.position.y == 0;
+            if (Global.isExistHero && Motion.EndsWith("_jump") && near < 3.5f) Punch();
             else if (ground && Motion.EndsWith("_walk") && near < 2.3f) Punch();
             else if (ground && Motion.EndsWith("_walk") && near < 7f) Jump();
             else Wait(1);
@@ -109,9 +109,9 @@ public static class Play
         float best = 999;
         void Near(bool exist, Transform t)
         {
-            if (exist && t != null) best = Math.Min(best, Math.Abs(t.position.z - Global.thomasTF.position.z));
+            if (exist && t != null) best = Math.Min(best, Math.Abs(t.position.z - Global.heroTF.position.z));
         }
-        if (!Global.isExistThomas) return best;
+        if (!Global.isExistHero) return best;
         for (int i = 0; i < 6; i++)
         {
             Near(Global.isExistTukami[i] && !Global.isTukamiDead[i], Global.tukamiTF[i]);

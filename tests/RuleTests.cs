@@ -15,7 +15,7 @@ public class RuleTests
 
     static void Place(int grabber, float ahead)
     {
-        Global.tukamiTF[grabber].position = new Vector3(0, 0, Global.thomasTF.position.z + ahead);
+        Global.tukamiTF[grabber].position = new Vector3(0, 0, Global.heroTF.position.z + ahead);
     }
 
     /// <summary>Walking again, and past the four frames that a landing bars the next jump.</summary>
@@ -43,7 +43,7 @@ public class RuleTests
 
         Ready();
         Play.Jump();
-        Assert.True(Play.WaitFor(() => Global.thomasTF.position.y > 1, 30));
+        Assert.True(Play.WaitFor(() => Global.heroTF.position.y > 1, 30));
         Place(2, 3.8f);
         Play.Punch();
         Assert.Equal("thomas_jk1", Global.thomasMotion);
@@ -51,7 +51,7 @@ public class RuleTests
         Place(2, 60);
         Ready();
         Play.Jump();
-        Assert.True(Play.WaitFor(() => Global.thomasTF.position.y > 1, 30));
+        Assert.True(Play.WaitFor(() => Global.heroTF.position.y > 1, 30));
         Place(3, 3.6f);
         Play.Punch();
         Assert.True(Global.isTukamiDamage[3]);
@@ -63,7 +63,7 @@ public class RuleTests
     {
         Play.Fresh();
         Play.Start("Thomas", 1, 2);
-        System.Func<float> ahead = () => Global.knifeTF[0].position.z - Global.thomasTF.position.z;
+        System.Func<float> ahead = () => Global.knifeTF[0].position.z - Global.heroTF.position.z;
         Assert.True(Play.WaitFor(() => Global.isExistKnife[0] && !Global.isKnifeDead[0] && ahead() < 6.5f && ahead() > 6.2f
                                        && Global.thomasMotion == "thomas_walk", 3000));
         Play.Jump();
@@ -98,7 +98,7 @@ public class RuleTests
     {
         Stage1();
         Global.combo = 3;
-        float z = Global.thomasTF.position.z;
+        float z = Global.heroTF.position.z;
         Global.isDamage = true;
         int frames = 0;
         while (Global.isDamage && frames < 200)
@@ -108,16 +108,16 @@ public class RuleTests
         }
         Assert.InRange(frames, 46, 49);
         Assert.Equal(-8f, Global.dmgPower);
-        Assert.True(Global.thomasTF.position.z < z - 2);
+        Assert.True(Global.heroTF.position.z < z - 2);
         Assert.Equal(0, Global.combo);
         Assert.False(ButtonGUI.isPerfect);
 
         Ready();
         Play.Jump();
-        Assert.True(Play.WaitFor(() => Global.thomasTF.position.y > 1.5f, 30));
+        Assert.True(Play.WaitFor(() => Global.heroTF.position.y > 1.5f, 30));
         Global.isDamage = true;
         Assert.True(Play.WaitFor(() => !Global.isDamage, 120));
-        Assert.Equal(0f, Global.thomasTF.position.y);
+        Assert.Equal(0f, Global.heroTF.position.y);
     }
 
     [Fact]
@@ -127,7 +127,7 @@ public class RuleTests
         Play.Jump();
         Assert.Equal("thomas_jump", Global.thomasMotion);
         Assert.True(Play.WaitFor(() => Global.thomasMotion == "thomas_walk", 60));
-        Assert.Equal(0f, Global.thomasTF.position.y);
+        Assert.Equal(0f, Global.heroTF.position.y);
         Assert.Equal(Global.frame, Global.chakuchiFrame);
         Assert.Equal(0f, Global.jumpLen);
         Play.Jump();

@@ -23,7 +23,7 @@ public class StageTests
         Play.Start(hero, stage);
         Assert.Equal(1, Play.Count(hero.ToLower()));
         Assert.Contains("stageGuide1" + stage, Play.Drawn());
-        float z = Global.thomasTF.position.z, time = Global.restTime;
+        float z = Global.heroTF.position.z, time = Global.restTime;
         bool cleared = Play.Fight(() =>
         {
             // The magician takes a punch at a time and hides from kicks: one punch ends him.
@@ -31,7 +31,7 @@ public class StageTests
             return Global.isStageClear;
         }, 40000, tireless: true);
         Assert.True(cleared, "section " + Global.section);
-        Assert.True(stage % 2 == 1 ? Global.thomasTF.position.z > z + 50 : Global.thomasTF.position.z < z - 50);
+        Assert.True(stage % 2 == 1 ? Global.heroTF.position.z > z + 50 : Global.heroTF.position.z < z - 50);
         Assert.True(Global.restTime < time);
         Assert.True(Global.score > 0);
         Assert.True(Global.isBoDead || Global.isBoomerangDead || Global.isJabberDead || Global.isMagicianDead || Global.isMrxDead);
@@ -153,7 +153,7 @@ public class StageTests
         }
         // The hero is already well inside its reach, as after a long frame or a burst that starts
         // beside him.
-        Global.thomasTF.position = new Vector3(0, 0, enemy.position.z + near);
+        Global.heroTF.position = new Vector3(0, 0, enemy.position.z + near);
         Global.life = 250;
         int hits = 0;
         for (int i = 0; i < 20; i++)
