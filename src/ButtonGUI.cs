@@ -8,7 +8,7 @@ public class ButtonGUI : MonoBehaviour {
 	public Texture stageGuide11,stageGuide12,stageGuide13,stageGuide14,stageGuide15,lifeGage;
 	public Texture[] scoreNum = new Texture[10];
 	public Texture[] timeNum = new Texture[10];
-	static float ww,hh,tLG,eLG,tLGTarget,eLGTarget;
+	static float ww,hh,heroGauge,enemyGauge,heroGaugeTarget,enemyGaugeTarget;
 	static bool isTap = false;
 	static float wait = 0.5f;
 	static float wait2 = 2.0f;
@@ -45,8 +45,8 @@ public class ButtonGUI : MonoBehaviour {
 		hh = h/640.0f;
 		// A full gauge is 375 layout units wide. Both gauges start full so they ease down from the
 		// right length.
-		tLG = 375.0f;
-		eLG = 375.0f;
+		heroGauge = 375.0f;
+		enemyGauge = 375.0f;
 
 		// Runs after the stage check references are fetched, on the same GameObject.
 		cam.SetCamPos();
@@ -291,16 +291,16 @@ public class ButtonGUI : MonoBehaviour {
 				}
 			}
 			//life of player
-			tLGTarget = Global.life*375/Global.lifeMax;
+			heroGaugeTarget = Global.life*375/Global.lifeMax;
 			// The shown length moves toward the target at 30 units per second. The 1-unit dead
 			// band stops it from jittering around the target.
-			if(tLGTarget < tLG-1.0f){
-				tLG -= 30.0f*Time.deltaTime;
-			}else if(tLGTarget > tLG+1.0f){
-				tLG += 30.0f*Time.deltaTime;
+			if(heroGaugeTarget < heroGauge-1.0f){
+				heroGauge -= 30.0f*Time.deltaTime;
+			}else if(heroGaugeTarget > heroGauge+1.0f){
+				heroGauge += 30.0f*Time.deltaTime;
 			}
-			if(tLG<0.0f){
-				tLG=0.0f;
+			if(heroGauge<0.0f){
+				heroGauge=0.0f;
 			}
 			// The boss icon, menu and gauges swap sides by stage parity. A gauge on the right is
 			// anchored at x = 1030 and grows leftward, while one on the left starts at 107 and
@@ -312,20 +312,20 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide11);//stageguide 1-1
 
 				//rife of enemy(短くなる)
-				eLGTarget = Global.boLife*375/Global.boLifeMax;
-				if(eLGTarget < eLG-1.0f){
-					eLG -= 30.0f*Time.deltaTime;
-				}else if(eLGTarget > eLG+1.0f){
-					eLG += 30.0f*Time.deltaTime;
+				enemyGaugeTarget = Global.boLife*375/Global.boLifeMax;
+				if(enemyGaugeTarget < enemyGauge-1.0f){
+					enemyGauge -= 30.0f*Time.deltaTime;
+				}else if(enemyGaugeTarget > enemyGauge+1.0f){
+					enemyGauge += 30.0f*Time.deltaTime;
 				}
-				if(eLG<0.0f){
-					eLG=0.0f;
+				if(enemyGauge<0.0f){
+					enemyGauge=0.0f;
 				}
 				// The boss gauge appears only in section 4 (section 3 on stage 5).
 				if(Global.section==4){
-					GUI.DrawTexture(new Rect(107*ww,52*hh,eLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect(107*ww,52*hh,enemyGauge*ww,25*hh),lifeGage);
 				}
-				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect((1030-heroGauge)*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 			}else if(Global.sceneName=="stage2"){
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_2);//robo
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
@@ -333,20 +333,20 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide12);//stageguide 1-2
 
 				//rife of enemy(短くなる)
-				eLGTarget = Global.boomerangLife*375/Global.boomerangLifeMax;
-				if(eLGTarget < eLG-1.0f){
-					eLG -= 30.0f*Time.deltaTime;
-				}else if(eLGTarget > eLG+1.0f){
-					eLG += 30.0f*Time.deltaTime;
+				enemyGaugeTarget = Global.boomerangLife*375/Global.boomerangLifeMax;
+				if(enemyGaugeTarget < enemyGauge-1.0f){
+					enemyGauge -= 30.0f*Time.deltaTime;
+				}else if(enemyGaugeTarget > enemyGauge+1.0f){
+					enemyGauge += 30.0f*Time.deltaTime;
 				}
-				if(eLG<0.0f){
-					eLG=0.0f;
+				if(enemyGauge<0.0f){
+					enemyGauge=0.0f;
 				}
 				//rife of enemy(短くなる)
 				if(Global.section==4){
-					GUI.DrawTexture(new Rect((1030-eLG)*ww,52*hh,eLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect((1030-enemyGauge)*ww,52*hh,enemyGauge*ww,25*hh),lifeGage);
 				}
-				GUI.DrawTexture(new Rect(107*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect(107*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 			}else if(Global.stage==3){
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_3);//robo
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
@@ -354,19 +354,19 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide13);//stageguide 1-3
 
 				//rife of enemy(短くなる)
-				eLGTarget = Global.jabberLife*375/Global.jabberLifeMax;
-				if(eLGTarget < eLG-1.0f){
-					eLG -= 30.0f*Time.deltaTime;
-				}else if(eLGTarget > eLG+1.0f){
-					eLG += 30.0f*Time.deltaTime;
+				enemyGaugeTarget = Global.jabberLife*375/Global.jabberLifeMax;
+				if(enemyGaugeTarget < enemyGauge-1.0f){
+					enemyGauge -= 30.0f*Time.deltaTime;
+				}else if(enemyGaugeTarget > enemyGauge+1.0f){
+					enemyGauge += 30.0f*Time.deltaTime;
 				}
-				if(eLG<0.0f){
-					eLG=0.0f;
+				if(enemyGauge<0.0f){
+					enemyGauge=0.0f;
 				}
 				if(Global.section==4){
-					GUI.DrawTexture(new Rect(107*ww,52*hh,eLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect(107*ww,52*hh,enemyGauge*ww,25*hh),lifeGage);
 				}
-				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect((1030-heroGauge)*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 			}else if(Global.stage==4){
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_4);//robo
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
@@ -374,19 +374,19 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide14);//stageguide 1-4
 
 				//rife of enemy(短くなる)
-				eLGTarget = Global.magicianLife*375/Global.magicianLifeMax;
-				if(eLGTarget < eLG-1.0f){
-					eLG -= 30.0f*Time.deltaTime;
-				}else if(eLGTarget > eLG+1.0f){
-					eLG += 30.0f*Time.deltaTime;
+				enemyGaugeTarget = Global.magicianLife*375/Global.magicianLifeMax;
+				if(enemyGaugeTarget < enemyGauge-1.0f){
+					enemyGauge -= 30.0f*Time.deltaTime;
+				}else if(enemyGaugeTarget > enemyGauge+1.0f){
+					enemyGauge += 30.0f*Time.deltaTime;
 				}
-				if(eLG<0.0f){
-					eLG=0.0f;
+				if(enemyGauge<0.0f){
+					enemyGauge=0.0f;
 				}
 				if(Global.section==4){
-					GUI.DrawTexture(new Rect((1030-eLG)*ww,52*hh,eLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect((1030-enemyGauge)*ww,52*hh,enemyGauge*ww,25*hh),lifeGage);
 				}
-				GUI.DrawTexture(new Rect(107*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect(107*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 			}else if(Global.stage==5){
 				GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_5);//robo
 				GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
@@ -394,19 +394,19 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide15);//stageguide 1-5
 
 				//life of enemy(短くなる)
-				eLGTarget = Global.mrxLife*375/Global.mrxLifeMax;
-				if(eLGTarget < eLG-1.0f){
-					eLG -= 30.0f*Time.deltaTime;
-				}else if(eLGTarget > eLG+1.0f){
-					eLG += 30.0f*Time.deltaTime;
+				enemyGaugeTarget = Global.mrxLife*375/Global.mrxLifeMax;
+				if(enemyGaugeTarget < enemyGauge-1.0f){
+					enemyGauge -= 30.0f*Time.deltaTime;
+				}else if(enemyGaugeTarget > enemyGauge+1.0f){
+					enemyGauge += 30.0f*Time.deltaTime;
 				}
-				if(eLG<0.0f){
-					eLG=0.0f;
+				if(enemyGauge<0.0f){
+					enemyGauge=0.0f;
 				}
 				if(Global.section==3){
-					GUI.DrawTexture(new Rect(107*ww,52*hh,eLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect(107*ww,52*hh,enemyGauge*ww,25*hh),lifeGage);
 				}
-				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect((1030-heroGauge)*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 			}
 
 			//score
@@ -445,37 +445,37 @@ public class ButtonGUI : MonoBehaviour {
 				GUI.DrawTexture(new Rect(0,0,w,h),backWhite);
 				// On clear the gauge snaps to the true life with no easing, so the tally below
 				// shows each change immediately.
-				tLG = Global.life*375/Global.lifeMax;
+				heroGauge = Global.life*375/Global.lifeMax;
 				if(Global.sceneName=="stage1"){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_1);//robo
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
 					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide11);//stageguide 1-1
-				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect((1030-heroGauge)*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 				}else if(Global.sceneName=="stage2"){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_2);//robo
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
 					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide12);//stageguide 1-2
-					GUI.DrawTexture(new Rect(107*ww,52*hh,tLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect(107*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 				}else if(Global.stage==3){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_3);//robo
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
 					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide13);//stageguide 1-3
-				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect((1030-heroGauge)*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 				}else if(Global.stage==4){
 					GUI.DrawTexture(new Rect(w/2-200*ww,h/2-130*hh,397*ww,35*hh),stageClear);//clear
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),boss1_4);//robo
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),menuLife);//menu
 					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide14);//stageguide 1-4
-					GUI.DrawTexture(new Rect(107*ww,52*hh,tLG*ww,25*hh),lifeGage);
+					GUI.DrawTexture(new Rect(107*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 				}else if(Global.stage==5){
 					GUI.DrawTexture(new Rect(w/2-300*ww,h/2+20*hh,600*ww,65*hh),congraturations);//title
 					GUI.DrawTexture(new Rect(0,0,106*ww,79*hh),boss1_5);//robo
 					GUI.DrawTexture(new Rect(w-106*ww,0,106*ww,79*hh),menuLife);//menu
 					GUI.DrawTexture(new Rect(800*ww,15*hh,177*ww,30*hh),stageGuide15);//stageguide 1-5
-				GUI.DrawTexture(new Rect((1030-tLG)*ww,52*hh,tLG*ww,25*hh),lifeGage);
+				GUI.DrawTexture(new Rect((1030-heroGauge)*ww,52*hh,heroGauge*ww,25*hh),lifeGage);
 				}
 
 				//score
