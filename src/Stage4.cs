@@ -24,7 +24,7 @@ public class Stage4:MonoBehaviour {
 	static float lenZ;
 	static float lenY;
 	static bool sec5Flag; // ゲームクリア効果音用一時フラグ
-	static float boomInterval = 0;
+	static float summonInterval = 0;
 	static float magInterval = 2;
 	static bool isSnake;
 	static bool isDragon;
@@ -1131,7 +1131,7 @@ public class Stage4:MonoBehaviour {
 							Global.magicianTF.position = new Vector3 (Global.magicianTF.position.x - 100, Global.magicianTF.position.z);
 							eMagician.hideShadow ();
 							Global.isMagicianDamage = false;
-							boomInterval = 0;
+							summonInterval = 0;
 							isSnake = false;
 							isDragon = false;
 							isMoth = false;
@@ -1192,12 +1192,12 @@ public class Stage4:MonoBehaviour {
 							
 							// ドラゴンとへびと蛾は距離と乱数によって出現するものが決定する
 							if (Mathf.Abs (Global.heroTF.position.z - Global.magicianTF.position.z) < 15) {
-								// The boom interval only counts down while the hero is within 15
+								// The summon interval only counts down while the hero is within 15
 								// units. It starts at 0, so the first summon comes right away, and
 								// later ones come every 2.4 to 3.6 seconds.
-								boomInterval -= Time.deltaTime;
-								if (boomInterval < 0) {
-									boomInterval = Random.Range (2.4f, 3.6f);
+								summonInterval -= Time.deltaTime;
+								if (summonInterval < 0) {
+									summonInterval = Random.Range (2.4f, 3.6f);
 									Global.isMagicianAtk = true;
 								} 
 							}
@@ -1214,7 +1214,7 @@ public class Stage4:MonoBehaviour {
 										isDragon = true;
 									}
 								} else {
-									// Range(0f, 2f) gives a float, so f < 1 is about a 50/50
+									// Range(0f, 2f) gives a float, so a draw below 1 is about a 50/50
 									// split.
 									if (Random.Range (0f, 2f) < 1) {
 										if (!isSnake) {
@@ -1698,7 +1698,7 @@ public class Stage4:MonoBehaviour {
 		sc.StopBGM ();
 		sc = null;
 		pc = null;
-		boomInterval = 0;
+		summonInterval = 0;
 		magInterval = 2;
 		isSnake = false;
 		isDragon = false;
