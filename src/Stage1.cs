@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Drives stage 1: spawns the hero and the enemy waves, moves them each frame through the sections
