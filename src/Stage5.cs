@@ -16,7 +16,7 @@ public class Stage5 : MonoBehaviour{
 	EnemyNaifu eNaifu;
 	EnemyTomtom eTomtom;
 	EnemyMrx eMrx;
-	SilviaEnding eSilvia;
+	SilviaEnding silviaEnding;
 	ParticleController pc;
 	SoundController sc;
 	CameraCtrl cam;
@@ -43,7 +43,7 @@ public class Stage5 : MonoBehaviour{
 		eTukami = this.gameObject.GetComponent<EnemyTukami>();
 		eNaifu = this.gameObject.GetComponent<EnemyNaifu>();
 		eMrx = this.gameObject.GetComponent<EnemyMrx>();
-		eSilvia = this.gameObject.GetComponent<SilviaEnding>();
+		silviaEnding = this.gameObject.GetComponent<SilviaEnding>();
 		eTomtom = this.gameObject.GetComponent<EnemyTomtom>();
 		pc = this.gameObject.GetComponent<ParticleController>();
 		sc = this.gameObject.GetComponent<SoundController>();
@@ -1161,14 +1161,14 @@ public class Stage5 : MonoBehaviour{
 			}
 		}else if(Global.section == 4){
 			if(!Global.isExistSilviaEnding){
-				eSilvia.Create(new Vector3(0,0,Global.heroTF.position.z + 30),new Vector3(0,180,0));
+				silviaEnding.Create(new Vector3(0,0,Global.heroTF.position.z + 30),new Vector3(0,180,0));
 				Global.isExistSilviaEnding = true;
 			}else{
 				// Within 2 units of the ending character, the ending starts. Her standing
 				// animation is played only on the first frame.
 				if(Mathf.Abs(Global.heroTF.position.z - Global.silviaTF.position.z) < 2f){
 					if(!Global.isEnding){
-						eSilvia.PlayAnim("silvia_stand", false);
+						silviaEnding.PlayAnim("silvia_stand", false);
 					}
 					Global.isEnding = true;
 					Global.section = 5;
@@ -1372,7 +1372,7 @@ public class Stage5 : MonoBehaviour{
 		sec5Flag = false;
 		// Before the hero's Destroy, which clears isExistSilviaEnding.
 		if(Global.isExistSilviaEnding){
-			eSilvia.Remove();
+			silviaEnding.Remove();
 		}
 		//各キャラのDestroy
 		if(Global.charNo == 0){
